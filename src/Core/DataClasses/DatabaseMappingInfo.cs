@@ -1,0 +1,20 @@
+using GalsaVo.Core.Helpers;
+using System.Collections.Generic;
+
+namespace GalsaVo.Core.DataClasses
+{
+    /// <summary>
+    /// Pairs a table mapping with loadType; the list is kept by reference, not copied.
+    /// </summary>
+    class DatabaseMappingInfo
+    {
+        public List<SQLTable> QVD_SQL_DATA_MAPPING ;
+
+        public int loadType;
+        public DatabaseMappingInfo(List<SQLTable> qVD_SQL_DATA_MAPPING, int loadType)
+        {
+            QVD_SQL_DATA_MAPPING = qVD_SQL_DATA_MAPPING;
+            this.loadType = loadType;
+        }
+    }
+}
