@@ -27,6 +27,9 @@ namespace GalsaVo.StubServer
             Port = port;
             listener.Prefixes.Add(Root + "/");
             // Each outside service registers here.
+            Services.Add(new SalesforceService());
+            Services.Add(new LookerService());
+            Services.Add(new PowerBIService());
         }
 
         public void Start()

@@ -19,6 +19,7 @@ namespace GalsaVo.Core.DataClasses
         public string LOOKER_CLIENT_SECRET;
         public string LOOKER_SELECTED_PROJECT_NAME;
         public string LOOKER_SELECTED_CONNECTION_NAME;
+        public string LOOKER_API_ROOT = "https://your-instance.cloud.looker.com/api/4.0";
         #endregion
 
         /*WINDOWS BIOS UUID */
@@ -69,6 +70,9 @@ namespace GalsaVo.Core.DataClasses
         //POWERBI RELATED
         public string TOKEN = "";
         public string PBI_REPORT_DEST_PREFIX = "PBI_REPORTS_";
+        public string API_POWERBI_ROOT = "https://api.powerbi.com/v1.0/myorg";
+        // {0} is the tenant id.
+        public string AZURE_TOKEN_URL = "https://login.microsoftonline.com/{0}/oauth2/token";
 
         /* QVD Export Locations */
         public string QVD_ROOT_EXPORT_FOLDER = "EXPORTS";
@@ -93,6 +97,8 @@ namespace GalsaVo.Core.DataClasses
         public string GOOGLE_PROJECT_ID = "";
         public string GOOGLE_DATASET_ID = "";
         public string GOOGLE_CREDENTIALS_FILE_PATH = "";
+        // Where the local BigQuery stand-in keeps its datasets and tables (relative to the settings folder).
+        public string GOOGLE_BIGQUERY_STORE_FOLDER = "BIGQUERY_STORE";
 
         /* SALESFORCE */
         public string SALESFORCE_CONSUMERKEY = "";
@@ -134,6 +140,7 @@ namespace GalsaVo.Core.DataClasses
 
         public bool LOAD_PBI_DATA_VIA_REST = false;
 
+        [Newtonsoft.Json.JsonIgnore]
         public GalsaVo.Core.UI.DatabaseMappingScreen DATABASE_MAPPING_SCREEN { get; internal set; }
 
         /* CONFIG FILE LOCATION */

@@ -1,3 +1,4 @@
+using GalsaVo.Core.Helpers;
 using System.Collections.Generic;
 
 namespace GalsaVo.Core.DataClasses

@@ -81,7 +81,7 @@ namespace GalsaVo.Core.DataClasses
 
         /* LOOKER */
         public static Looker CURRENT_LOOKER_INSTANCE;
-        public static ConnectionProperty CURRENT_LOOKER_CONNECTION = new ConnectionProperty();
+        public static ConnectionProperty CURRENT_LOOKER_CONNECTION = new ConnectionProperty(null, null, null, null, null, null, null);
         public static ProjectProperty[] LOOKER_PROJECTS;
         public static ConnectionProperty[] LOOKER_CONNECTIONS;
     }

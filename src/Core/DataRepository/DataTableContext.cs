@@ -93,6 +93,12 @@ namespace GalsaVo.Core.DataRepository
                 DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = dbConnection.Database;
                 createConfigqueryScript = DataInterfaceQueries.QUERY_MYSQL_ETL_CONFIG_TABLE;
             }
+            else if (Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "POSTGRESQL")
+            {
+                dbConnection.Execute(string.Format(DataInterfaceQueries.QUERY_POSTGRESQL_CREATE_SCHEMA, DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA));
+                dbConnection.Execute(string.Format(DataInterfaceQueries.QUERY_POSTGRESQL_CREATE_SCHEMA, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME));
+                createConfigqueryScript = DataInterfaceQueries.QUERY_POSTGRESQL_ETL_CONFIG_TABLE;
+            }
 
             return createETLConfigTableIfNOTExists(dbConnection, DataInterfaceQueries.ETL_CONFIG_TABLE_NAME, DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA, createConfigqueryScript);
         }
@@ -138,7 +144,7 @@ namespace GalsaVo.Core.DataRepository
 
             using (var connection = getTargetDatabaseConnection())
             {
-                string query = string.Format(DataInterfaceQueries.QUERY_TRUNCATE_DESTINATION, string.Format("[{0}].[{1}]", schemaName, tableName));
+                string query = string.Format(DataInterfaceQueries.QUERY_TRUNCATE_DESTINATION, getQualifiedTableName(schemaName, tableName));
                 int x = connection.Execute(query);
 
             }
@@ -165,7 +171,7 @@ namespace GalsaVo.Core.DataRepository
         {
             using (dbConnection = getTargetDatabaseConnection())
             {
-                string destTableName = string.Format("[{0}].[{1}]", schemaName, tableName);
+                string destTableName = getQualifiedTableName(schemaName, tableName);
                 string query = MySQLDBContext.BulkInsert(ref dataTable, destTableName);
                 int x = dbConnection.Execute(query);
 
@@ -205,7 +211,7 @@ namespace GalsaVo.Core.DataRepository
         internal SQLTable getTableByName(string tableName)
         {
             SQLTable table = new SQLTable();
-            return getTableSchemaByName(DataInterfaceQueries.QUERY_GET_TABLE_DEFINITION, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, tableName);
+            return getTableSchemaByName(Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "MYSQL" || Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "POSTGRESQL" ? DataInterfaceQueries.QUERY_GET_TABLE_DEFINITION_BY_SCHEMA : DataInterfaceQueries.QUERY_GET_TABLE_DEFINITION, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, tableName);
         }
 
         /// <summary>
@@ -224,6 +230,10 @@ namespace GalsaVo.Core.DataRepository
             {
                 string destTableName = tableName;
                 createTableQuery = CreateMySqlTABLE(destTableName, dataTable);
+            }
+            else if (Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "POSTGRESQL")
+            {
+                createTableQuery = CreatePostgreSqlTABLE(getQualifiedTableName(schemaName, tableName), dataTable);
             }
             //if the table does not exist, then create the table
             if (!checkIfTableExists(dbConnection, tableName, schemaName))
@@ -295,7 +305,7 @@ namespace GalsaVo.Core.DataRepository
             {
                 using (var connection = getTargetDatabaseConnection())
                 {
-                    String query = string.Format(DataInterfaceQueries.QUERY_DROP_TABLE, string.Format("[{0}].[{1}]", schemaName, tableName));
+                    String query = string.Format(DataInterfaceQueries.QUERY_DROP_TABLE, getQualifiedTableName(schemaName, tableName));
                     int x = connection.Execute(query);
                 }
             }
@@ -364,6 +374,11 @@ namespace GalsaVo.Core.DataRepository
                 {
 
                     targetConnection.Open();
+                    if (Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "MYSQL" || Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "POSTGRESQL")
+                    {
+                        replaceRowsByKey(targetConnection, dataTable, tablename, keyColumns);
+                        return;
+                    }
                     string tempTable = String.Format("{0}_{1}", "#TmpTable_", DateTime.Now.ToString("MMddHHmmss"));
 
                     string listOfColumnsForMerge = getMergeConditionFromKeys(keyColumns, " AND ");
@@ -420,6 +435,60 @@ namespace GalsaVo.Core.DataRepository
 
             }
         }
+        /// <summary>
+        /// MySQL and PostgreSQL take no MERGE of this form: the delta goes into a work table, the target rows
+        /// holding the same keys are deleted and the delta is inserted in their place.
+        /// </summary>
+        private void replaceRowsByKey(IDbConnection targetConnection, DataTable dataTable, string tablename, List<SQLColumn> keyColumns)
+        {
+            if (dataTable.Rows.Count == 0)
+                return;
+            string schemaName = DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME;
+            string tempTable = String.Format("{0}_{1}", "tmptable", DateTime.Now.ToString("MMddHHmmss"));
+            string target = getQualifiedTableName(schemaName, tablename);
+            string source = getQualifiedTableName(schemaName, tempTable);
+            List<string> keyConditions = new List<string>();
+            foreach (SQLColumn column in keyColumns)
+            {
+                keyConditions.Add(String.Format("{0}.{2} = {1}.{2}", source, target, quoteName(column.destColumnName)));
+            }
+            List<string> columnNames = new List<string>();
+            foreach (DataColumn column in dataTable.Columns)
+            {
+                columnNames.Add(quoteName(column.ColumnName));
+            }
+            try
+            {
+                createTableIfNOTExists(targetConnection, tempTable, schemaName, dataTable);
+                copyDataTableToTargetSQLServer(targetConnection, tempTable, schemaName, dataTable);
+                targetConnection.Execute(String.Format("DELETE FROM {0} WHERE EXISTS (SELECT 1 FROM {1} WHERE {2})", target, source, String.Join(" AND ", keyConditions)));
+                targetConnection.Execute(String.Format("INSERT INTO {0} ({2}) SELECT {2} FROM {1}", target, source, String.Join(", ", columnNames)));
+                Helpers.Logger.LogInfo("Merge Success!");
+            }
+            finally
+            {
+                dropTableIfExists(targetConnection, tempTable, schemaName);
+            }
+        }
+
+        internal static string quoteName(string name)
+        {
+            switch (Constants.EXTERNAL_CONFIG.DATABASE_TYPE)
+            {
+                case "POSTGRESQL":
+                    return "\"" + name + "\"";
+                case "MYSQL":
+                    return "`" + name + "`";
+                default:
+                    return "[" + name + "]";
+            }
+        }
+
+        private static string getQualifiedTableName(string schemaName, string tableName)
+        {
+            return quoteName(schemaName) + "." + quoteName(tableName);
+        }
+
         private string getUpdateStatementFromColumns(DataColumnCollection keyColumns, string joinType)
         {
             string columnFormat = "TARGET.[{0}] = SOURCE.[{0}]";
@@ -464,7 +533,7 @@ namespace GalsaVo.Core.DataRepository
         {
             return string.Format(DataInterfaceQueries.QUERY_CREATE_SCHEMA, resourceName);
         }
-        internal Object getETLConfig(ETLConfig etlConfig)
+        internal dynamic getETLConfig(ETLConfig etlConfig)
         {
             //Getting the config from DB
             return searchObjectsInDB(DataInterfaceQueries.QUERY_ETL_CONFIG_SEARCH, etlConfig.src_qvd, etlConfig);
@@ -513,12 +582,12 @@ namespace GalsaVo.Core.DataRepository
         {
             if (searchObjectsInDB(DataInterfaceQueries.QUERY_ETL_CONFIG_SEARCH, config.src_qvd, config) != null)
             {
-                deleteObjectsFromDB($"DELETE FROM {string.Format("[{0}].[{1}]", DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA, DataInterfaceQueries.ETL_CONFIG_TABLE_NAME)} WHERE src_qvd = '{{0}}'", config.src_qvd?.Replace("'", "''"));
+                deleteObjectsFromDB($"DELETE FROM {getQualifiedTableName(DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA, DataInterfaceQueries.ETL_CONFIG_TABLE_NAME)} WHERE src_qvd = '{{0}}'", config.src_qvd?.Replace("'", "''"));
                 insertObjectIntoDB(DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA + "." + DataInterfaceQueries.ETL_CONFIG_TABLE_NAME, config);
             }
             else
             {
-                insertObjectIntoDB(string.Format("[{0}].[{1}]", DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA, DataInterfaceQueries.ETL_CONFIG_TABLE_NAME), config);
+                insertObjectIntoDB(getQualifiedTableName(DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA, DataInterfaceQueries.ETL_CONFIG_TABLE_NAME), config);
             }
         }
 
@@ -828,7 +897,43 @@ namespace GalsaVo.Core.DataRepository
                     sqlsc += " NOT NULL ";
                 sqlsc += ",";
             }
-            sqlsc += "bic_prcss_dttm datetime null default NOW(), bic_dest_load_id varchar(100) null,";
+            return sqlsc.Substring(0, sqlsc.Length - 1) + "\n)";
+        }
+        public static string CreatePostgreSqlTABLE(string tableName, DataTable table)
+        {
+            string sqlsc;
+            sqlsc = "CREATE TABLE " + tableName + " (";
+            for (int i = 0; i < table.Columns.Count; i++)
+            {
+                sqlsc += "\n \"" + table.Columns[i].ColumnName + "\" ";
+                string columnType = table.Columns[i].DataType.ToString();
+                switch (columnType)
+                {
+                    case "System.Int32":
+                        sqlsc += " INTEGER ";
+                        break;
+                    case "System.Int64":
+                        sqlsc += " BIGINT ";
+                        break;
+                    case "System.Int16":
+                    case "System.Byte":
+                        sqlsc += " SMALLINT ";
+                        break;
+                    case "System.Decimal":
+                        sqlsc += " NUMERIC ";
+                        break;
+                    case "System.DateTime":
+                        sqlsc += " TIMESTAMP ";
+                        break;
+                    case "System.String":
+                    default:
+                        sqlsc += " TEXT ";
+                        break;
+                }
+                if (!table.Columns[i].AllowDBNull)
+                    sqlsc += " NOT NULL ";
+                sqlsc += ",";
+            }
             return sqlsc.Substring(0, sqlsc.Length - 1) + "\n)";
         }
 
@@ -895,6 +1000,7 @@ namespace GalsaVo.Core.DataRepository
             switch (sqlColumnType)
             {
                 case "int":
+                case "integer":
                     return typeof(int);
                 case "bigint":
                     return typeof(long);
@@ -909,6 +1015,7 @@ namespace GalsaVo.Core.DataRepository
                 case "numeric":
                     return typeof(Decimal);
                 case "datetime":
+                case "timestamp without time zone":
                     return typeof(DateTime);
                 case "varchar":
                 default:
@@ -982,7 +1089,7 @@ namespace GalsaVo.Core.DataRepository
             table.columns = new List<SQLColumn>();
             using (var connection = getTargetDatabaseConnection())
             {
-                schemaObject = connection.Query<dynamic>(string.Format(searchQuery.ToLower(), SCHEMA_NAME, tableName)).ToList();
+                schemaObject = connection.Query<dynamic>(string.Format(searchQuery.ToLower(), SCHEMA_NAME, tableName), new { schema = SCHEMA_NAME, table = tableName }).ToList();
             }
             table.columns = new List<SQLColumn>();
             foreach (var columnRow in schemaObject)

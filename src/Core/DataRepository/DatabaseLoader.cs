@@ -49,19 +49,20 @@ namespace GalsaVo.Core.DataRepository
         public static bool SetupETLConfigTable()
         {
             DataTableContext dataTableContext = null;
-            List<string> keyColumns1 = new List<string>();
 
             try
             {
                 dataTableContext = new DataTableContext(Constants.EXTERNAL_CONFIG.SQL_SERVER_CONN_STRING);
+                checkETLConfigTable();
 
                 ETLConfigTable etlConfigTable = new ETLConfigTable { tableName = DataInterfaceQueries.ETL_CONFIG_TABLE_NAME };
 
-                string incrementalDateCol = "N/A";
                 string loadType = "TLD";
 
                 foreach (SQLTable item in Constants.QVD_SQL_DATA_MAPPING)
                 {
+                    string incrementalDateCol = "N/A";
+                    List<string> keyColumns1 = new List<string>();
                     switch (item.dataLoadType)
                     {
                         case SQLTable.ETLDataLoadType.TLD:
@@ -163,35 +164,27 @@ namespace GalsaVo.Core.DataRepository
             if (filename.Contains("."))
                 filename = Path.Combine(destination, Path.GetFileName(fullpath).Split('.')[0]);
 
-            if (File.Exists(filename))
-            {
-                filename = filename + "_" + DateTime.Now.ToString("MMddhhmmss");
-            }
-
             string fileCSV = filename + ".csv";
 
             string file = filename + ".xlsx";
             // Without truncate_destination, ExcelPackage opens the existing workbook and the new
-            // sheet is added to it.
+            // sheet is added to it, with a time suffix when the name is taken.
             if (File.Exists(file) && Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination)
             {
                 File.Delete(file);
             }
 
-            string worksheet = filename;
+            string worksheet = Path.GetFileName(filename);
             bool headers = false;
             object missing = Type.Missing;
             string destinationPath = file;
             ExcelTextFormat excelTextFormat = new ExcelTextFormat();
             excelTextFormat.Delimiter = ',';
-            excelTextFormat.EOL = "\r";
-            // EPPlus requires the license context to be set before an ExcelPackage is created;
-            // otherwise it throws.
-            ExcelPackage.LicenseContext = LicenseContext.NonCommercial;
+            excelTextFormat.EOL = Environment.NewLine;
 
             using (ExcelPackage pck = new ExcelPackage(new FileInfo(destinationPath)))
             {
-                var ws = pck.Workbook.Worksheets.Add(worksheet);
+                var ws = pck.Workbook.Worksheets.Add(pck.Workbook.Worksheets[worksheet] == null ? worksheet : worksheet + "_" + DateTime.Now.ToString("MMddhhmmss"));
                 ws.Cells["A1"].LoadFromText(new FileInfo(fileCSV), excelTextFormat, OfficeOpenXml.Table.TableStyles.Medium27, headers);
                 pck.Save();
             }
@@ -688,22 +681,21 @@ namespace GalsaVo.Core.DataRepository
                 if (filename.Contains("."))
                     filename = Path.Combine(destination, Path.GetFileName(fullpath).Split('.')[0]);
 
-                // An existing output file is not overwritten. Instead, a suffix of month, day,
-                // 12-hour hour, minute and second is added, and a new file is started with the
-                // header.
+                // An existing output file (left by an earlier run that failed) is replaced, so
+                // CreateXLS reads the file written here.
                 if (File.Exists(filename + extension))
                 {
-                    filename = filename + "_" + DateTime.Now.ToString("MMddhhmmss");
+                    File.Delete(filename + extension);
                     using (var txt = File.AppendText(filename + extension))
                     {
-                        txt.WriteLine(string.Join(delimiter, columns), true);
+                        txt.WriteLine(string.Join(delimiter, columns));
                     }
                 }
                 else
                 {
                     using (var txt = File.AppendText(filename + extension))
                     {
-                        txt.WriteLine(string.Join(delimiter, columns), true);
+                        txt.WriteLine(string.Join(delimiter, columns));
                     }
                 }
 
@@ -734,11 +726,11 @@ namespace GalsaVo.Core.DataRepository
                         {
                             if(Constants.MSEXCEL_FILE_DESTINATION_OBJECT.load_timestamp_addition == true)
                             {
-                                txt.WriteLine(string.Join(delimiter, line) + delimiter + lts, true);
+                                txt.WriteLine(string.Join(delimiter, line) + delimiter + lts);
                             }
                             else
                             {
-                                txt.WriteLine(string.Join(delimiter, line), true);
+                                txt.WriteLine(string.Join(delimiter, line));
                             }
                         }
                         records = records + data.Count;
@@ -767,11 +759,11 @@ namespace GalsaVo.Core.DataRepository
                         {
                             if (Constants.MSEXCEL_FILE_DESTINATION_OBJECT.load_timestamp_addition == true)
                             {
-                                txt.WriteLine(string.Join(delimiter, line) + delimiter + lts, true);
+                                txt.WriteLine(string.Join(delimiter, line) + delimiter + lts);
                             }
                             else
                             {
-                                txt.WriteLine(string.Join(delimiter, line), true);
+                                txt.WriteLine(string.Join(delimiter, line));
                             }
                         }
                         records = records + data.Count;
@@ -841,19 +833,20 @@ namespace GalsaVo.Core.DataRepository
                     if (filename.Contains("."))
                         filename = Path.Combine(destination, Path.GetFileName(fullpath).Split('.')[0]);
 
-                    if (File.Exists(filename + extension) && Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination)
+                    if (File.Exists(filename + extension) && Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.truncate_destination)
                     {
                         File.Delete(filename + extension);
                     }
 
                     // For CSV
                     //Append the csv header columns
+                    if (!File.Exists(filename + extension))
                     using (var writer = new StreamWriter(filename + extension))
-                    using (var csvWriter = new CsvWriter(writer, System.Globalization.CultureInfo.InvariantCulture, false))
+                    using (var csvWriter = new CsvWriter(writer, new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture) { Delimiter = delimiter }))
                     {
-                        // new StreamWriter(path) replaces any existing file, so each run starts
-                        // the file with just this header row. InvariantCulture gives CsvHelper a
-                        // comma separator and invariant formatting.
+                        // Only a new (or truncated) file gets this header row; appending keeps the
+                        // file's header and adds the rows below. Fields are separated by the chosen
+                        // delimiter, with invariant formatting.
                         foreach (string column in columns)
                         {
                             csvWriter.WriteField(column);
@@ -877,7 +870,7 @@ namespace GalsaVo.Core.DataRepository
                         // For CSV
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
                         using (StreamWriter writer = new StreamWriter(fs))
-                        using (var csvWriter = new CsvWriter(writer, System.Globalization.CultureInfo.InvariantCulture, false))
+                        using (var csvWriter = new CsvWriter(writer, new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture) { Delimiter = delimiter }))
                         {
                             // Each batch reopens the file in append mode, so if a later batch
                             // fails, earlier batches stay on disk.
@@ -912,7 +905,7 @@ namespace GalsaVo.Core.DataRepository
                         // For CSV
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
                         using (StreamWriter writer = new StreamWriter(fs))
-                        using (var csvWriter = new CsvWriter(writer, System.Globalization.CultureInfo.InvariantCulture, false))
+                        using (var csvWriter = new CsvWriter(writer, new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture) { Delimiter = delimiter }))
                         {
                             foreach (string[] line in data)
                             {
@@ -1112,14 +1105,14 @@ namespace GalsaVo.Core.DataRepository
                     filename = filename + "_" + DateTime.Now.ToString("MMddhhmmss");
                     using (var txt = File.AppendText(filename + extension))
                     {
-                        txt.WriteLine(string.Join(delimiter, columns), true);
+                        txt.WriteLine(string.Join(delimiter, columns));
                     }
                 }
                 else
                 {
                     using (var txt = File.AppendText(filename + extension))
                     {
-                        txt.WriteLine(string.Join(delimiter, columns), true);
+                        txt.WriteLine(string.Join(delimiter, columns));
                     }
                 }
 
@@ -1144,7 +1137,7 @@ namespace GalsaVo.Core.DataRepository
                     {
                         foreach (string[] line in data)
                         {
-                            txt.WriteLine(string.Join(delimiter, line), true);
+                            txt.WriteLine(string.Join(delimiter, line));
                         }
                         records = records + data.Count;
                         Console.WriteLine("Processing {0}% .. ", precentComplate);
@@ -1158,7 +1151,7 @@ namespace GalsaVo.Core.DataRepository
                     {
                         foreach (string[] line in data)
                         {
-                            txt.WriteLine(string.Join(delimiter, line), true);
+                            txt.WriteLine(string.Join(delimiter, line));
                         }
                         records = records + data.Count;
                         data.Clear();

@@ -30,4 +30,40 @@ namespace GalsaVo.Core.Helpers
         public string database { get; set; }
         public string url { get; set; }
     }
+
+    /// <summary>
+    /// Bodies of the Power BI list calls: every list comes back as a "value" array.
+    /// </summary>
+    public class WorkspaceInfo
+    {
+        public WorkspaceResponseObject[] value { get; set; }
+    }
+
+    public class WorkspaceResponseObject
+    {
+        public string id { get; set; }
+        public string name { get; set; }
+    }
+
+    public class ReportObject
+    {
+        public PBI_Report[] value { get; set; }
+    }
+
+    public class DataSetResponseObject
+    {
+        public PBI_DataSet[] value { get; set; }
+    }
+
+    public class PBI_Report
+    {
+        public string id { get; set; }
+        public string name { get; set; }
+    }
+
+    public class PBI_DataSet
+    {
+        public string id { get; set; }
+        public string name { get; set; }
+    }
 }

@@ -15,6 +15,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using GalsaVo.Core.Helpers;
 using RestSharp;
+using Logger = GalsaVo.Core.Helpers.Logger;
 
 namespace GalsaVo.Core.Services
 {
@@ -99,7 +100,7 @@ namespace GalsaVo.Core.Services
                 }
                 else
                 {
-                    string url = $"https://login.microsoftonline.com/{Constants.EXTERNAL_CONFIG.TENANT_ID}/oauth2/token?=&=&=";
+                    string url = string.Format(Constants.EXTERNAL_CONFIG.AZURE_TOKEN_URL, Constants.EXTERNAL_CONFIG.TENANT_ID);
                     Dictionary<string, string> dict = new Dictionary<string, string>();
                     dict.Add("grant_type", "client_credentials");
                     dict.Add("client_id", Constants.EXTERNAL_CONFIG.AZURE_APP_ID);
@@ -591,7 +592,13 @@ namespace GalsaVo.Core.Services
             return true;
         }
 
-
+        /// <summary>
+        /// Deletes every row of a push dataset table. Returns the response text.
+        /// </summary>
+        public static string truncateTable(string workspaceId, string datasetId, string tableName, string token)
+        {
+            return WebRequests.SendApIRequest(string.Format(Constants.API_POWERBI_ADD_ROWS_IN_GROUP, Constants.API_POWERBI_ROOT, workspaceId, datasetId, tableName), "DELETE", token);
+        }
 
         private static void AddRows_deprecated(string workspaceId, string datasetId, string table, string token, string rowsJson)
         {
@@ -636,8 +643,7 @@ namespace GalsaVo.Core.Services
         public static string GetDataset(string token)
         {
             waitForClearRequest();
-            var url = $"https://api.powerbi.com/v1.0/" +
-                      $"{Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID}/datasets";
+            var url = string.Format(Constants.API_POWERBI_GET_DATASETs, Constants.API_POWERBI_ROOT, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID);
             HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
             request.KeepAlive = true;
             request.Method = "GET";

@@ -4,12 +4,10 @@ using Microsoft.Rest.TransientFaultHandling;
 
 namespace GalsaVo.Core.UI
 {
-    using GalsaVo.Core.Apps.QVDViewer;
     using GalsaVo.Core.Business;
     using GalsaVo.Core.DataClasses;
     using GalsaVo.Core.Helpers;
     using GalsaVo.Core.Services;
-    using GalsaVo.Core.Services.FileConverter;
     using GalsaVo.Core.UI.Popups;
     using BIConnectorUpdater;
     using CsvHelper;
@@ -47,7 +45,7 @@ namespace GalsaVo.Core.UI
                     // null deserializes to null, and the next line then throws.
                     Constants.ENCRYPTED_FILE_DESTINATION_OBJECT = (QVDEncryptionDestination)JsonConvert.DeserializeObject(destinationConfig, typeof(QVDEncryptionDestination));
                     this.label_qvdEncryption_browseDest.Text = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.destination_path;
-                    this.radioButtongroupBox_qvdEncryption_encrypt.Checked = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encrypt_mode;
+                    (Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encrypt_mode ? this.radioButtongroupBox_qvdEncryption_encrypt : this.radioButtongroupBox_qvdEncryption_decrypt).Checked = true;
                     if (Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encrypt_mode == true)
                     {
                         this.setEncryptionMode();
@@ -56,7 +54,7 @@ namespace GalsaVo.Core.UI
                     {
                         this.setDecryptionMode();
                     }
-                    this.textBox_qvdEncryption_conversionKey.Text = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encryption_key;
+                    this.textBox_qvdEncryption_conversionKey.Text = JsonConvert.DeserializeObject<QVDEncryptionDestination>(destinationConfig).encryption_key;
                     flag = true;
                     break;
 
@@ -171,7 +169,7 @@ namespace GalsaVo.Core.UI
                 // be saved.
                 if (sourceQvds != null && this.comboBox_mainScreen_dataDestinationSelector.SelectedIndex > 0)
                 {
-                    BIConnectorTask task = new BIConnectorTask(sourceQvds, this.comboBox_mainScreen_dataDestinationSelector.SelectedItem.ToString());
+                    GalsaVoTask task = new GalsaVoTask(sourceQvds, this.comboBox_mainScreen_dataDestinationSelector.SelectedItem.ToString());
                     Guid guid = Guid.NewGuid();
 
                     // guid.ToString() has the 36-character "D" form. Its first 18 characters keep
@@ -198,13 +196,13 @@ namespace GalsaVo.Core.UI
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         // store task to file
-                        success = task.saveBIConnectorTask(
+                        success = task.saveGalsaVoTask(
                             saveFileDialog1.FileName,
                             task,
                             true
                         );
 
-                        // Set whenever the dialog is confirmed, whether or not saveBIConnectorTask
+                        // Set whenever the dialog is confirmed, whether or not saveGalsaVoTask
                         // reported success.
                         Constants.CURRENT_SELECTED_TASK_SOURCE_FILE = Path.GetFullPath(saveFileDialog1.FileName);
                     }
@@ -235,7 +233,6 @@ namespace GalsaVo.Core.UI
 
         private void exitToolStripMenu_Click(object sender, EventArgs e)
         {
-            MessageBox.Show(sender.ToString() + sender.GetType().Name);
             DialogResult dialogResult = MessageBox.Show("Exit BIConnector ?", "Exit Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (dialogResult == System.Windows.Forms.DialogResult.No)
             {
@@ -363,6 +360,12 @@ namespace GalsaVo.Core.UI
                 this.textBox_Salesforce_Password.Text != "" &&
                 this.textBox_Salesforce_Username.Text != "")
             {
+                Constants.EXTERNAL_CONFIG.SALESFORCE_CONSUMERKEY = this.textBox_Salesforce_ConsumerKey.Text;
+                Constants.EXTERNAL_CONFIG.SALESFORCE_CONSUMERSECRET = this.textBox_Salesforce_ConsumerSecret.Text;
+                Constants.EXTERNAL_CONFIG.SALESFORCE_FOLDERID = this.textBox_Salesforce_FolderId.Text;
+                Constants.EXTERNAL_CONFIG.SALESFORCE_INSTANCEURL = this.textBox_Salesforce_InstanceUrl.Text;
+                Constants.EXTERNAL_CONFIG.SALESFORCE_PASSWORD = this.textBox_Salesforce_Password.Text;
+                Constants.EXTERNAL_CONFIG.SALESFORCE_USERNAME = this.textBox_Salesforce_Username.Text;
                 return true;
             }
             else
@@ -396,7 +399,7 @@ namespace GalsaVo.Core.UI
             // The theme is applied to the menu strip and to the form separately. It reads
             // Constants.EXTERNAL_CONFIG, so settings must be loaded before this constructor runs,
             // as Main does.
-            applyTheme(this.menuStrip_biConnectorMainMenu, ThemeManager.getThemeColors(Constants.EXTERNAL_CONFIG.CURRENT_THEME));
+            applyTheme(this.menuStrip_galsaVoMainMenu, ThemeManager.getThemeColors(Constants.EXTERNAL_CONFIG.CURRENT_THEME));
             applyTheme(this, ThemeManager.getThemeColors(Constants.EXTERNAL_CONFIG.CURRENT_THEME));
         }
 
@@ -457,6 +460,21 @@ namespace GalsaVo.Core.UI
 
             try
             {
+                if (File.Exists(Constants.APP_CONFIG_FILE_PATH))
+                {
+                    Logger.LogThis("INFO", "Loading existing profile configuration.");
+                    Logger.LogThis("INFO", Constants.APP_CONFIG_FILE_PATH);
+                    // Only the construction matters here. The instance is not kept, and the
+                    // loaded config is read later through the static
+                    // SettingsManager.GetConfig().
+                    SettingsManager settings = new SettingsManager(Constants.APP_CONFIG_FILE_PATH);
+                }
+                else
+                {
+                    SettingsManager settings = new SettingsManager();
+                    Logger.LogThis("INFO", "Config File is missing while loading existing profile configuration. Creating new config files.");
+                }
+
                 if (args.Length > 0)
                 {
                     // Set before anything else so code that checks CMD_LINE_EXECUTION, such as
@@ -509,20 +527,6 @@ namespace GalsaVo.Core.UI
 
                     checkEnvironment();
 
-                    if (File.Exists(Constants.APP_CONFIG_FILE_PATH))
-                    {
-                        Logger.LogThis("INFO", "Loading existing profile configuration.");
-                        Logger.LogThis("INFO", Constants.APP_CONFIG_FILE_PATH);
-                        // Only the construction matters here. The instance is not kept, and the
-                        // loaded config is read later through the static
-                        // SettingsManager.GetConfig().
-                        SettingsManager settings = new SettingsManager(Constants.APP_CONFIG_FILE_PATH);
-                    }
-                    else
-                    {
-                        SettingsManager settings = new SettingsManager();
-                        Logger.LogThis("INFO", "Config File is missing while loading existing profile configuration. Creating new config files.");
-                    }
 
 
                     HomeScreen homeScreen = new HomeScreen();
@@ -554,6 +558,12 @@ namespace GalsaVo.Core.UI
             this.textBox_googleBigQuery__dataset_id.Text = config.GOOGLE_DATASET_ID;
             this.textBox_googleBigQuery_project_id.Text = config.GOOGLE_PROJECT_ID;
             this.textBox_googleBigQuery__file_path.Text = config.GOOGLE_CREDENTIALS_FILE_PATH;
+            this.textBox_Salesforce_ConsumerKey.Text = config.SALESFORCE_CONSUMERKEY;
+            this.textBox_Salesforce_ConsumerSecret.Text = config.SALESFORCE_CONSUMERSECRET;
+            this.textBox_Salesforce_FolderId.Text = config.SALESFORCE_FOLDERID;
+            this.textBox_Salesforce_InstanceUrl.Text = config.SALESFORCE_INSTANCEURL;
+            this.textBox_Salesforce_Password.Text = config.SALESFORCE_PASSWORD;
+            this.textBox_Salesforce_Username.Text = config.SALESFORCE_USERNAME;
         }
 
         private static void getTypes(string s)

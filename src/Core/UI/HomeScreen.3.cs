@@ -12,11 +12,9 @@ using System.Windows.Forms;
 using AutoClosingMessageBox;
 using GalsaVo.Core.DataClasses;
 using GalsaVo.Core.Helpers;
-using GalsaVo.Core.Helpers.ConfigAPI;
 using GalsaVo.Core.Services;
 using BIConnectorUpdater;
 using Google.Cloud.BigQuery.V2;
-using LicenseSpring.Models;
 using Newtonsoft.Json;
 using Syroot.Windows.IO;
 
@@ -423,7 +421,7 @@ namespace GalsaVo.Core.UI
          }
          catch (Exception ex)
          {
-            progressBarForm.addProgressText("\n There was an error during refresh." + ex.Message);
+            if (!Constants.CMD_LINE_EXECUTION) progressBarForm.addProgressText("\n There was an error during refresh." + ex.Message);
             Logger.LogError(ex);
             return false;
          }
@@ -498,6 +496,7 @@ namespace GalsaVo.Core.UI
 
             if (Constants.EXTERNAL_CONFIG.RELOAD_EXISTING_DATASET)
             {
+               isDatasetFound = false;
                foreach (var ds in Constants.CURRENT_POWERBI_USER_INFO.listOfWorkspaces[Constants.CURRENT_POWERBI_WORKSPACE_INDEX].listOfDataSets)
                {
                   if (ds.name == Constants.EXTERNAL_CONFIG.PBI_DATASET_NAME)
@@ -510,7 +509,7 @@ namespace GalsaVo.Core.UI
                         break;
 
                      }
-                     progressBarForm.addProgressText("Could not refresh existing dataset.");
+                     if (!Constants.CMD_LINE_EXECUTION) progressBarForm.addProgressText("Could not refresh existing dataset.");
                      break;
                   }
                }
@@ -547,7 +546,7 @@ namespace GalsaVo.Core.UI
                }
                else
                {
-                  progressBarForm.UpdateProgressStatus("Failed to create the dataset - " + db.name + ". Aborting Load.");
+                  if (!Constants.CMD_LINE_EXECUTION) progressBarForm.UpdateProgressStatus("Failed to create the dataset - " + db.name + ". Aborting Load.");
                   return false;
                }
 
@@ -677,7 +676,7 @@ namespace GalsaVo.Core.UI
 
                   List<string[]> qvdValues = new List<string[]>();
                   // The row total is cast to int for the form's counter.
-                  progressBarForm.UpdateCurrentFileTotalRowCount((int)qvdReader.getNoOfRecords());
+                  if (!Constants.CMD_LINE_EXECUTION) progressBarForm.UpdateCurrentFileTotalRowCount((int)qvdReader.getNoOfRecords());
                   while (qvdReader.hasRecord())
                   {
                      sarr = qvdReader.getRecord();
@@ -763,7 +762,7 @@ namespace GalsaVo.Core.UI
                   // The reader is reset before the next table is read.
                   qvdReader.resetQVDReader();
 
-                  progressBarForm.setOverallCompletionStatus(filesLoaded);
+                  if (!Constants.CMD_LINE_EXECUTION) progressBarForm.setOverallCompletionStatus(filesLoaded);
 
 
                   sarr = null;
@@ -826,6 +825,9 @@ namespace GalsaVo.Core.UI
          }
          else
          {
+            Constants.EXTERNAL_CONFIG.GOOGLE_PROJECT_ID = textBox_googleBigQuery_project_id.Text;
+            Constants.EXTERNAL_CONFIG.GOOGLE_DATASET_ID = textBox_googleBigQuery__dataset_id.Text;
+            Constants.EXTERNAL_CONFIG.GOOGLE_CREDENTIALS_FILE_PATH = textBox_googleBigQuery__file_path.Text;
             return true;
          }
       }

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 using GalsaVo.Core.Helpers;
 using GalsaVo.Core.DataClasses;
 using System.Threading.Tasks;
-using GalsaVoUpdater;
+using BIConnectorUpdater;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GalsaVo.Core.DataRepository;
@@ -16,7 +16,7 @@ using GalsaVo.Properties;
 
 namespace GalsaVo.Core.UI
 {
-    public partial class HomeScreen : Form, InterfaceGalsaVoUpdatable
+    public partial class HomeScreen : Form, InterfaceBIConnectorUpdatable
     {
         /// <summary>
         /// Returns every Table element as a lazy query over the loaded document. Each enumeration
@@ -493,6 +493,7 @@ namespace GalsaVo.Core.UI
                                     }
                                     break;
                                 case "System.Decimal":
+                                case "System.Double":
                                     // These TryParse calls use the current culture. The same value
                                     // can keep or lose its type depending on the machine's
                                     // regional settings.
@@ -569,7 +570,7 @@ namespace GalsaVo.Core.UI
         /// </summary>
         private static void LoadDatatoSQLDatabaseTask()
         {
-            progressBarForm.UpdateProgressWindowTitle("Conversion / Data Load Progress");
+            progressBarForm?.UpdateProgressWindowTitle("Conversion / Data Load Progress");
             try
             {
                 
@@ -706,11 +707,13 @@ namespace GalsaVo.Core.UI
         private void radioButton_AppendSQLTable_CheckedChanged(object sender, EventArgs e)
         {
             Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = false;
+            Constants.QVD_SQL_DATA_MAPPING?.ForEach(table => { if (table.dataLoadType == SQLTable.ETLDataLoadType.TLD) table.dataLoadType = SQLTable.ETLDataLoadType.APND; });
         }
 
         private void radioButton_TruncateLoadSQLTable_CheckedChanged(object sender, EventArgs e)
         {
             Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = true;
+            Constants.QVD_SQL_DATA_MAPPING?.ForEach(table => { if (table.dataLoadType == SQLTable.ETLDataLoadType.APND) table.dataLoadType = SQLTable.ETLDataLoadType.TLD; });
         }
 
         private void comboBox_mainScreen_dataDestinationSelector_SelectedIndexChanged(object sender, EventArgs e)

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using GalsaVo.Core.DataClasses;
 using GalsaVo.Core.DataRepository;
 using GalsaVo.Core.Helpers;
-using BIConnector.Properties;
+using GalsaVo.Properties;
 using Newtonsoft.Json;
 using Serilog;
 using Application = System.Windows.Forms.Application;
@@ -65,7 +65,7 @@ namespace GalsaVo.Core.UI
                         break;
 
                     case "microsoft_excel":
-                        Constants.MSEXCEL_FILE_DESTINATION_OBJECT = new MSExcelDestination();
+                        Constants.MSEXCEL_FILE_DESTINATION_OBJECT = new MSExcelDestination(label_msExcel_destinationPath.Text, checkBox_msExcel_excelDestAlternateRowFormatting.Checked, checkBox_msExcel_AddTimeStampColumn.Checked, radioButton_msExcel_TruncateLoadWorkBook.Checked);
                         setCurrentDestination("tab_dest_excel", Resources.tab_dest_excel, Resources.file_conversion);
                         break;
 

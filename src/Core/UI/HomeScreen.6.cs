@@ -1,12 +1,10 @@
 using System.Net;
 using System.Diagnostics;
-using static GalsaVo.Core.DataParser.DataParser;
 using static GalsaVo.Core.Helpers.Logger;
 using System.Drawing;
 
-using NDesk.Options;
+using Mono.Options;
 
-using Syroot.KnownFolders;
 using System.IO.Pipes;
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
@@ -25,14 +23,11 @@ using Google.Apis.Auth.OAuth2;
 using AutoClosingMessageBox;
 using GalsaVo.Core.DataRepository;
 using Microsoft.Rest;
-using Properties = BIConnector.Properties;
+using Properties = GalsaVo.Properties;
 using System.Net.Http;
 using Newtonsoft.Json;
 using GalsaVo.Core.DataClasses;
-using GalsaVo.Core.DataModelDetails;
-using GalsaVo.Core.DataModelDetails.Impl;
-using static GalsaVo.Core.DataClasses.PBIAuth_DataClasses;
-using static GalsaVo.Core.Services.PowerBIServiceLogin;
+using static GalsaVo.Core.UI.PowerBIServiceLogin;
 
 namespace GalsaVo.Core.UI
 {
@@ -51,6 +46,7 @@ namespace GalsaVo.Core.UI
                     progressBarForm = new CommandLineSplash();
                     progressBarForm.StartPosition = FormStartPosition.CenterScreen;
                     progressBarForm.Show();
+                    progressBarForm.UpdateTotalFileCount(Math.Max(1, sourceQvds.Count));
                 }
 
 
@@ -395,6 +391,12 @@ namespace GalsaVo.Core.UI
             updatePbiConfigFileV2();
             // The REST flag is forced on before the transfer reads it.
             EXTERNAL_CONFIG.LOAD_PBI_DATA_VIA_REST = true;
+            if (EXTERNAL_CONFIG.RELOAD_EXISTING_DATASET)
+            {
+                // A reload looks the dataset up among those of the task's workspace.
+                CURRENT_POWERBI_USER_INFO = await PowerBIServiceLogin.loadWorkspaceInfoAsync();
+                CURRENT_POWERBI_WORKSPACE_INDEX = CURRENT_POWERBI_USER_INFO.listOfWorkspaces.FindIndex(w => w.id == EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID);
+            }
 
             System.Console.WriteLine(EXTERNAL_CONFIG.PBI_DATASET_NAME);
             System.Console.WriteLine(sourceQvds.Count);
@@ -409,7 +411,8 @@ namespace GalsaVo.Core.UI
             }
 
             System.Console.WriteLine("Press a key...");
-            Console.ReadKey();
+            // With no console input (a scheduler, a pipe) there is no key to wait for.
+            if (!Console.IsInputRedirected) Console.ReadKey();
 
         }
         #endregion
@@ -498,9 +501,9 @@ namespace GalsaVo.Core.UI
                     return;
                 }
 
-                // Only the bare exe name and the placeholder are copied. The three fields checked
-                // above are not part of the command text.
-                Clipboard.SetText(String.Format("{0} -task \"{1}\"", "BIConnector.exe", "{task_file_path}"));
+                // The command runs the current task file; the placeholder stays when no task file is
+                // selected. The three fields checked above are not part of the command text.
+                Clipboard.SetText(String.Format("\"{0}\" --task \"{1}\"", Application.ExecutablePath, String.IsNullOrEmpty(CURRENT_SELECTED_TASK_SOURCE_FILE) ? "{task_file_path}" : CURRENT_SELECTED_TASK_SOURCE_FILE));
                 DisplayLogInfo("Parameters copied to Clipboard!");
             }
             catch (Exception ex)
@@ -531,9 +534,9 @@ namespace GalsaVo.Core.UI
 
                 }
 
-                // Only the bare exe name and the placeholder are copied. The selected QVDs are not
-                // part of the command text.
-                Clipboard.SetText(String.Format("{0} -task \"{1}\"", "BIConnector.exe", "{task_file_path}"));
+                // The command runs the current task file; the placeholder stays when no task file is
+                // selected. The selected QVDs are not part of the command text.
+                Clipboard.SetText(String.Format("\"{0}\" --task \"{1}\"", Application.ExecutablePath, String.IsNullOrEmpty(CURRENT_SELECTED_TASK_SOURCE_FILE) ? "{task_file_path}" : CURRENT_SELECTED_TASK_SOURCE_FILE));
                 DisplayLogInfo("Parameters copied to Clipboard!");
             }
             catch (Exception ex)
@@ -644,6 +647,7 @@ namespace GalsaVo.Core.UI
                     progressBarForm = new CommandLineSplash();
                     progressBarForm.StartPosition = FormStartPosition.CenterScreen;
                     progressBarForm.Show();
+                    progressBarForm.UpdateTotalFileCount(Math.Max(1, sourceQvds.Count));
                 }
                 Task uploadTask = new Task(uploadQvdToSalesforce);
                 uploadTask.Start();

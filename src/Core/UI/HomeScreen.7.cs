@@ -10,11 +10,11 @@ using GalsaVo.Core.Helpers;
 using Newtonsoft.Json;
 using GalsaVo.Core.UI;
 using System.Deployment.Application;
-using GalsaVoUpdater;
+using BIConnectorUpdater;
 
 namespace GalsaVo.Core.UI
 {
-    public partial class HomeScreen : Form, InterfaceGalsaVoUpdatable
+    public partial class HomeScreen : Form, InterfaceBIConnectorUpdatable
     {
         private void updateGalsaVoDefaultSettingsConfig(string v, string sQL_SERVER_CONN_STRING)
         {
@@ -691,17 +691,21 @@ namespace GalsaVo.Core.UI
         #region BIG QUERY
         private void button_googleBigQuery_saveConfig_Click(object sender, EventArgs e)
         {
+            if (updateGoogleSettings() && SettingsManager.Save(Constants.EXTERNAL_CONFIG))
             Logger.DisplayLogInfo("Settings Updated", "Success");
         }
         #endregion
         #region SALES FORCE
         private void button_Salesforce_saveConfig_Click(object sender, EventArgs e)
         {
+            if (updateSalesforceSettings() && SettingsManager.Save(Constants.EXTERNAL_CONFIG))
             Logger.DisplayLogInfo("Settings Updated", "Success");
         }
 
         private void button_Salesforce_clear_Click(object sender, EventArgs e)
         {
+            textBox_Salesforce_ConsumerKey.Text = textBox_Salesforce_ConsumerSecret.Text = textBox_Salesforce_FolderId.Text = "";
+            textBox_Salesforce_InstanceUrl.Text = textBox_Salesforce_Password.Text = textBox_Salesforce_Username.Text = "";
             Logger.DisplayLogInfo("Values Cleared", "Success");
         }
         #endregion
@@ -717,6 +721,7 @@ namespace GalsaVo.Core.UI
         #region QVD ENCRYPTION
         private void button_googleBigQuery_clear_Click(object sender, EventArgs e)
         {
+            textBox_googleBigQuery_project_id.Text = textBox_googleBigQuery__dataset_id.Text = textBox_googleBigQuery__file_path.Text = "";
             Logger.DisplayLogInfo("Values Cleared", "Success");
         }
 

@@ -8,15 +8,12 @@ using System.Windows.Forms;
 using GalsaVo.Core.DataRepository;
 using GalsaVo.Core.DataClasses;
 using GalsaVo.Core.Services;
-using GalsaVo.Core.ExternalLogging.Qlik_Log_Index;
-using GalsaVo.Core.ExternalLogging.QIX_Responses;
 using Google.Cloud.BigQuery.V2;
 using Npgsql;
 using Dapper;
 using System.Security.Cryptography;
 using System.Linq;
 using System.IO;
-using Syroot.KnownFolders;
 
 namespace GalsaVo.Core.UI
 {
@@ -93,6 +90,7 @@ namespace GalsaVo.Core.UI
 
         private void button_looker_clear_Click(object sender, System.EventArgs e)
         {
+            textBox_looker_connectionPassword.Text = "";
             Helpers.Logger.DisplayLogInfo("Fields cleared.");
         }
 
@@ -224,7 +222,7 @@ namespace GalsaVo.Core.UI
 
         private void button_qvdEncryption_copyParams_Click(object sender, System.EventArgs e)
         {
-            Clipboard.SetText(string.Format(@"{0} -task ""{1}""", "BIConnector.exe", "{" + "task_file_path" + "}"));
+            Clipboard.SetText(string.Format(@"""{0}"" --task ""{1}""", Application.ExecutablePath, string.IsNullOrEmpty(Constants.CURRENT_SELECTED_TASK_SOURCE_FILE) ? "{" + "task_file_path" + "}" : Constants.CURRENT_SELECTED_TASK_SOURCE_FILE));
 
             Helpers.Logger.DisplayLogInfo("Parameters copied to Clipboard!");
         }
@@ -359,9 +357,10 @@ namespace GalsaVo.Core.UI
                 button_msSqlServer_disconnectServer.Visible = true;
                 button_msSqlServer_loginToDBServer.Visible = false;
                 label_mssqlServer_connServer.Visible = true;
-                System.Data.SqlClient.SqlConnectionStringBuilder builder = new System.Data.SqlClient.SqlConnectionStringBuilder(Constants.EXTERNAL_CONFIG.MSSQL_SERVER_CONN_STRING);
-                label_mssqlServer_connServer.Text = string.Format("Server : {0}", builder.DataSource);
-                label_mssqlServer_connDatabase.Text = string.Format("Database : {0}", builder.InitialCatalog);
+                System.Data.Common.DbConnection connection = (System.Data.Common.DbConnection)Constants.CURRENT_MSSQL_CONNECTION;
+                label_mssqlServer_connServer.Text = string.Format("Server : {0}", connection.DataSource);
+                label_mssqlServer_connDatabase.Text = string.Format("Database : {0}", connection.Database);
+                textBox_msSqlServer_dbConnString.Text = DataTableContext.getTargetDatabaseConnection().ConnectionString;
             }
             else
             {

@@ -1,15 +1,13 @@
-using BIConnector.BIConnectorAdminPanel;
 using GalsaVo.Core.Business;
 using GalsaVo.Core.DataClasses;
 using GalsaVo.Core.Helpers;
 using GalsaVo.Core.UI.Popups;
 using BIConnectorUpdater;
-using Google.Api.Gax;
 using Google.Cloud.BigQuery.V2;
 using LicenseSpring;
 using Microsoft.Rest;
 using Newtonsoft.Json;
-using NDesk.Options;
+using Mono.Options;
 using Npgsql;
 using Serilog;
 using Syroot.Windows.IO;
@@ -35,7 +33,7 @@ namespace GalsaVo.Core.UI
         private void InitializeViewSettings()
         {
             // SET VERSION INFORMATION
-            label_homescreen_versionInfo.Text = $"v{Constants.BICONNECTOR_CURRENT_PRODUCT_VERSION}";
+            label_homescreen_versionInfo.Text = $"v{Constants.GALSAVO_CURRENT_PRODUCT_VERSION}";
 
             // check license
             LicenseDataManagement licenseDataManagement = LicenseDataManagement.getInstance();
@@ -197,7 +195,7 @@ namespace GalsaVo.Core.UI
 
                                 // Loading Task Data from the task File
                                 Constants.CURRENT_SELECTED_TASK_SOURCE_FILE = taskFileName;
-                                BIConnectorTask taskObj = new BIConnectorTask();
+                                GalsaVoTask taskObj = new GalsaVoTask();
                                 taskObj = taskObj.loadTask(Constants.CURRENT_SELECTED_TASK_SOURCE_FILE);
 
                                 // adding the tree Selection objects
@@ -286,6 +284,7 @@ namespace GalsaVo.Core.UI
                         // Each branch stores its parsed config in Constants because the task
                         // methods it calls read the rest of the settings from there.
                         Constants.ENCRYPTED_FILE_DESTINATION_OBJECT = JsonConvert.DeserializeObject<QVDEncryptionDestination>(destinationConfig);
+                        Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encryption_key;
                         QVDCryptoTask(Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.destination_path);
                         result = true;
                         break;
@@ -314,12 +313,20 @@ namespace GalsaVo.Core.UI
                     case "mysql_server":
                         Constants.MSSQL_DESTINATION_OBJECT = JsonConvert.DeserializeObject<MSSQLServerDestination>(destinationConfig);
                         Constants.QVD_SQL_DATA_MAPPING = Constants.MSSQL_DESTINATION_OBJECT.qvd_sql_mapping;
-                        result = true;
+                        Constants.EXTERNAL_CONFIG.MYSQL_SERVER_CONN_STRING = Constants.MSSQL_DESTINATION_OBJECT.connection_string;
+                        Constants.EXTERNAL_CONFIG.DATABASE_TYPE = "MYSQL";
+                        Constants.EXTERNAL_CONFIG.MSSQL_ENFORCE_DATATYPE_CONVERSION = Constants.MSSQL_DESTINATION_OBJECT.enforceDataType;
+                        result = DataRepository.DatabaseLoader.SetupETLConfigTable();
+                        if (result) LoadDatatoSQLDatabaseTask();
                         break;
                     case "postgresql_server":
                         Constants.MSSQL_DESTINATION_OBJECT = JsonConvert.DeserializeObject<MSSQLServerDestination>(destinationConfig);
                         Constants.QVD_SQL_DATA_MAPPING = Constants.MSSQL_DESTINATION_OBJECT.qvd_sql_mapping;
-                        result = true;
+                        Constants.EXTERNAL_CONFIG.POSTGRESQL_SERVER_CONN_STRING = Constants.MSSQL_DESTINATION_OBJECT.connection_string;
+                        Constants.EXTERNAL_CONFIG.DATABASE_TYPE = "POSTGRESQL";
+                        Constants.EXTERNAL_CONFIG.MSSQL_ENFORCE_DATATYPE_CONVERSION = Constants.MSSQL_DESTINATION_OBJECT.enforceDataType;
+                        result = DataRepository.DatabaseLoader.SetupETLConfigTable();
+                        if (result) LoadDatatoSQLDatabaseTask();
                         break;
                     case "microsoft_powerbi_service":
                         Constants.POWERBI_DESTINATION_OBJECT = JsonConvert.DeserializeObject<MSPowerBIServiceDestination>(destinationConfig);
@@ -330,6 +337,8 @@ namespace GalsaVo.Core.UI
                         Constants.EXTERNAL_CONFIG.AZURE_APP_ID = Constants.POWERBI_DESTINATION_OBJECT.client_id;
                         Constants.EXTERNAL_CONFIG.PBI_DATASET_NAME = Constants.POWERBI_DESTINATION_OBJECT.dataset_name;
                         Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID = Constants.POWERBI_DESTINATION_OBJECT.current_workspace_id;
+                        Constants.EXTERNAL_CONFIG.RELOAD_EXISTING_DATASET = Constants.POWERBI_DESTINATION_OBJECT.reload_existing_dataset;
+                        Constants.EXTERNAL_CONFIG.POWERBI_ENFORCE_DATATYPE_CONVERSION = Constants.POWERBI_DESTINATION_OBJECT.enforceDataType;
                         // Wait() blocks this thread until the upload ends. A failure inside the
                         // task arrives as an AggregateException, which the catch below turns into
                         // a false result.
@@ -494,7 +503,7 @@ namespace GalsaVo.Core.UI
                 {
                     // Loading Task Data from the task File
                     Constants.CURRENT_SELECTED_TASK_SOURCE_FILE = openFileDialogVar.FileName;
-                    BIConnectorTask taskObj = new BIConnectorTask();
+                    GalsaVoTask taskObj = new GalsaVoTask();
                     taskObj = taskObj.loadTask(Constants.CURRENT_SELECTED_TASK_SOURCE_FILE);
 
                     // scanning task file for destination and respective config
@@ -556,7 +565,7 @@ namespace GalsaVo.Core.UI
                 // needs a real destination and a non-null source list.
                 if (sourceQvds != null && comboBox_mainScreen_dataDestinationSelector.SelectedIndex > 0)
                 {
-                    BIConnectorTask taskObj = new BIConnectorTask(sourceQvds, comboBox_mainScreen_dataDestinationSelector.SelectedItem.ToString());
+                    GalsaVoTask taskObj = new GalsaVoTask(sourceQvds, comboBox_mainScreen_dataDestinationSelector.SelectedItem.ToString());
 
                     // Generates UUID and task file name
                     Guid guid = Guid.NewGuid();
@@ -569,8 +578,8 @@ namespace GalsaVo.Core.UI
                     taskObj.destinationConfig = GenerateDestinationConfigurationObject(LexicalFunctions.standardizeSourceAndLower(taskObj.destinationTab));
 
                     // save bict task file
-                    result = taskObj.saveBIConnectorTask(Path.Combine(currentPath, taskFilename), taskObj, true);
-                    // This path equals the one passed to saveBIConnectorTask and is recorded
+                    result = taskObj.saveGalsaVoTask(Path.Combine(currentPath, taskFilename), taskObj, true);
+                    // This path equals the one passed to saveGalsaVoTask and is recorded
                     // whether or not the save reported success.
                     Constants.CURRENT_SELECTED_TASK_SOURCE_FILE = Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, "Tasks", taskFilename);
                 }
@@ -641,7 +650,7 @@ namespace GalsaVo.Core.UI
                         Logger.DisplayLogInfo("Please login to PowerBI Service before creating the task file.");
                     }
                     else
-                        Constants.POWERBI_DESTINATION_OBJECT = new MSPowerBIServiceDestination("",true, checkBox_msPowerbiService_autoCreatePBIModel.Checked, checkBox_msPowerbiService_reloadDataSet.Checked, textBox_msPowerBIService_datasetName.Text, Constants.QVD_SQL_DATA_MAPPING, Constants.EXTERNAL_CONFIG.TENANT_ID, Constants.EXTERNAL_CONFIG.AZURE_APP_ID, Constants.EXTERNAL_CONFIG.AZURE_APP_SECRET, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_NAME, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID, Constants.EXTERNAL_CONFIG.MSSQL_ENFORCE_DATATYPE_CONVERSION);
+                        Constants.POWERBI_DESTINATION_OBJECT = new MSPowerBIServiceDestination("",true, checkBox_msPowerbiService_autoCreatePBIModel.Checked, checkBox_msPowerbiService_reloadDataSet.Checked, textBox_msPowerBIService_datasetName.Text, Constants.QVD_SQL_DATA_MAPPING, Constants.EXTERNAL_CONFIG.TENANT_ID, Constants.EXTERNAL_CONFIG.AZURE_APP_ID, Constants.EXTERNAL_CONFIG.AZURE_APP_SECRET, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_NAME, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID, Constants.EXTERNAL_CONFIG.POWERBI_ENFORCE_DATATYPE_CONVERSION);
 
                     returnVal = Constants.POWERBI_DESTINATION_OBJECT;
                     break;

@@ -22,14 +22,14 @@ namespace GalsaVo.Core.UI {
         #region Events - General
 
         private void textbox_clientId_TextChanged(object sender, EventArgs e) {
-            Constants.EXTERNAL_CONFIG.AZURE_APP_ID = textbox_clientId.Text;            
+            Constants.EXTERNAL_CONFIG.LOOKER_CLIENT_ID = textbox_clientId.Text;            
         }
    
         private void textbox_tenantId_TextChanged(object sender, EventArgs e) {
         }
 
         private void textbox_clientSecret_TextChanged(object sender, EventArgs e) {
-            Constants.EXTERNAL_CONFIG.AZURE_APP_SECRET = textbox_clientSecret.Text;
+            Constants.EXTERNAL_CONFIG.LOOKER_CLIENT_SECRET = textbox_clientSecret.Text;
         }
         #endregion
 

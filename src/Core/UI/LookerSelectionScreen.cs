@@ -1,5 +1,5 @@
 using GalsaVo.Core.DataClasses;
-using GalsaVo.Core.DataClasses.LookerAttributes;
+using static GalsaVo.Core.DataClasses.LookerAttributes;
 using GalsaVo.Core.Helpers;
 using GalsaVo.Core.Services;
 using System;

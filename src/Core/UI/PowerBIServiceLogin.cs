@@ -66,7 +66,8 @@ namespace GalsaVo.Core.UI
             // The flag is cleared before the attempt and is set to true again only in
             // postSignInOperations, so a failed connect leaves it false.
             HomeScreen.POWERBI_SERVICE_SIGNIN = false;
-
+            // A new sign-in asks for a new token with the credentials on the page.
+            Constants.TOKEN = null;
 
 
             // The visible panel decides which set of fields is checked and copied into the config

@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using GalsaVo.Core.DataClasses;
+using GalsaVo.Core.Helpers;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace GalsaVo.Tests
+{
+    public class DataCoreTests : IDisposable
+    {
+        static readonly string[] Fields = { "ID", "Score", "Region", "Name", "Stamp", "Amount" };
+        static readonly string[] Types = { null, null, null, null, "TIMESTAMP", null };
+        static readonly string[] Names = { "Ann", "Bob", null, "Zoë", "Eve", "Fay", "Gus", "Hal", "Ivy", "Jon", "Kim", "Lea" };
+        static readonly string[] Stamps = { "45000", "45000.5", null };
+        static readonly string[] Amounts = { "12.5", "-0.25", "3" };
+
+        readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-core-" + Guid.NewGuid().ToString("N"));
+        readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
+        public DataCoreTests()
+        {
+            Directory.CreateDirectory(dir);
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            Constants.CMD_LINE_EXECUTION = true;
+        }
+
+        public void Dispose()
+        {
+            CultureInfo.CurrentCulture = culture;
+            Directory.Delete(dir, true);
+        }
+
+        // 12 rows, 14 bits a record: a field of width 0 (Region), one crossing the byte boundary
+        // (Name, bits 6-9), NULLs, UTF-8 text, negative ints, doubles and a TIMESTAMP field.
+        string[][] SampleRows()
+        {
+            return Enumerable.Range(0, 12).Select(i => new[] {
+                (i + 1).ToString(), new[] { "-5", "7", "100" }[i % 3], "EU", Names[i], Stamps[i % 3], Amounts[i % 3] }).ToArray();
+        }
+
+        string WriteSample()
+        {
+            return QvdFile.WriteTyped(Path.Combine(dir, "Sales.qvd"), "Sales", Fields, Types, SampleRows());
+        }
+
+        List<string[]> Expected()
+        {
+            var stampText = new Dictionary<string, string> { { "45000", "03/15/2023" }, { "45000.5", "03/15/2023 12:00:00" } };
+            return SampleRows().Select(r => r.Select((v, c) => v == null ? "" : c == 4 ? stampText[v] : v).ToArray()).ToList();
+        }
+
+        [Fact]
+        public void QVDReader_ReadsEveryRowAndValue()
+        {
+            string path = WriteSample();
+            QVDReader reader = new QVDReader();
+            reader.RetrieveQvdData(path);
+            var rows = new List<string[]>();
+            while (reader.hasRecord())
+                rows.Add(reader.getRecord());
+            reader.close();
+
+            Assert.Equal(12, reader.getNoOfRecords());
+            Assert.Equal(Expected(), rows);
+        }
+
+        [Fact]
+        public void QVDPreProcessor_ReadsEveryRowAndValue()
+        {
+            string path = WriteSample();
+            QVDPreProcessor reader = new QVDPreProcessor();
+            reader.RetrieveQvdData(path);
+            var rows = new List<string[]>();
+            while (reader.hasRecord())
+                rows.Add(reader.getRecord());
+            reader.close();
+
+            Assert.Equal(Expected(), rows);
+        }
+
+        [Fact]
+        public void Readers_FileWithoutRecords_ReportNoRecord()
+        {
+            string path = QvdFile.Write(Path.Combine(dir, "Empty.qvd"), "Empty", new[] { "A" });
+            QVDReader reader = new QVDReader();
+            reader.RetrieveQvdData(path);
+            Assert.False(reader.hasRecord());
+            reader.close();
+            QVDPreProcessor preProcessor = new QVDPreProcessor();
+            preProcessor.RetrieveQvdData(path);
+            Assert.False(preProcessor.hasRecord());
+            preProcessor.close();
+        }
+
+        [Fact]
+        public void QVDMetaData_ReadsHeader()
+        {
+            QVDMetaData header = new QVDMetaData(WriteSample());
+
+            Assert.Equal(Fields, header.QvdFields.Select(f => f.FieldName));
+            Assert.Equal(12, header.QvdNoOfRecords);
+            Assert.Equal(6, header.QvdNoOfFields);
+            Assert.Equal(2, header.RecordByteSize);
+            Assert.Equal("test.qvw", header.CreatorDoc);
+            Assert.Equal(-1, header.sourceFileSize);
+            Assert.Equal("TIMESTAMP", header.QvdFields[4].fieldAttrType.ToString());
+            Assert.Equal(new[] { 6, 4 }, new[] { header.QvdFields[3].BitOffset, header.QvdFields[3].BitWidth });
+        }
+
+        [Fact]
+        public void QVDMetaData_PowerBIDataTypes_FromNumberFormatAndTags()
+        {
+            QVDMetaData header = new QVDMetaData(WriteSample());
+
+            Assert.Equal(new[] { "Int64", "Int64", "String", "String", "DateTime", "Double" },
+                header.QvdFields.Select(f => header.GetSQLColumnDataTypeForQVDField(f).Name));
+            // UNKNOWN number format: the tags decide.
+            header.QvdFields[0].NumberFormat.Type = "UNKNOWN";
+            Assert.Equal("Int64", header.GetSQLColumnDataTypeForQVDField(header.QvdFields[0]).Name);
+            Assert.Equal("sales_data2024", QVDMetaData.GetTableNameFromQVDFileName("Sales Data-2024.qvd"));
+        }
+
+        [Fact]
+        public void SettingsManager_SavesLoadsAndUpdatesConfig()
+        {
+            string savedPath = Constants.APP_CONFIG_FILE_PATH;
+            Config savedConfig = Constants.EXTERNAL_CONFIG;
+            try
+            {
+                Constants.APP_CONFIG_FILE_PATH = Path.Combine(dir, "app.config");
+                new SettingsManager();
+                JObject stored = JObject.Parse(Encoding.ASCII.GetString(Convert.FromBase64String(File.ReadAllText(Constants.APP_CONFIG_FILE_PATH))));
+                Assert.Equal("BRIGHT", (string)stored["CURRENT_THEME"]);
+
+                Constants.EXTERNAL_CONFIG = new Config { PBI_DATASET_NAME = "Sales model" };
+                Assert.True(SettingsManager.Save());
+                Constants.EXTERNAL_CONFIG = new Config();
+                new SettingsManager(Constants.APP_CONFIG_FILE_PATH);
+                Assert.Equal("Sales model", Constants.EXTERNAL_CONFIG.PBI_DATASET_NAME);
+
+                Assert.True(SettingsManager.Update("CURRENT_THEME", "SkyDance"));
+                Assert.Equal("SkyDance", SettingsManager.GetConfigForKey("CURRENT_THEME"));
+                Assert.Equal("Sales model", SettingsManager.GetConfig().PBI_DATASET_NAME);
+            }
+            finally
+            {
+                Constants.APP_CONFIG_FILE_PATH = savedPath;
+                Constants.EXTERNAL_CONFIG = savedConfig;
+            }
+        }
+
+        [Fact]
+        public void GalsaVoTask_SavesAndLoadsBack()
+        {
+            string path = Path.Combine(dir, "task.bict");
+            var files = new List<TreeFileSelectedObject> {
+                new TreeFileSelectedObject { qvdIndex = 1, qvdFileName = "Sales.qvd", qvdPath = WriteSample(), fileSize = 99, qvdParentFolder = dir } };
+            GalsaVoTask task = new GalsaVoTask(files, "Delimited File")
+            {
+                destinationConfig = new GenericDelimitedFileDestination(dir, "|", ".txt", true)
+            };
+
+            Assert.True(task.saveGalsaVoTask(path, task, false));
+            GalsaVoTask loaded = new GalsaVoTask().loadTask(path);
+
+            Assert.Equal("Delimited File", loaded.destinationTab);
+            Assert.Equal(JsonConvert.SerializeObject(files), JsonConvert.SerializeObject(loaded.treeFileSelectedObjects));
+            var destination = JsonConvert.DeserializeObject<GenericDelimitedFileDestination>(loaded.destinationConfig.ToString());
+            Assert.Equal("|", destination.delimiter);
+            Assert.True(destination.truncate_destination);
+        }
+
+        [Fact]
+        public void GalsaVoTask_LoadOfPlainTextFile_Throws()
+        {
+            string path = Path.Combine(dir, "plain.bict");
+            File.WriteAllText(path, "{\"destinationTab\":\"x\"}");
+            Assert.Throws<FormatException>(() => new GalsaVoTask().loadTask(path));
+        }
+
+        [Fact]
+        public void LexicalFunctions_Names()
+        {
+            Assert.Equal("sales_data", LexicalFunctions.standardizeSourceAndLower("  Sales Data "));
+            Assert.Equal("SALES_DATA", LexicalFunctions.standardizeSourceAndHigher(" Sales data"));
+            Assert.Equal("net_sales_", LexicalFunctions.stripSpecialChars("Net Sales (€)"));
+            Assert.Equal("salesq1.qvd", LexicalFunctions.removeIllegalCharacters("  Sales/Q1.QVD "));
+            Assert.Equal("order_dateyear1", LexicalFunctions.generateStandardMSSQLColumnName("Order [Date].Year-1"));
+            Assert.Equal("net_sales_", LexicalFunctions.getPureName("Net Sales (€)", true));
+            Assert.Equal("net sales (€)", LexicalFunctions.getPureName("Net Sales (€)", false));
+            Assert.True(LexicalFunctions.checkIfEmptyString(" \t "));
+        }
+    }
+}

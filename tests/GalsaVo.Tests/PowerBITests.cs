@@ -1,0 +1,184 @@
+using GalsaVo.Core.DataClasses;
+using GalsaVo.Core.Helpers;
+using GalsaVo.Core.Services;
+using GalsaVo.Core.UI;
+using GalsaVo.StubServer;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace GalsaVo.Tests
+{
+    /// <summary>Power BI service destination, against the local Azure AD and Power BI stand-in.</summary>
+    public class PowerBITests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-pbi-" + Guid.NewGuid().ToString("N"));
+        private readonly StubServer.StubServer server;
+        private readonly PowerBIService pbi;
+        private static readonly string[][] People = Enumerable.Range(1, 12).Select(i => new[] { i.ToString(), "Name" + i }).ToArray();
+
+        public PowerBITests()
+        {
+            Directory.CreateDirectory(dir);
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = new StubServer.StubServer(port);
+            server.Start();
+            pbi = server.Services.OfType<PowerBIService>().Single();
+            pbi.AddClient("app-id", "app-secret");
+
+            Constants.CMD_LINE_EXECUTION = true;
+            Constants.SETTINGS_DIRECTORY_PATH = dir;
+            Constants.TOKEN = null;
+            Config config = Constants.EXTERNAL_CONFIG;
+            config.API_POWERBI_ROOT = server.Root + "/v1.0/myorg";
+            config.AZURE_TOKEN_URL = server.Root + "/{0}/oauth2/token";
+            config.TENANT_ID = "tenant";
+            config.AZURE_APP_ID = "app-id";
+            config.AZURE_APP_SECRET = "app-secret";
+            config.AZURE_CRED_LOGIN = false;
+            config.MILLISECONDS = 0;
+            config.LIM_POWERBI_ROW_DATA_PUSH_SIZE = 5;
+            config.DETECT_POWERBI_RELATIONSHIPS = false;
+            config.POWERBI_ENFORCE_DATATYPE_CONVERSION = false;
+            HomeScreen.POWERBI_SERVICE_SIGNIN = false;
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void SignIn_ListsTheWorkspacesAndTheChosenOnesDatasetsAndReports()
+        {
+            var sales = pbi.AddWorkspace("Sales");
+            pbi.AddReport(sales, "Monthly", new byte[] { 1 });
+            pbi.AddWorkspace("Finance");
+
+            OnPage(page =>
+            {
+                Click(page, "btn_settings_connect_Click", () => Control<DataGridView>(page, "dataGridView_workspaceDetails").DataSource != null);
+
+                Assert.Equal(new object[] { "Sales", "Finance" }, Control<ComboBox>(page, "comboBox_msPowerbiService_listOfWorkspaces").Items.Cast<object>());
+                Assert.Equal(sales.id, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID);
+                var grid = (List<LoginScreenData>)Control<DataGridView>(page, "dataGridView_workspaceDetails").DataSource;
+                Assert.Equal(new[] { "Report Monthly" }, grid.Select(row => row.Type + " " + row.Name));
+            });
+        }
+
+        [Fact]
+        public void SignIn_WithAWrongSecret_GetsNoTokenEvenAfterAnEarlierSignIn()
+        {
+            pbi.AddWorkspace("Sales");
+            Assert.NotNull(Task.Run(() => PushToPBI.getTokenAsync()).Result);
+            var before = Constants.CURRENT_POWERBI_USER_INFO = new PBIUser();
+
+            OnPage(page =>
+            {
+                Control<TextBox>(page, "textbox_clientSecret").Text = "wrong";
+                Click(page, "btn_settings_connect_Click", () => Constants.CURRENT_POWERBI_USER_INFO != before);
+            });
+
+            Assert.Null(Constants.TOKEN);
+            Assert.Null(Constants.CURRENT_POWERBI_USER_INFO);
+            Assert.False(HomeScreen.POWERBI_SERVICE_SIGNIN);
+        }
+
+        [Fact]
+        public void Task_CreatesOneDatasetWhoseTableHoldsEveryRowOfTheQvd()
+        {
+            var sales = pbi.AddWorkspace("Sales");
+
+            RunTask(sales, "Staff", false, Qvd("People", new[] { "ID", "Name" }, People));
+
+            var dataset = Assert.Single(sales.datasets);
+            Assert.Equal("Staff", dataset.name);
+            Assert.Equal(People, dataset.rows["People"].Select(row => new[] { (string)row["ID"], (string)row["Name"] }));
+        }
+
+        [Fact]
+        public void Task_Reload_EmptiesTheTableFirstAndCreatesADatasetNotYetThere()
+        {
+            var sales = pbi.AddWorkspace("Sales");
+            string qvd = Qvd("People", new[] { "ID", "Name" }, People);
+
+            RunTask(sales, "Staff", true, qvd);
+            RunTask(sales, "Staff", true, qvd);
+            RunTask(sales, "Archive", true, qvd);
+
+            Assert.Equal(new[] { "Staff", "Archive" }, sales.datasets.Select(d => d.name));
+            Assert.All(sales.datasets, d => Assert.Equal(People.Length, d.rows["People"].Count));
+        }
+
+        [Fact]
+        public void Task_WithRelationshipDetection_JoinsTwoQvdsOnTheirSharedField()
+        {
+            var sales = pbi.AddWorkspace("Sales");
+            Constants.EXTERNAL_CONFIG.DETECT_POWERBI_RELATIONSHIPS = true;
+
+            RunTask(sales, "Shop", false,
+                Qvd("Customers", new[] { "CustomerID", "Name" }, new[] { "1", "Ann" }, new[] { "2", "Bob" }),
+                Qvd("Orders", new[] { "OrderID", "CustomerID" }, new[] { "10", "2" }));
+
+            var relationship = Assert.Single(Assert.Single(sales.datasets).relationships);
+            Assert.Equal("Customers Orders CustomerID CustomerID",
+                $"{relationship["fromTable"]} {relationship["toTable"]} {relationship["fromColumn"]} {relationship["toColumn"]}");
+        }
+
+        private string Qvd(string table, string[] fields, params string[][] rows)
+        {
+            return QvdFile.Write(Path.Combine(dir, table + ".qvd"), table, fields, rows);
+        }
+
+        /// <summary>Runs a saved Power BI task the way the command line does.</summary>
+        private static void RunTask(PowerBIService.Workspace workspace, string dataset, bool reload, params string[] qvds)
+        {
+            HomeScreen.sourceQvds = qvds.Select(q => new TreeFileSelectedObject { qvdPath = q, qvdFileName = Path.GetFileName(q) }).ToList();
+            var destination = new MSPowerBIServiceDestination("", true, false, reload, dataset, null, "tenant", "app-id", "app-secret", workspace.name, workspace.id, false);
+            MethodInfo run = typeof(HomeScreen).GetMethod("executeRespectiveCmdlineTask", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.True(Task.Run(() => (bool)run.Invoke(null, new object[] { "Microsoft PowerBI Service", JsonConvert.SerializeObject(destination) })).Result);
+        }
+
+        /// <summary>Opens the sign-in page on a thread of its own.</summary>
+        private static void OnPage(Action<PowerBIServiceLogin> action)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try { using (var page = new PowerBIServiceLogin()) action(page); }
+                catch (Exception e) { error = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null) throw error;
+        }
+
+        private static void Click(PowerBIServiceLogin page, string handler, Func<bool> done)
+        {
+            // The handler's awaits go on on pool threads, not on a message loop the test would have to run.
+            SynchronizationContext.SetSynchronizationContext(null);
+            typeof(PowerBIServiceLogin).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
+            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; )
+                Thread.Sleep(10);
+        }
+
+        private static T Control<T>(PowerBIServiceLogin page, string name)
+        {
+            return (T)typeof(PowerBIServiceLogin).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        }
+    }
+}

@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dapper;
+using GalsaVo.Core.DataClasses;
+using GalsaVo.Core.DataRepository;
+using GalsaVo.Core.Helpers;
+using GalsaVo.Core.UI;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace GalsaVo.Tests
+{
+    /// <summary>
+    /// Loads into MariaDB and PostgreSQL on 127.0.0.1 (tests/start-databases.sh); GALSAVO_TEST_MYSQL and
+    /// GALSAVO_TEST_POSTGRES give other connection strings.
+    /// </summary>
+    public class SqlDestinationTests : IDisposable
+    {
+        static readonly string[] Fields = { "ID", "Name", "Amount", "Stamp" };
+        static readonly string[] Types = { null, null, null, "TIMESTAMP" };
+        const string Day1 = "45000", Day2 = "45010"; // 2023-03-15 and 2023-03-25
+
+        readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-sql-" + Guid.NewGuid().ToString("N"));
+        readonly string qvdName = "orders" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".qvd";
+        readonly CultureInfo culture = CultureInfo.CurrentCulture;
+        int qvdVersion;
+
+        public SqlDestinationTests()
+        {
+            Directory.CreateDirectory(dir);
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            Constants.CMD_LINE_EXECUTION = true;
+        }
+
+        public void Dispose()
+        {
+            using (var connection = DataTableContext.getTargetDatabaseConnection())
+            {
+                connection.Execute("DROP TABLE IF EXISTS " + Table());
+                connection.Execute("DELETE FROM " + DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA + ".etl_load_config WHERE src_qvd LIKE @qvdNames", new { qvdNames = "%" + qvdName });
+            }
+            CultureInfo.CurrentCulture = culture;
+            Directory.Delete(dir, true);
+        }
+
+        static string ConnectionString(string type)
+        {
+            return type == "MYSQL"
+                ? Environment.GetEnvironmentVariable("GALSAVO_TEST_MYSQL") ?? "Server=127.0.0.1;Port=3306;Database=galsavo_test;Uid=galsavo;Pwd=galsavo;SslMode=None"
+                : Environment.GetEnvironmentVariable("GALSAVO_TEST_POSTGRES") ?? "Host=127.0.0.1;Port=5432;Database=galsavo_test;Username=galsavo;Password=galsavo";
+        }
+
+        // As the page leaves it: the database type, its connection string and the schema box's default.
+        static void UseDatabase(string type)
+        {
+            Constants.EXTERNAL_CONFIG.DATABASE_TYPE = type;
+            Constants.EXTERNAL_CONFIG.MYSQL_SERVER_CONN_STRING = ConnectionString("MYSQL");
+            Constants.EXTERNAL_CONFIG.POSTGRESQL_SERVER_CONN_STRING = ConnectionString("POSTGRESQL");
+            Constants.EXTERNAL_CONFIG.MSSQL_ENFORCE_DATATYPE_CONVERSION = true;
+            DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA = "bic_ctrl";
+            DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = "bic_s";
+        }
+
+        // Each version of the file goes to its own folder: the reader leaves the last file it read open.
+        void SelectQvd(params string[][] rows)
+        {
+            string path = QvdFile.WriteTyped(Path.Combine(dir, (++qvdVersion).ToString(), qvdName), "Orders", Fields, Types, rows);
+            HomeScreen.sourceQvds = new List<TreeFileSelectedObject> { new TreeFileSelectedObject { qvdFileName = qvdName, qvdPath = path } };
+        }
+
+        // The load button's path after the mapping is built: config rows, then the load task.
+        static void Load(List<SQLTable> mapping)
+        {
+            Constants.QVD_SQL_DATA_MAPPING = mapping;
+            Assert.True(DatabaseLoader.SetupETLConfigTable());
+            typeof(HomeScreen).GetMethod("LoadDatatoSQLDatabaseTask", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
+        string Table()
+        {
+            return DataTableContext.quoteName(DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME) + "." + DataTableContext.quoteName(QVDMetaData.GetTableNameFromQVDFileName(qvdName));
+        }
+
+        List<dynamic> Rows()
+        {
+            using (var connection = DataTableContext.getTargetDatabaseConnection())
+                return connection.Query("SELECT * FROM " + Table() + " ORDER BY id").ToList();
+        }
+
+        long ConfigRows()
+        {
+            using (var connection = DataTableContext.getTargetDatabaseConnection())
+                return Convert.ToInt64(connection.ExecuteScalar("SELECT COUNT(*) FROM " + DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA + ".etl_load_config WHERE src_qvd = @qvdName", new { qvdName }));
+        }
+
+        [Theory, InlineData("MYSQL"), InlineData("POSTGRESQL")]
+        public void Load_WritesEveryRowWithAuditColumnsAndOneConfigRow(string type)
+        {
+            UseDatabase(type);
+            Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = true;
+            SelectQvd(new[] { "1", "Ann", "2.5", Day1 }, new[] { "2", "O'Hara \\ Co", "-1", Day2 }, new[] { "3", "Zoë", "0.125", Day1 });
+
+            Load(ColumnControlMapping.loadQvdHeaderSQLMapping());
+
+            var rows = Rows();
+            Assert.Equal(3, rows.Count);
+            var first = (IDictionary<string, object>)rows[0];
+            Assert.Equal(new[] { "id", "name", "amount", "stamp", "bic_prcss_dttm", "bic_dest_load_id" }, first.Keys);
+            Assert.Equal(new object[] { 1L, "Ann", "2.5", new DateTime(2023, 3, 15) }, first.Values.Take(4));
+            Assert.Equal("O'Hara \\ Co", (string)rows[1].name);
+            Assert.Equal("Zoë", (string)rows[2].name);
+            Assert.Equal(new DateTime(2023, 3, 25), (DateTime)rows[1].stamp);
+            Assert.Single(rows.Select(r => (string)r.bic_dest_load_id).Distinct());
+            Assert.Equal(1, ConfigRows());
+        }
+
+        [Theory, InlineData("MYSQL"), InlineData("POSTGRESQL")]
+        public void TruncateAndLoadTwiceKeepsOneCopy_AppendDoublesIt(string type)
+        {
+            UseDatabase(type);
+            SelectQvd(new[] { "1", "Ann", "2.5", Day1 }, new[] { "2", "Bob", "3", Day2 });
+            Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = true;
+            Load(ColumnControlMapping.loadQvdHeaderSQLMapping());
+            Load(ColumnControlMapping.loadQvdHeaderSQLMapping());
+            Assert.Equal(2, Rows().Count);
+
+            Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = false;
+            Load(ColumnControlMapping.loadQvdHeaderSQLMapping());
+            Assert.Equal(new long[] { 1, 1, 2, 2 }, Rows().Select(r => Convert.ToInt64((object)r.id)));
+            Assert.Equal(1, ConfigRows());
+        }
+
+        static List<SQLTable> IncrementalMapping()
+        {
+            List<SQLTable> mapping = ColumnControlMapping.loadQvdHeaderSQLMapping();
+            mapping[0].dataLoadType = SQLTable.ETLDataLoadType.INC;
+            mapping[0].columns[0].isKeyColumn = true;
+            mapping[0].columns[3].isIncrementalDateColumn = true;
+            return mapping;
+        }
+
+        // Rows not later than max_date of the config row are skipped; later ones replace the rows of the same key.
+        [Theory, InlineData("MYSQL"), InlineData("POSTGRESQL")]
+        public void IncrementalLoadAddsOnlyNewerRowsByKey(string type)
+        {
+            UseDatabase(type);
+            SelectQvd(new[] { "1", "Ann", "1", Day1 }, new[] { "2", "Bob", "2", Day1 }, new[] { "3", "Cy", "3", Day1 });
+            Load(IncrementalMapping());
+            Assert.Equal(3, Rows().Count);
+
+            using (var connection = DataTableContext.getTargetDatabaseConnection())
+                connection.Execute("UPDATE " + DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA + ".etl_load_config SET max_date = @max WHERE src_qvd = @qvdName", new { max = new DateTime(2023, 3, 20), qvdName });
+            SelectQvd(new[] { "2", "Bob2", "2", Day1 }, new[] { "3", "Cy2", "3", Day2 }, new[] { "4", "Di", "4", Day2 });
+            Load(IncrementalMapping());
+
+            Assert.Equal(new[] { "Ann", "Bob", "Cy2", "Di" }, Rows().Select(r => (string)r.name));
+            Assert.Equal(1, ConfigRows());
+        }
+
+        [Theory, InlineData("MYSQL"), InlineData("POSTGRESQL")]
+        public void ConfigRowOfEachTableHoldsOnlyItsOwnKeys(string type)
+        {
+            UseDatabase(type);
+            SelectQvd(new[] { "1", "Ann", "1", Day1 });
+            Constants.QVD_SQL_DATA_MAPPING = IncrementalMapping();
+            Constants.QVD_SQL_DATA_MAPPING.Add(new SQLTable { sourceQVDName = "other_" + qvdName, tableName = "other", columns = new List<SQLColumn>() });
+
+            Assert.True(DatabaseLoader.SetupETLConfigTable());
+
+            using (var connection = DataTableContext.getTargetDatabaseConnection())
+            {
+                var rows = connection.Query("SELECT load_type, load_keys, inc_date FROM " + DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA + ".etl_load_config WHERE src_qvd LIKE @qvdNames ORDER BY src_qvd", new { qvdNames = "%" + qvdName })
+                    .Select(r => (string)r.load_type + "|" + (string)r.load_keys + "|" + (string)r.inc_date);
+                Assert.Equal(new[] { "INC|id|stamp", "TLD||N/A" }, rows);
+            }
+        }
+
+        [Theory, InlineData("MYSQL", "Access denied"), InlineData("POSTGRESQL", "password authentication failed")]
+        public void Login_BadConnectionStringFailsWithItsMessage(string type, string message)
+        {
+            UseDatabase(type);
+            Constants.CURRENT_MSSQL_CONNECTION = null;
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                using (MSSQLServerLoginScreen login = new MSSQLServerLoginScreen())
+                {
+                    TextBox connectionString = (TextBox)login.Controls.Find("textBox_msSqlServerLogin_connString", true)[0];
+                    MethodInfo connect = typeof(MSSQLServerLoginScreen).GetMethod("button_msSqlServerLogin_connect_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Assert.Equal(ConnectionString(type), connectionString.Text);
+
+                    connectionString.Text = ConnectionString(type) + ";Password=wrong";
+                    connect.Invoke(login, new object[] { null, EventArgs.Empty });
+                    Assert.Contains("Connection Error: ", output.ToString());
+                    Assert.Contains(message, output.ToString());
+                    Assert.Null(Constants.CURRENT_MSSQL_CONNECTION);
+                    Assert.Equal(ConnectionString(type), type == "MYSQL" ? Constants.EXTERNAL_CONFIG.MYSQL_SERVER_CONN_STRING : Constants.EXTERNAL_CONFIG.POSTGRESQL_SERVER_CONN_STRING);
+
+                    connectionString.Text = ConnectionString(type);
+                    connect.Invoke(login, new object[] { null, EventArgs.Empty });
+                    Assert.Equal("galsavo_test", Constants.CURRENT_MSSQL_CONNECTION.Database);
+                }
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+        }
+
+        [Theory, InlineData("MySQL Server", "MYSQL"), InlineData("PostgreSQL Server", "POSTGRESQL")]
+        public void CommandLineTaskLoads(string destination, string type)
+        {
+            UseDatabase(type);
+            SelectQvd(new[] { "1", "Ann", "2.5", Day1 }, new[] { "2", "Bob", "3", Day2 });
+            GalsaVoTask task = new GalsaVoTask(HomeScreen.sourceQvds, destination);
+            task.destinationConfig = new MSSQLServerDestination(ConnectionString(type), ColumnControlMapping.loadQvdHeaderSQLMapping());
+            string taskFile = Path.Combine(dir, "sql.bict");
+            task.saveGalsaVoTask(taskFile, task, false);
+            Constants.EXTERNAL_CONFIG.DATABASE_TYPE = "MSSQL";
+            Constants.EXTERNAL_CONFIG.MYSQL_SERVER_CONN_STRING = Constants.EXTERNAL_CONFIG.POSTGRESQL_SERVER_CONN_STRING = "";
+            HomeScreen.sourceQvds = null;
+
+            ((System.Threading.Tasks.Task)typeof(HomeScreen).GetMethod("MainAsync", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "-task", taskFile } })).Wait();
+
+            Assert.Equal(type, Constants.EXTERNAL_CONFIG.DATABASE_TYPE);
+            Assert.Equal(2, Rows().Count);
+            Assert.Equal(1, ConfigRows());
+        }
+    }
+}
