@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Dapper;
 using GalsaVo.Core.DataClasses;
@@ -212,6 +213,17 @@ namespace GalsaVo.Tests
             {
                 Console.SetOut(console);
             }
+        }
+
+        [Fact]
+        public void ConfigSavesAfterMappingScreenOpened()
+        {
+            Config config = new Config();
+            config.DATABASE_MAPPING_SCREEN = (DatabaseMappingScreen)FormatterServices.GetUninitializedObject(typeof(DatabaseMappingScreen));
+            string configFile = Path.Combine(dir, "galsavo.config");
+
+            Assert.True(SettingsManager.saveConfigSettings(configFile, config, false));
+            Assert.Null(SettingsManager.loadConfigSettings(configFile).DATABASE_MAPPING_SCREEN);
         }
 
         [Theory, InlineData("MySQL Server", "MYSQL"), InlineData("PostgreSQL Server", "POSTGRESQL")]

@@ -461,8 +461,12 @@ namespace GalsaVo.Core.DataRepository
             {
                 createTableIfNOTExists(targetConnection, tempTable, schemaName, dataTable);
                 copyDataTableToTargetSQLServer(targetConnection, tempTable, schemaName, dataTable);
-                targetConnection.Execute(String.Format("DELETE FROM {0} WHERE EXISTS (SELECT 1 FROM {1} WHERE {2})", target, source, String.Join(" AND ", keyConditions)));
-                targetConnection.Execute(String.Format("INSERT INTO {0} ({2}) SELECT {2} FROM {1}", target, source, String.Join(", ", columnNames)));
+                using (IDbTransaction transaction = targetConnection.BeginTransaction())
+                {
+                    targetConnection.Execute(String.Format("DELETE FROM {0} WHERE EXISTS (SELECT 1 FROM {1} WHERE {2})", target, source, String.Join(" AND ", keyConditions)), transaction: transaction);
+                    targetConnection.Execute(String.Format("INSERT INTO {0} ({2}) SELECT {2} FROM {1}", target, source, String.Join(", ", columnNames)), transaction: transaction);
+                    transaction.Commit();
+                }
                 Helpers.Logger.LogInfo("Merge Success!");
             }
             finally

@@ -544,25 +544,24 @@ namespace GalsaVo.Core.UI
                     }
                 }
 
-                // Duplicates are detected by the tree FullPath, which is built from node texts,
-                // not by the Tag path.
-                if (!sourceQvds.Any(x => x.qvdPath == folder.FullPath))
+                // Duplicates are detected by the file path the node carries in its Tag.
+                if (!sourceQvds.Any(x => x.qvdPath == folder.Tag.ToString()))
                 {
-                    if (checkValidFileExtension(folder.FullPath))
+                    if (checkValidFileExtension(folder.Tag.ToString()))
                     {
 
                         TreeFileSelectedObject selectedFile = new TreeFileSelectedObject();
                         // Indices are 1-based and follow tree order, so the first file gets 1.
                         selectedFile.qvdIndex = sourceQvds.Count + 1;
                         selectedFile.qvdFileName = folder.Text;
-                        selectedFile.qvdPath = folder.FullPath;
+                        selectedFile.qvdPath = folder.Tag.ToString();
 
 
                         if (File.Exists(selectedFile.qvdPath))
                         {
                             try
                             {
-                                selectedFile.fileSize = new FileInfo(folder.FullPath).Length;
+                                selectedFile.fileSize = new FileInfo(folder.Tag.ToString()).Length;
 
                             }
                             catch (Exception fileInfoException)
@@ -601,7 +600,7 @@ namespace GalsaVo.Core.UI
             if (checkValidFileExtension(file))
             {
 
-                var tempString = file.Split('\\');
+                var tempString = file.Split('\\', '/');
                 // Duplicates are judged by file name only, so a second file with the same name in
                 // another folder is not added.
                 if (!sourceQvds.Any(x => x.qvdFileName == tempString[tempString.Length - 1]))

@@ -759,10 +759,12 @@ namespace GalsaVo.Core.UI
         {
             if (!LexicalFunctions.checkIfEmptyString(textBox_mainScreen_treeViewBrowsePath.Text))
             {
-                // The typed path travels in Tag. The node is not added to the tree view here.
-                System.Windows.Forms.TreeNode node = new System.Windows.Forms.TreeNode();
+                // The typed path travels in Tag; the node is added to the tree with its files and folders.
+                System.Windows.Forms.TreeNode node = new System.Windows.Forms.TreeNode(textBox_mainScreen_treeViewBrowsePath.Text);
                 node.Tag = textBox_mainScreen_treeViewBrowsePath.Text;
+                node.Nodes.Add("...");
                 addFilesAndDirectoriesInCurrentNode(node);
+                treeFileView_mainScreen_qvdDataSource.Nodes.Add(node);
             }
             else
             {

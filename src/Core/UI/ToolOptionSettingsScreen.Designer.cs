@@ -33,11 +33,11 @@ namespace GalsaVo.Core.UI
             // 
             // tableLayoutPanel_settings
             // 
-            this.tableLayoutPanel_settings.AutoScroll = true;
+            this.tableLayoutPanel_settings.AutoSize = true;
             this.tableLayoutPanel_settings.ColumnCount = 2;
             this.tableLayoutPanel_settings.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel_settings.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel_settings.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel_settings.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableLayoutPanel_settings.Name = "tableLayoutPanel_settings";
             this.tableLayoutPanel_settings.Padding = new System.Windows.Forms.Padding(6);
             this.tableLayoutPanel_settings.TabIndex = 0;
@@ -78,6 +78,7 @@ namespace GalsaVo.Core.UI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.button_settings_close;
+            this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(620, 400);
             this.Controls.Add(this.tableLayoutPanel_settings);
             this.Controls.Add(this.panel_settings_buttons);
