@@ -1,0 +1,119 @@
+using GalsaVo.Core.DataClasses;
+using GalsaVo.Core.Helpers;
+using GalsaVo.Core.UI;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace GalsaVo.Tests
+{
+    /// <summary>Saved task files and the command line's task runner (what Main runs behind the licence check).</summary>
+    public class TaskAndCommandLineTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-tasks-" + Guid.NewGuid().ToString("N"));
+
+        public TaskAndCommandLineTests()
+        {
+            Directory.CreateDirectory(dir);
+            Constants.CMD_LINE_EXECUTION = true;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private static string RunMainAsync(params string[] args)
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                MethodInfo mainAsync = typeof(HomeScreen).GetMethod("MainAsync", BindingFlags.NonPublic | BindingFlags.Static);
+                ((Task)mainAsync.Invoke(null, new object[] { args })).GetAwaiter().GetResult();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
+        private string SaveTask(string destination, object config)
+        {
+            string qvd = QvdFile.Write(Path.Combine(dir, "People.qvd"), "People", new[] { "ID", "Name" }, new[] { "1", "A" }, new[] { "2", "B" });
+            var files = new List<TreeFileSelectedObject> { new TreeFileSelectedObject { qvdIndex = 1, qvdFileName = "People.qvd", qvdPath = qvd, qvdParentFolder = dir } };
+            GalsaVoTask task = new GalsaVoTask(files, destination) { destinationConfig = config };
+            string path = Path.Combine(dir, "people.bict");
+            Assert.True(task.saveGalsaVoTask(path, task, false));
+            return path;
+        }
+
+        [Fact]
+        public void SavedTask_RunsFromTheCommandLineToItsOutputFile()
+        {
+            string task = SaveTask("Delimited File", new GenericDelimitedFileDestination(dir, "|", "csv", true));
+
+            string output = RunMainAsync("--task", task);
+
+            Assert.Contains("Task Run Successfully", output);
+            Assert.Equal(new[] { "ID|Name", "1|A", "2|B" }, File.ReadAllLines(Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER, "CSV", "People.csv")));
+        }
+
+        [Fact]
+        public void CommandLine_HelpAndMissingTaskPaths()
+        {
+            string help = RunMainAsync("--help");
+            Assert.Contains("Usage:", help);
+            Assert.Contains("--task", help);
+
+            Assert.Contains("Please provide a valid task file path!", RunMainAsync("--task", " "));
+
+            Assert.Contains("Could not run Task", RunMainAsync("--task", Path.Combine(dir, "missing.bict")));
+            Assert.False(Directory.Exists(Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER)));
+        }
+
+        /// <summary>The window as InitializeComponent builds it, without the splash and licence dialogs of the constructor.</summary>
+        private static HomeScreen NewLayout()
+        {
+            HomeScreen form = (HomeScreen)FormatterServices.GetUninitializedObject(typeof(HomeScreen));
+            typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+            typeof(HomeScreen).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            return form;
+        }
+
+        private static T Control<T>(HomeScreen form, string name)
+        {
+            return (T)typeof(HomeScreen).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void SavedTask_ReopensIntoTheSameDestinationControls()
+        {
+            HomeScreen saved = NewLayout();
+            Control<Label>(saved, "label_delimitedFile_qvdConversionDestination").Text = dir;
+            Control<TextBox>(saved, "textBox_delimitedFile_qvdConversionDelimiter").Text = ";";
+            Control<TextBox>(saved, "textBox_delimitedFile_qvdConversionExtension").Text = "txt";
+            Control<RadioButton>(saved, "radioButton_delimitedFile_appendLoadFile").Checked = true;
+            object config = typeof(HomeScreen).GetMethod("GenerateDestinationConfigurationObject", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(saved, new object[] { "delimited_file" });
+            GalsaVoTask task = new GalsaVoTask().loadTask(SaveTask("Delimited File", config));
+
+            HomeScreen reopened = NewLayout();
+            Control<RadioButton>(reopened, "radioButton_delimitedFile_truncateLoadFile").Checked = true;
+            Assert.True(reopened.SetDestinationConfigurationObject(task.destinationTab, task.destinationConfig.ToString()));
+
+            Assert.Equal(dir, Control<Label>(reopened, "label_delimitedFile_qvdConversionDestination").Text);
+            Assert.Equal(";", Control<TextBox>(reopened, "textBox_delimitedFile_qvdConversionDelimiter").Text);
+            Assert.Equal("txt", Control<TextBox>(reopened, "textBox_delimitedFile_qvdConversionExtension").Text);
+            Assert.False(Control<RadioButton>(reopened, "radioButton_delimitedFile_truncateLoadFile").Checked);
+            Assert.Equal("People.qvd", task.treeFileSelectedObjects[0].qvdFileName);
+        }
+    }
+}
