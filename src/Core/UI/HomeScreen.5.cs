@@ -662,9 +662,24 @@ namespace GalsaVo.Core.UI
             return checked_nodes;
         }
 
-        private void button_selectLocalPBIBackupFolder_Click(object sender, EventArgs e)
+        private async void button_selectLocalPBIBackupFolder_Click(object sender, EventArgs e)
         {
-
+            // The reports of the selected workspace are exported into the picked folder, off the UI thread.
+            FolderBrowserDialog folderBrowserPBIBackup = new FolderBrowserDialog();
+            folderBrowserPBIBackup.ShowNewFolderButton = true;
+            folderBrowserPBIBackup.SelectedPath = Directory.GetCurrentDirectory();
+            if (folderBrowserPBIBackup.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    await Task.Run(() => Services.PushToPBI.downloadPowerBIDataSetAsync(folderBrowserPBIBackup.SelectedPath, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID));
+                    Logger.DisplayLogInfo("Workspace backup saved to " + folderBrowserPBIBackup.SelectedPath);
+                }
+                catch (Exception ex)
+                {
+                    Logger.LogError(ex);
+                }
+            }
         }
 
         private void button_qvdSourceFolderSelection_Click_1(object sender, EventArgs e)

@@ -329,14 +329,14 @@ namespace GalsaVo.Core.UI
         #region PowerBI Service submission tasks
         /// <summary>
         /// Background Power BI load. The GUID and timestamp are generated per run for display only.
-        /// The config file is updated before the transfer is handed that file's path in the
-        /// settings folder.
+        /// The config file is updated (unless the hand-edited one is kept) before the transfer is
+        /// handed that file's path in the settings folder.
         /// </summary>
         private static async void loadtoPowerBIService()
         {
             DateTime loadDateTime = DateTime.Now;
             Guid loadGuid = Guid.NewGuid();
-            updatePbiConfigFileV2();
+            if (!Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG || !File.Exists(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, PBI_CONFIG_FILE_NAME))) updatePbiConfigFileV2();
             if(!Constants.CMD_LINE_EXECUTION)
             {
                 progressBarForm.UpdateProgressCurrentFolder(EXTERNAL_CONFIG.PBI_DATASET_NAME);

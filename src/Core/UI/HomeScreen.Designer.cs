@@ -444,12 +444,15 @@ namespace GalsaVo.Core.UI
             else
             {
                 Task t1 = new Task(showWaitScreenRelationshipsDetection);
+                waitScreen = null;
                 t1.Start();
 
                 updatePbiConfigFileV2();
 
                 List<Helpers.Relationship> list_of_relationships = Constants.CURRENT_POWERBI_DATASET_CONFIG.relationships;
 
+                // The wait screen is made on t1's thread: its window must be there before it can be closed.
+                while (waitScreen == null || !waitScreen.IsHandleCreated) System.Threading.Thread.Sleep(10);
                 waitScreen.SafeClose();
 
                 if (list_of_relationships.Count > 0)
@@ -483,7 +486,9 @@ namespace GalsaVo.Core.UI
         {
             updatePbiConfigFileV2();
 
-            System.Diagnostics.Process.Start(System.IO.Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.PBI_CONFIG_FILE_NAME));
+            configJsonFileFill();
+            // Without an application for .json files (as under Mono with no xdg-open) the error is logged and the box above serves.
+            Helpers.LanguageUtils.IgnoreErrors(() => System.Diagnostics.Process.Start(System.IO.Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.PBI_CONFIG_FILE_NAME)));
 
             Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG = true;
         }
@@ -491,6 +496,7 @@ namespace GalsaVo.Core.UI
         private void button_msPowerbiService_resetConfig_Click(object sender, EventArgs e)
         {
             updatePbiConfigFileV2();
+            configJsonFileFill();
 
             Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG = false;
         }
@@ -501,6 +507,9 @@ namespace GalsaVo.Core.UI
 
             button_msPowerbiService_advConfig.Enabled = checkbox_msPowerbiService_enableAdvConfig.Checked;
             button_msPowerbiService_resetConfig.Enabled = checkbox_msPowerbiService_enableAdvConfig.Checked;
+            button_saveJsonConfig.Enabled = checkbox_msPowerbiService_enableAdvConfig.Checked;
+            // The box shows the file the load will use; there is none before the first load or edit.
+            if (checkbox_msPowerbiService_enableAdvConfig.Checked && File.Exists(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.PBI_CONFIG_FILE_NAME))) configJsonFileFill();
         }
 
         public static List<Helpers.TreeFileSelectedObject> sourceQvds = new List<Helpers.TreeFileSelectedObject>();

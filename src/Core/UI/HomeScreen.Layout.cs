@@ -138,6 +138,7 @@ namespace GalsaVo.Core.UI
             this.button_BackupPBIWorkspace = new Button();
             this.button_createAppConfig = new Button();
             this.textbox_jsonConfiguration = new TextBox();
+            this.button_saveJsonConfig = new Button();
             this.tab_dest_encrypted_qvd = new TabPage();
             this.radioButtongroupBox_qvdEncryption_encrypt = new RadioButton();
             this.radioButtongroupBox_qvdEncryption_decrypt = new RadioButton();
@@ -590,7 +591,8 @@ namespace GalsaVo.Core.UI
             this.button_msPowerbiService_clear,
             this.button_BackupPBIWorkspace,
             this.button_createAppConfig,
-            this.textbox_jsonConfiguration});
+            this.textbox_jsonConfiguration,
+            this.button_saveJsonConfig});
             this.tab_dest_powerbi_service.Location = new Point(4, 24);
             this.tab_dest_powerbi_service.Name = "tab_dest_powerbi_service";
             this.tab_dest_powerbi_service.Size = new Size(670, 634);
@@ -706,18 +708,24 @@ namespace GalsaVo.Core.UI
             this.button_BackupPBIWorkspace.Name = "button_BackupPBIWorkspace";
             this.button_BackupPBIWorkspace.Size = new Size(150, 30);
             this.button_BackupPBIWorkspace.Text = "Backup Workspace";
-            this.button_BackupPBIWorkspace.Visible = false;
+            this.button_BackupPBIWorkspace.Click += new EventHandler(this.button_selectLocalPBIBackupFolder_Click);
             this.button_createAppConfig.Location = new Point(175, 450);
             this.button_createAppConfig.Name = "button_createAppConfig";
             this.button_createAppConfig.Size = new Size(150, 30);
             this.button_createAppConfig.Text = "Create Config";
             this.button_createAppConfig.Visible = false;
             this.button_createAppConfig.Click += new EventHandler(this.button_createAppConfig_Click);
-            this.textbox_jsonConfiguration.Location = new Point(335, 450);
+            this.textbox_jsonConfiguration.Location = new Point(15, 490);
             this.textbox_jsonConfiguration.Multiline = true;
             this.textbox_jsonConfiguration.Name = "textbox_jsonConfiguration";
-            this.textbox_jsonConfiguration.Size = new Size(300, 23);
-            this.textbox_jsonConfiguration.Visible = false;
+            this.textbox_jsonConfiguration.ScrollBars = ScrollBars.Both;
+            this.textbox_jsonConfiguration.Size = new Size(640, 130);
+            this.button_saveJsonConfig.Enabled = false;
+            this.button_saveJsonConfig.Location = new Point(505, 450);
+            this.button_saveJsonConfig.Name = "button_saveJsonConfig";
+            this.button_saveJsonConfig.Size = new Size(150, 30);
+            this.button_saveJsonConfig.Text = "Save JSON Config";
+            this.button_saveJsonConfig.Click += new EventHandler(this.button_saveJsonConfig_Click);
             // tab_dest_encrypted_qvd
             this.tab_dest_encrypted_qvd.Controls.AddRange(new Control[] {
             this.radioButtongroupBox_qvdEncryption_encrypt,
@@ -1406,6 +1414,7 @@ namespace GalsaVo.Core.UI
         private Button button_BackupPBIWorkspace;
         private Button button_createAppConfig;
         private TextBox textbox_jsonConfiguration;
+        private Button button_saveJsonConfig;
         private TabPage tab_dest_encrypted_qvd;
         private RadioButton radioButtongroupBox_qvdEncryption_encrypt;
         private RadioButton radioButtongroupBox_qvdEncryption_decrypt;
