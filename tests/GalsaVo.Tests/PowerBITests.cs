@@ -138,6 +138,35 @@ namespace GalsaVo.Tests
                 $"{relationship["fromTable"]} {relationship["toTable"]} {relationship["fromColumn"]} {relationship["toColumn"]}");
         }
 
+        [Fact]
+        public void JsonBox_SaveWritesTheFileTheLoadKeeps_AndRefusesTextThatIsNotJson()
+        {
+            string file = Path.Combine(dir, Constants.PBI_CONFIG_FILE_NAME);
+            HomeScreen.sourceQvds = new List<TreeFileSelectedObject>();
+            HomeScreen form = (HomeScreen)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(HomeScreen));
+            typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+            typeof(HomeScreen).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            var box = (TextBox)typeof(HomeScreen).GetField("textbox_jsonConfiguration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            ((CheckBox)typeof(HomeScreen).GetField("checkbox_msPowerbiService_enableAdvConfig", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Checked = true;
+            Handler(form, "button_msPowerbiService_resetConfig_Click");
+            Assert.Contains("databaseList", box.Text);
+            Assert.False(Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG);
+
+            box.Text = "{\"databaseList\":[{\"name\":\"Hand\"}]}";
+            Handler(form, "button_saveJsonConfig_Click");
+            Assert.True(Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG);
+            box.Text = "{not json";
+            Handler(form, "button_saveJsonConfig_Click");
+
+            Assert.Equal("{\"databaseList\":[{\"name\":\"Hand\"}]}", File.ReadAllText(file));
+            Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG = false;
+        }
+
+        private static void Handler(HomeScreen form, string name)
+        {
+            typeof(HomeScreen).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
         private string Qvd(string table, string[] fields, params string[][] rows)
         {
             return QvdFile.Write(Path.Combine(dir, table + ".qvd"), table, fields, rows);

@@ -252,11 +252,19 @@ namespace GalsaVo.Core.UI
         private void button_saveJsonConfig_Click(object sender, EventArgs e)
         {
             // JObject.Parse throws on text that is not a JSON object, so an invalid edit never
-            // reaches the file. The file is overwritten in compact form, and configJsonFileFill
-            // re-indents it for display.
-            JObject jsonConfiguration = JObject.Parse(textbox_jsonConfiguration.Text);
-            File.WriteAllText(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.PBI_CONFIG_FILE_NAME), JsonConvert.SerializeObject(jsonConfiguration));
-            Logger.DisplayLogInfo("Configuration file updated");
+            // reaches the file; the error is shown. The file is overwritten in compact form, and
+            // configJsonFileFill re-indents it for display. The load then keeps the saved file.
+            try
+            {
+                JObject jsonConfiguration = JObject.Parse(textbox_jsonConfiguration.Text);
+                File.WriteAllText(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.PBI_CONFIG_FILE_NAME), JsonConvert.SerializeObject(jsonConfiguration));
+                Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG = true;
+                Logger.DisplayLogInfo("Configuration file updated");
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex);
+            }
         }
 
         /// <summary>

@@ -667,7 +667,6 @@ namespace GalsaVo.Core.UI
             // The reports of the selected workspace are exported into the picked folder, off the UI thread.
             FolderBrowserDialog folderBrowserPBIBackup = new FolderBrowserDialog();
             folderBrowserPBIBackup.ShowNewFolderButton = true;
-            folderBrowserPBIBackup.SelectedPath = Directory.GetCurrentDirectory();
             if (folderBrowserPBIBackup.ShowDialog() == DialogResult.OK)
             {
                 try

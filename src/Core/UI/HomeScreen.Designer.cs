@@ -444,7 +444,6 @@ namespace GalsaVo.Core.UI
             else
             {
                 Task t1 = new Task(showWaitScreenRelationshipsDetection);
-                waitScreen = null;
                 t1.Start();
 
                 updatePbiConfigFileV2();
@@ -487,7 +486,7 @@ namespace GalsaVo.Core.UI
             updatePbiConfigFileV2();
 
             configJsonFileFill();
-            // Without an application for .json files (as under Mono with no xdg-open) the error is logged and the box above serves.
+            // Where no application opens .json files (Mono without xdg-open) nothing opens; the box above shows the file.
             Helpers.LanguageUtils.IgnoreErrors(() => System.Diagnostics.Process.Start(System.IO.Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.PBI_CONFIG_FILE_NAME)));
 
             Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG = true;
