@@ -115,7 +115,8 @@ namespace GalsaVo
             // Invoke blocks the calling thread until Close has run on the UI thread.
             this.Invoke((MethodInvoker)delegate
             {
-                // Running on the UI thread; under Mono a modal form opened meanwhile on another thread has disabled this one, and a disabled form ignores Close
+                // Running on the UI thread. Under Mono a modal form opened since on another thread disables
+                // this one, and a disabled form ignores Close.
                 this.Enabled = true;
                 this.Close();
             });
