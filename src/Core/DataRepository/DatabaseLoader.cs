@@ -683,20 +683,10 @@ namespace GalsaVo.Core.DataRepository
 
                 // An existing output file (left by an earlier run that failed) is replaced, so
                 // CreateXLS reads the file written here.
-                if (File.Exists(filename + extension))
+                File.Delete(filename + extension);
+                using (var txt = File.AppendText(filename + extension))
                 {
-                    File.Delete(filename + extension);
-                    using (var txt = File.AppendText(filename + extension))
-                    {
-                        txt.WriteLine(string.Join(delimiter, columns));
-                    }
-                }
-                else
-                {
-                    using (var txt = File.AppendText(filename + extension))
-                    {
-                        txt.WriteLine(string.Join(delimiter, columns));
-                    }
+                    txt.WriteLine(string.Join(delimiter, columns));
                 }
 
                 string[] row = null;
@@ -833,6 +823,7 @@ namespace GalsaVo.Core.DataRepository
                     if (filename.Contains("."))
                         filename = Path.Combine(destination, Path.GetFileName(fullpath).Split('.')[0]);
 
+                    var csvConfiguration = new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture) { Delimiter = delimiter };
                     if (File.Exists(filename + extension) && Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.truncate_destination)
                     {
                         File.Delete(filename + extension);
@@ -842,7 +833,7 @@ namespace GalsaVo.Core.DataRepository
                     //Append the csv header columns
                     if (!File.Exists(filename + extension))
                     using (var writer = new StreamWriter(filename + extension))
-                    using (var csvWriter = new CsvWriter(writer, new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture) { Delimiter = delimiter }))
+                    using (var csvWriter = new CsvWriter(writer, csvConfiguration))
                     {
                         // Only a new (or truncated) file gets this header row; appending keeps the
                         // file's header and adds the rows below. Fields are separated by the chosen
@@ -870,7 +861,7 @@ namespace GalsaVo.Core.DataRepository
                         // For CSV
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
                         using (StreamWriter writer = new StreamWriter(fs))
-                        using (var csvWriter = new CsvWriter(writer, new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture) { Delimiter = delimiter }))
+                        using (var csvWriter = new CsvWriter(writer, csvConfiguration))
                         {
                             // Each batch reopens the file in append mode, so if a later batch
                             // fails, earlier batches stay on disk.
@@ -905,7 +896,7 @@ namespace GalsaVo.Core.DataRepository
                         // For CSV
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
                         using (StreamWriter writer = new StreamWriter(fs))
-                        using (var csvWriter = new CsvWriter(writer, new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture) { Delimiter = delimiter }))
+                        using (var csvWriter = new CsvWriter(writer, csvConfiguration))
                         {
                             foreach (string[] line in data)
                             {

@@ -44,6 +44,8 @@ namespace GalsaVo.Core.UI
                     // whatever settings that destination held before. A config of the JSON text
                     // null deserializes to null, and the next line then throws.
                     Constants.ENCRYPTED_FILE_DESTINATION_OBJECT = (QVDEncryptionDestination)JsonConvert.DeserializeObject(destinationConfig, typeof(QVDEncryptionDestination));
+                    // The mode switches below replace the shared object, so the task's key is kept here.
+                    string taskEncryptionKey = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encryption_key;
                     this.label_qvdEncryption_browseDest.Text = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.destination_path;
                     (Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encrypt_mode ? this.radioButtongroupBox_qvdEncryption_encrypt : this.radioButtongroupBox_qvdEncryption_decrypt).Checked = true;
                     if (Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encrypt_mode == true)
@@ -54,7 +56,7 @@ namespace GalsaVo.Core.UI
                     {
                         this.setDecryptionMode();
                     }
-                    this.textBox_qvdEncryption_conversionKey.Text = JsonConvert.DeserializeObject<QVDEncryptionDestination>(destinationConfig).encryption_key;
+                    this.textBox_qvdEncryption_conversionKey.Text = taskEncryptionKey;
                     flag = true;
                     break;
 
