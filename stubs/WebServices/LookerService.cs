@@ -53,7 +53,7 @@ namespace GalsaVo.StubServer
                 if (!sessions.ContainsKey(token))
                     Error(context, 401, "Requires authentication.");
                 else if (method == "GET")
-                    List(context, resource, token);
+                    List(context, resource);
                 else if (method == "PATCH" && resource == "session")
                 {
                     string workspace = (string)JObject.Parse(body)["workspace_id"];
@@ -94,15 +94,13 @@ namespace GalsaVo.StubServer
             Reply(context, new { access_token = token, token_type = "Bearer", expires_in = 3600 });
         }
 
-        private void List(HttpListenerContext context, string resource, string token)
+        private void List(HttpListenerContext context, string resource)
         {
             switch (resource)
             {
                 case "connections": Reply(context, Connections); break;
                 case "projects": Reply(context, Projects); break;
-                case "lookml_models": Reply(context, Models); break;
                 case "dialect_info": Reply(context, Dialects); break;
-                case "session": Reply(context, new { workspace_id = sessions[token], sudo_user_id = (string)null }); break;
                 default: Error(context, 404, "Not found"); break;
             }
         }

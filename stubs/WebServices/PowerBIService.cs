@@ -1,6 +1,5 @@
 // Stand-in for the Azure AD token endpoint (client-credentials grant, POST /{tenant}/oauth2/token) and the Power BI
 // REST API (/v1.0/myorg/groups...): workspaces, push datasets with their tables and rows, and reports, kept in memory.
-// A table's rows are read back with executeQueries and the query EVALUATE 'Table'.
 // Clients and workspaces come from the test (AddClient, AddWorkspace, AddReport) or from a JSON file named at start:
 //   --powerbi seed.json   {"clients":{"<app id>":"<secret>"},"workspaces":[{"name":"Sales","reports":[{"name":"R","file":"r.pbix"}]}]}
 using System;
@@ -113,9 +112,6 @@ namespace GalsaVo.StubServer
                 if (parts.Length == 5 && parts[4] == "datasets" && method == "POST")
                     return CreateDataset(context, workspace, body);
 
-                if (parts.Length == 7 && parts[4] == "datasets" && parts[6] == "executeQueries" && method == "POST")
-                    return ExecuteQuery(context, workspace.datasets.FirstOrDefault(d => d.id == parts[5]), body);
-
                 if (parts.Length == 9 && parts[4] == "datasets" && parts[6] == "tables" && parts[8] == "rows")
                 {
                     Dataset dataset = workspace.datasets.FirstOrDefault(d => d.id == parts[5]);
@@ -182,18 +178,6 @@ namespace GalsaVo.StubServer
             }
             workspace.datasets.Add(dataset);
             StubServer.Reply(context, 201, JsonConvert.SerializeObject(new { id = dataset.id, name = dataset.name, defaultRetentionPolicy = "None" }));
-            return true;
-        }
-
-        /// <summary>Answers only the query that reads a whole table, EVALUATE 'Table', with rows keyed Table[Column].</summary>
-        private static bool ExecuteQuery(HttpListenerContext context, Dataset dataset, string body)
-        {
-            if (dataset == null) return Error(context, 404, "ItemNotFound", "No such dataset.");
-            var match = System.Text.RegularExpressions.Regex.Match((string)JObject.Parse(body).SelectToken("queries[0].query") ?? "", @"^\s*EVALUATE\s+'?([^']+?)'?\s*$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            if (!match.Success || !dataset.rows.TryGetValue(match.Groups[1].Value, out List<JObject> rows))
-                return Error(context, 400, "InvalidRequest", "Only EVALUATE 'Table' of a table of the dataset is answered.");
-            var result = rows.Select(row => new JObject(row.Properties().Select(p => new JProperty(match.Groups[1].Value + "[" + p.Name + "]", p.Value))));
-            StubServer.Reply(context, 200, JsonConvert.SerializeObject(new { results = new[] { new { tables = new[] { new { rows = result } } } } }));
             return true;
         }
 

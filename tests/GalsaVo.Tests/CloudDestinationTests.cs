@@ -49,20 +49,20 @@ namespace GalsaVo.Tests
         [Fact]
         public void BigQuery_LoadFromFile_StoresQvdRowsWithHeaderAsSchema()
         {
-            Constants.EXTERNAL_CONFIG.GOOGLE_BIGQUERY_STORE_FOLDER = Path.Combine(dir, "store");
+            Constants.SETTINGS_DIRECTORY_PATH = dir;
             string key = Path.Combine(dir, "key.json");
             File.WriteAllText(key, ServiceAccountKey());
 
             Assert.True(new BigQueryLoadFromFile().LoadFromFile("proj", "sales", "Orders", OrdersCsv(), key, new CommandLineSplash()));
 
             Assert.Equal(new[] { "ID,Name", "1,Alpha", "2,\"Beta, Gamma\"" },
-                File.ReadAllLines(Path.Combine(dir, "store", "proj", "sales", "Orders.csv")));
+                File.ReadAllLines(Path.Combine(dir, "BIGQUERY_STORE", "proj", "sales", "Orders.csv")));
         }
 
         [Fact]
         public void BigQuery_LoadFromFile_BadKeyFileFails()
         {
-            Constants.EXTERNAL_CONFIG.GOOGLE_BIGQUERY_STORE_FOLDER = Path.Combine(dir, "store");
+            Constants.SETTINGS_DIRECTORY_PATH = dir;
             string csv = OrdersCsv(), notAKey = Path.Combine(dir, "notakey.json");
             File.WriteAllText(notAKey, "{\"type\":\"service_account\",\"private_key\":\"none\"}");
             var loader = new BigQueryLoadFromFile();
@@ -70,7 +70,7 @@ namespace GalsaVo.Tests
             // A missing key file reaches the page's "Connection File Not Found" catch; an unreadable one gives false.
             Assert.Throws<FileNotFoundException>(() => loader.LoadFromFile("proj", "sales", "Orders", csv, Path.Combine(dir, "missing.json"), new CommandLineSplash()));
             Assert.False(loader.LoadFromFile("proj", "sales", "Orders", csv, notAKey, new CommandLineSplash()));
-            Assert.False(Directory.Exists(Path.Combine(dir, "store")));
+            Assert.False(Directory.Exists(Path.Combine(dir, "BIGQUERY_STORE")));
         }
 
         [Fact]

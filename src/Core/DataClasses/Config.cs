@@ -97,8 +97,6 @@ namespace GalsaVo.Core.DataClasses
         public string GOOGLE_PROJECT_ID = "";
         public string GOOGLE_DATASET_ID = "";
         public string GOOGLE_CREDENTIALS_FILE_PATH = "";
-        // Where the local BigQuery stand-in keeps its datasets and tables (relative to the settings folder).
-        public string GOOGLE_BIGQUERY_STORE_FOLDER = "BIGQUERY_STORE";
 
         /* SALESFORCE */
         public string SALESFORCE_CONSUMERKEY = "";

@@ -832,18 +832,18 @@ namespace GalsaVo.Core.DataRepository
                     // For CSV
                     //Append the csv header columns
                     if (!File.Exists(filename + extension))
-                    using (var writer = new StreamWriter(filename + extension))
-                    using (var csvWriter = new CsvWriter(writer, csvConfiguration))
-                    {
-                        // Only a new (or truncated) file gets this header row; appending keeps the
-                        // file's header and adds the rows below. Fields are separated by the chosen
-                        // delimiter, with invariant formatting.
-                        foreach (string column in columns)
+                        using (var writer = new StreamWriter(filename + extension))
+                        using (var csvWriter = new CsvWriter(writer, csvConfiguration))
                         {
-                            csvWriter.WriteField(column);
+                            // Only a new (or truncated) file gets this header row; appending keeps the
+                            // file's header and adds the rows below. Fields are separated by the chosen
+                            // delimiter, with invariant formatting.
+                            foreach (string column in columns)
+                            {
+                                csvWriter.WriteField(column);
+                            }
+                            csvWriter.NextRecord();
                         }
-                        csvWriter.NextRecord();
-                    }
 
                     string[] row = null;
                     double records = 0;

@@ -575,6 +575,7 @@ namespace GalsaVo.Core.Helpers
 
             byteArray = null;
             sortedMap = null;
+            inputFileName?.Close();
             inputFileName = null;
             fieldListLength = 0;
             qvdFieldHeaderSize = 0;

@@ -530,6 +530,7 @@ namespace GalsaVo.Core.Helpers
             use_cache = false;
             byteArray = null;
             sortedMap = null;
+            inputFileName?.Close();
             inputFileName = null;
             fieldListLength = 0;
             qvdFieldHeaderSize = 0;

@@ -203,6 +203,8 @@ namespace GalsaVo.Core.Services
                         fileStrem.Write(buffer, 0, bytesRead);
                     }
                 }
+                // Closing the response closes its stream and frees the connection for the next call.
+                response.Close();
                 Console.WriteLine("LOG Exporting " + filename);
                 Logger.LogThis("LOG.", "Completed export for " + filename);
                 Console.WriteLine("LOG." + "Completed export for " + filename);
@@ -643,7 +645,8 @@ namespace GalsaVo.Core.Services
         public static string GetDataset(string token)
         {
             waitForClearRequest();
-            var url = string.Format(Constants.API_POWERBI_GET_DATASETs, Constants.API_POWERBI_ROOT, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID);
+            var url = $"https://api.powerbi.com/v1.0/" +
+                      $"{Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID}/datasets";
             HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
             request.KeepAlive = true;
             request.Method = "GET";

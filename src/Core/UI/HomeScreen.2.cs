@@ -47,7 +47,10 @@ namespace GalsaVo.Core.UI
                     // The mode switches below replace the shared object, so the task's key is kept here.
                     string taskEncryptionKey = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encryption_key;
                     this.label_qvdEncryption_browseDest.Text = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.destination_path;
-                    (Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encrypt_mode ? this.radioButtongroupBox_qvdEncryption_encrypt : this.radioButtongroupBox_qvdEncryption_decrypt).Checked = true;
+                    if (Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encrypt_mode)
+                        this.radioButtongroupBox_qvdEncryption_encrypt.Checked = true;
+                    else
+                        this.radioButtongroupBox_qvdEncryption_decrypt.Checked = true;
                     if (Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encrypt_mode == true)
                     {
                         this.setEncryptionMode();

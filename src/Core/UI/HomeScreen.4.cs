@@ -715,13 +715,27 @@ namespace GalsaVo.Core.UI
         private void radioButton_AppendSQLTable_CheckedChanged(object sender, EventArgs e)
         {
             Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = false;
-            Constants.QVD_SQL_DATA_MAPPING?.ForEach(table => { if (table.dataLoadType == SQLTable.ETLDataLoadType.TLD) table.dataLoadType = SQLTable.ETLDataLoadType.APND; });
+            if (Constants.QVD_SQL_DATA_MAPPING != null)
+            {
+                foreach (SQLTable table in Constants.QVD_SQL_DATA_MAPPING)
+                {
+                    if (table.dataLoadType == SQLTable.ETLDataLoadType.TLD)
+                        table.dataLoadType = SQLTable.ETLDataLoadType.APND;
+                }
+            }
         }
 
         private void radioButton_TruncateLoadSQLTable_CheckedChanged(object sender, EventArgs e)
         {
             Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = true;
-            Constants.QVD_SQL_DATA_MAPPING?.ForEach(table => { if (table.dataLoadType == SQLTable.ETLDataLoadType.APND) table.dataLoadType = SQLTable.ETLDataLoadType.TLD; });
+            if (Constants.QVD_SQL_DATA_MAPPING != null)
+            {
+                foreach (SQLTable table in Constants.QVD_SQL_DATA_MAPPING)
+                {
+                    if (table.dataLoadType == SQLTable.ETLDataLoadType.APND)
+                        table.dataLoadType = SQLTable.ETLDataLoadType.TLD;
+                }
+            }
         }
 
         private void comboBox_mainScreen_dataDestinationSelector_SelectedIndexChanged(object sender, EventArgs e)

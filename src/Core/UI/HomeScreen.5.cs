@@ -492,7 +492,7 @@ namespace GalsaVo.Core.UI
         private void treeFileView_mainScreen_qvdDataSource_AfterCheck(object sender, TreeViewEventArgs e)
         {
             // Drive roots are ignored, so checking a drive selects nothing.
-            if (e.Node.Parent != null)
+            if (e.Node.Parent != null || !ENV_LOGICAL_DRIVES.Contains(e.Node.Tag.ToString()))
                 loadSourceFilesAndFolders(e);
 
         }

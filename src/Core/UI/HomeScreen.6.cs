@@ -501,9 +501,9 @@ namespace GalsaVo.Core.UI
                     return;
                 }
 
-                // The command runs the current task file; the placeholder stays when no task file is
-                // selected. The three fields checked above are not part of the command text.
-                Clipboard.SetText(String.Format("\"{0}\" --task \"{1}\"", Application.ExecutablePath, String.IsNullOrEmpty(CURRENT_SELECTED_TASK_SOURCE_FILE) ? "{task_file_path}" : CURRENT_SELECTED_TASK_SOURCE_FILE));
+                // Only the bare exe name and the placeholder are copied. The three fields checked
+                // above are not part of the command text.
+                Clipboard.SetText(String.Format("{0} -task \"{1}\"", "BIConnector.exe", "{task_file_path}"));
                 DisplayLogInfo("Parameters copied to Clipboard!");
             }
             catch (Exception ex)
@@ -534,9 +534,9 @@ namespace GalsaVo.Core.UI
 
                 }
 
-                // The command runs the current task file; the placeholder stays when no task file is
-                // selected. The selected QVDs are not part of the command text.
-                Clipboard.SetText(String.Format("\"{0}\" --task \"{1}\"", Application.ExecutablePath, String.IsNullOrEmpty(CURRENT_SELECTED_TASK_SOURCE_FILE) ? "{task_file_path}" : CURRENT_SELECTED_TASK_SOURCE_FILE));
+                // Only the bare exe name and the placeholder are copied. The selected QVDs are not
+                // part of the command text.
+                Clipboard.SetText(String.Format("{0} -task \"{1}\"", "BIConnector.exe", "{task_file_path}"));
                 DisplayLogInfo("Parameters copied to Clipboard!");
             }
             catch (Exception ex)

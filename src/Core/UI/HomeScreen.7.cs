@@ -692,14 +692,14 @@ namespace GalsaVo.Core.UI
         private void button_googleBigQuery_saveConfig_Click(object sender, EventArgs e)
         {
             if (updateGoogleSettings() && SettingsManager.Save(Constants.EXTERNAL_CONFIG))
-            Logger.DisplayLogInfo("Settings Updated", "Success");
+                Logger.DisplayLogInfo("Settings Updated", "Success");
         }
         #endregion
         #region SALES FORCE
         private void button_Salesforce_saveConfig_Click(object sender, EventArgs e)
         {
             if (updateSalesforceSettings() && SettingsManager.Save(Constants.EXTERNAL_CONFIG))
-            Logger.DisplayLogInfo("Settings Updated", "Success");
+                Logger.DisplayLogInfo("Settings Updated", "Success");
         }
 
         private void button_Salesforce_clear_Click(object sender, EventArgs e)

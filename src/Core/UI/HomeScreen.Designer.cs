@@ -222,7 +222,7 @@ namespace GalsaVo.Core.UI
 
         private void button_qvdEncryption_copyParams_Click(object sender, System.EventArgs e)
         {
-            Clipboard.SetText(string.Format(@"""{0}"" --task ""{1}""", Application.ExecutablePath, string.IsNullOrEmpty(Constants.CURRENT_SELECTED_TASK_SOURCE_FILE) ? "{" + "task_file_path" + "}" : Constants.CURRENT_SELECTED_TASK_SOURCE_FILE));
+            Clipboard.SetText(string.Format(@"{0} -task ""{1}""", "BIConnector.exe", "{" + "task_file_path" + "}"));
 
             Helpers.Logger.DisplayLogInfo("Parameters copied to Clipboard!");
         }

@@ -19,7 +19,7 @@ namespace GalsaVo.Core.UI
             "CURRENT_THEME",
             "LIM_POWERBI_ROW_DATA_PUSH_SIZE", "LIM_BATCH_DATA_PUSH_SIZE",
             "QVD_ROOT_EXPORT_FOLDER", "QVD_CSV_EXPORT_FOLDER", "QVD_EXCEL_EXPORT_FOLDER", "QVD_ROOT_ENCRYPTED_FOLDER",
-            "API_POWERBI_ROOT", "AZURE_TOKEN_URL", "LOOKER_API_ROOT", "GOOGLE_BIGQUERY_STORE_FOLDER"
+            "API_POWERBI_ROOT", "AZURE_TOKEN_URL", "LOOKER_API_ROOT"
         };
 
         private readonly List<TextBox> settingBoxes = new List<TextBox>();

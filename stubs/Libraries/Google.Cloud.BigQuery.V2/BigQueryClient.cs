@@ -1,13 +1,12 @@
 // Stand-in for the NuGet package Google.Cloud.BigQuery.V2 (and the TableSchema types of Google.Apis.Bigquery.v2
 // it brings), which is not served here: only the members the program calls. Each project's datasets and tables
-// are kept under the folder named by the setting GOOGLE_BIGQUERY_STORE_FOLDER (relative to the settings folder):
+// are kept in the folder BIGQUERY_STORE under the settings folder (Constants.SETTINGS_DIRECTORY_PATH):
 // <store>/<project>/<dataset>/ is a dataset and <table>.csv in it a table, its header row the schema.
 using CsvHelper;
 using GalsaVo.Core.DataClasses;
 using Google.Apis.Auth.OAuth2;
 using Google.Apis.Bigquery.v2.Data;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -36,7 +35,7 @@ namespace Google.Cloud.BigQuery.V2
         String
     }
 
-    public sealed class TableSchemaBuilder : IEnumerable<TableFieldSchema>
+    public sealed class TableSchemaBuilder
     {
         private readonly List<TableFieldSchema> fields = new List<TableFieldSchema>();
 
@@ -49,9 +48,6 @@ namespace Google.Cloud.BigQuery.V2
         {
             return new TableSchema { Fields = fields.ToList() };
         }
-
-        public IEnumerator<TableFieldSchema> GetEnumerator() => fields.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => fields.GetEnumerator();
     }
 
     public sealed class UploadCsvOptions
@@ -65,14 +61,6 @@ namespace Google.Cloud.BigQuery.V2
 
     public sealed class BigQueryDataset
     {
-        public string ProjectId { get; }
-        public string DatasetId { get; }
-
-        internal BigQueryDataset(string projectId, string datasetId)
-        {
-            ProjectId = projectId;
-            DatasetId = datasetId;
-        }
     }
 
     public sealed class BigQueryTable
@@ -137,7 +125,7 @@ namespace Google.Cloud.BigQuery.V2
         }
 
         private static string StoreFolder =>
-            Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.EXTERNAL_CONFIG.GOOGLE_BIGQUERY_STORE_FOLDER);
+            Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, "BIGQUERY_STORE");
 
         private static string DatasetFolder(string projectId, string datasetId) => Path.Combine(StoreFolder, projectId, datasetId);
 
@@ -150,7 +138,7 @@ namespace Google.Cloud.BigQuery.V2
         public BigQueryDataset GetOrCreateDataset(string datasetId)
         {
             Directory.CreateDirectory(DatasetFolder(ProjectId, datasetId));
-            return new BigQueryDataset(ProjectId, datasetId);
+            return new BigQueryDataset();
         }
 
         public BigQueryTable GetTable(string projectId, string datasetId, string tableId)

@@ -6,11 +6,9 @@ namespace LicenseSpring
 {
     public class LicenseID
     {
-        public string Key { get; private set; }
-
         public static LicenseID FromKey(string key)
         {
-            return new LicenseID { Key = key };
+            return new LicenseID();
         }
     }
 

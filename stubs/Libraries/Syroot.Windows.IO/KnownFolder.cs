@@ -12,11 +12,8 @@ namespace Syroot.Windows.IO
 
     public class KnownFolder
     {
-        public KnownFolderType Type { get; }
-
         public KnownFolder(KnownFolderType type)
         {
-            Type = type;
         }
 
         public string Path
