@@ -22,8 +22,8 @@ namespace GalsaVo.Tests
     /// </summary>
     public class SqlDestinationTests : IDisposable
     {
-        static readonly string[] Fields = { "ID", "Name", "Amount", "Stamp" };
-        static readonly string[] Types = { null, null, null, "TIMESTAMP" };
+        static readonly string[] Fields = { "ID", "Name", "Amount", "Stamp", "Price" };
+        static readonly string[] Types = { null, null, null, "TIMESTAMP", "MONEY" };
         const string Day1 = "45000", Day2 = "45010"; // 2023-03-15 and 2023-03-25
 
         readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-sql-" + Guid.NewGuid().ToString("N"));
@@ -70,7 +70,7 @@ namespace GalsaVo.Tests
         // Each version of the file goes to its own folder: the reader leaves the last file it read open.
         void SelectQvd(params string[][] rows)
         {
-            string path = QvdFile.WriteTyped(Path.Combine(dir, (++qvdVersion).ToString(), qvdName), "Orders", Fields, Types, rows);
+            string path = QvdFile.WriteTyped(Path.Combine(dir, (++qvdVersion).ToString(), qvdName), "Orders", Fields.Take(rows[0].Length).ToArray(), Types, rows);
             HomeScreen.sourceQvds = new List<TreeFileSelectedObject> { new TreeFileSelectedObject { qvdFileName = qvdName, qvdPath = path } };
         }
 
@@ -104,15 +104,15 @@ namespace GalsaVo.Tests
         {
             UseDatabase(type);
             Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = true;
-            SelectQvd(new[] { "1", "Ann", "2.5", Day1 }, new[] { "2", "O'Hara \\ Co", "-1", Day2 }, new[] { "3", "Zoë", "0.125", Day1 });
+            SelectQvd(new[] { "1", "Ann", "2.5", Day1, "1234.56" }, new[] { "2", "O'Hara \\ Co", "-1", Day2, "4100.75" }, new[] { "3", "Zoë", "0.125", Day1, "-0.01" });
 
             Load(ColumnControlMapping.loadQvdHeaderSQLMapping());
 
             var rows = Rows();
             Assert.Equal(3, rows.Count);
             var first = (IDictionary<string, object>)rows[0];
-            Assert.Equal(new[] { "id", "name", "amount", "stamp", "bic_prcss_dttm", "bic_dest_load_id" }, first.Keys);
-            Assert.Equal(new object[] { 1L, "Ann", "2.5", new DateTime(2023, 3, 15) }, first.Values.Take(4));
+            Assert.Equal(new[] { "id", "name", "amount", "stamp", "price", "bic_prcss_dttm", "bic_dest_load_id" }, first.Keys);
+            Assert.Equal(new object[] { 1L, "Ann", "2.5", new DateTime(2023, 3, 15), 1234.56m }, first.Values.Take(5));
             Assert.Equal("O'Hara \\ Co", (string)rows[1].name);
             Assert.Equal("Zoë", (string)rows[2].name);
             Assert.Equal(new DateTime(2023, 3, 25), (DateTime)rows[1].stamp);
@@ -215,6 +215,31 @@ namespace GalsaVo.Tests
             }
         }
 
+        // Data Load Options opened again shows every file's table name and load type as left.
+        [Fact]
+        public void MappingScreenReopenedKeepsEveryFile()
+        {
+            UseDatabase("POSTGRESQL");
+            SelectQvd(new[] { "1", "Ann", "2.5", Day1 });
+            HomeScreen.sourceQvds.Add(new TreeFileSelectedObject { qvdFileName = "staff_" + qvdName, qvdPath = QvdFile.Write(Path.Combine(dir, "staff_" + qvdName), "Staff", new[] { "ID" }, new[] { "1" }) });
+            string[] names = new[] { "vc_", "vc_staff_" }.Select(n => n + QVDMetaData.GetTableNameFromQVDFileName(qvdName)).ToArray();
+            Constants.QVD_SQL_DATA_MAPPING = null;
+            for (int visit = 0; visit < 2; visit++)
+                using (DatabaseMappingScreen screen = new DatabaseMappingScreen())
+                {
+                    screen.Show();
+                    Control[] tables = screen.Controls.Find("textBox_msSqlServer_destTable", true), loadTypes = screen.Controls.Find("comboBox_loadType", true);
+                    for (int i = 0; i < 2 && visit == 0; i++)
+                    {
+                        tables[i].Text = names[i];
+                        ((ComboBox)loadTypes[i]).SelectedIndex = SQLTable.ETLDataLoadType.APND;
+                    }
+                    Assert.Equal(names, tables.Select(t => t.Text));
+                    Assert.All(loadTypes, c => Assert.Equal(SQLTable.ETLDataLoadType.APND, ((ComboBox)c).SelectedIndex));
+                    typeof(DatabaseMappingScreen).GetMethod("button_msSQLServer_LoadQVDtoDB_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                }
+        }
+
         [Fact]
         public void ConfigSavesAfterMappingScreenOpened()
         {
@@ -233,6 +258,7 @@ namespace GalsaVo.Tests
             SelectQvd(new[] { "1", "Ann", "2.5", Day1 }, new[] { "2", "Bob", "3", Day2 });
             GalsaVoTask task = new GalsaVoTask(HomeScreen.sourceQvds, destination);
             task.destinationConfig = new MSSQLServerDestination(ConnectionString(type), ColumnControlMapping.loadQvdHeaderSQLMapping());
+            ((MSSQLServerDestination)task.destinationConfig).qvd_sql_mapping[0].tableSchema = "vc_h"; // MySQL loads into its database
             string taskFile = Path.Combine(dir, "sql.bict");
             task.saveGalsaVoTask(taskFile, task, false);
             Constants.EXTERNAL_CONFIG.DATABASE_TYPE = "MSSQL";
@@ -242,6 +268,7 @@ namespace GalsaVo.Tests
             ((System.Threading.Tasks.Task)typeof(HomeScreen).GetMethod("MainAsync", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "-task", taskFile } })).Wait();
 
             Assert.Equal(type, Constants.EXTERNAL_CONFIG.DATABASE_TYPE);
+            Assert.Equal(type == "MYSQL" ? "galsavo_test" : "vc_h", DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME);
             Assert.Equal(2, Rows().Count);
             Assert.Equal(1, ConfigRows());
         }

@@ -81,6 +81,10 @@ namespace GalsaVo.Core.DataRepository
         }
         public bool createETLConfigTableIfNOTExists(IDbConnection dbConnection)
         {
+            // The MySQL branch sets both schema names to its database; the others use the control
+            // schema and, unless another was chosen, the default table schema.
+            if (DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME == DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA) DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = "bic_s";
+            DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA = "bic_ctrl";
             string createConfigqueryScript = DataInterfaceQueries.QUERY_MSSQL_ETL_CONFIG_TABLE;
             if (Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "MSSQL")
             {
@@ -885,7 +889,7 @@ namespace GalsaVo.Core.DataRepository
                         sqlsc += " TINYINT ";
                         break;
                     case "System.Decimal":
-                        sqlsc += " DECIMAL ";
+                        sqlsc += " DECIMAL(18,2) ";
                         break;
                     case "System.DateTime":
                         sqlsc += " DATETIME ";

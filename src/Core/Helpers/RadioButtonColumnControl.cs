@@ -13,7 +13,8 @@ namespace GalsaVo.Core.Helpers
             radioButton.AutoCheck = false;
             radioButton.Click += (sender, e) =>
             {
-                bool check = !radioButton.Checked;
+                // Mono's own click handling has already flipped a radio button whose AutoCheck is off.
+                bool check = System.Type.GetType("Mono.Runtime") == null ? !radioButton.Checked : radioButton.Checked;
                 TableLayoutPanel panel = radioButton.Parent as TableLayoutPanel;
                 if (check && panel != null)
                 {

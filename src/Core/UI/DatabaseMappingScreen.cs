@@ -247,9 +247,9 @@ namespace GalsaVo.Core.UI
             qs.dataLoadType = GetLoadTypeComboBox();
             qs.destTableName = getTableNameText(sqlTable.tableName);
             groupBox_fileHeaderDetails.Controls.Add(getTableNameLabel());
-            // Setting SelectedIndex raises SelectedIndexChanged, which rebuilds QVD_SQL_MAPPING
-            // from the tabs already in qvdHeaderControlMapping. This tab is not in that list yet.
-            // The saved load type is overridden below when the table is kept.
+            // Setting SelectedIndex raises SelectedIndexChanged, which leaves QVD_SQL_MAPPING as it
+            // is while a tab is being built. The saved load type is overridden below when the
+            // table is kept.
             qs.dataLoadType.SelectedIndex = sqlTable.dataLoadType;
             // Key Column Check Logic
             if (ifTableExists)
@@ -691,8 +691,8 @@ namespace GalsaVo.Core.UI
 
         private void ComboBox_loadType_SelectedIndexChanged(object sender, EventArgs e)
         {
-
-            CopyControlToSQLTables();
+            // A tab being built is in tabsAdded but not yet in qvdHeaderControlMapping.
+            if (qvdHeaderControlMapping.Count == tabsAdded.Count) CopyControlToSQLTables();
             ComboBox comboBox = (ComboBox)sender;
             Control parentComponent = comboBox.Parent;
         }

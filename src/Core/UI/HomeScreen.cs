@@ -307,8 +307,9 @@ namespace GalsaVo.Core.UI
                         Constants.EXTERNAL_CONFIG.MSSQL_SERVER_CONN_STRING = Constants.MSSQL_DESTINATION_OBJECT.connection_string;
                         Constants.EXTERNAL_CONFIG.DATABASE_TYPE = "MSSQL";
                         Constants.EXTERNAL_CONFIG.MSSQL_ENFORCE_DATATYPE_CONVERSION = Constants.MSSQL_DESTINATION_OBJECT.enforceDataType;
-                        LoadDatatoSQLDatabaseTask();
-                        result = true;
+                        DataRepository.DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = Constants.QVD_SQL_DATA_MAPPING[0].tableSchema;
+                        result = DataRepository.DatabaseLoader.SetupETLConfigTable();
+                        if (result) LoadDatatoSQLDatabaseTask();
                         break;
                     case "mysql_server":
                         Constants.MSSQL_DESTINATION_OBJECT = JsonConvert.DeserializeObject<MSSQLServerDestination>(destinationConfig);
@@ -325,6 +326,7 @@ namespace GalsaVo.Core.UI
                         Constants.EXTERNAL_CONFIG.POSTGRESQL_SERVER_CONN_STRING = Constants.MSSQL_DESTINATION_OBJECT.connection_string;
                         Constants.EXTERNAL_CONFIG.DATABASE_TYPE = "POSTGRESQL";
                         Constants.EXTERNAL_CONFIG.MSSQL_ENFORCE_DATATYPE_CONVERSION = Constants.MSSQL_DESTINATION_OBJECT.enforceDataType;
+                        DataRepository.DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = Constants.QVD_SQL_DATA_MAPPING[0].tableSchema;
                         result = DataRepository.DatabaseLoader.SetupETLConfigTable();
                         if (result) LoadDatatoSQLDatabaseTask();
                         break;
@@ -628,10 +630,9 @@ namespace GalsaVo.Core.UI
                     returnVal = Constants.MSEXCEL_FILE_DESTINATION_OBJECT;
                     break;
                 case "microsoft_sql_server":
-                    // SQL Server reads the column mapping from the mapping controls. The MySQL and
-                    // PostgreSQL cases below reuse the mapping already held in
-                    // QVD_SQL_DATA_MAPPING.
-                    Constants.MSSQL_DESTINATION_OBJECT = new MSSQLServerDestination(textBox_msSqlServer_dbConnString.Text, ColumnControlMapping.loadQvdHeaderSQLMapping());
+                    // As the MySQL and PostgreSQL cases below, the mapping held in QVD_SQL_DATA_MAPPING;
+                    // the defaults from the QVD headers when there is none.
+                    Constants.MSSQL_DESTINATION_OBJECT = new MSSQLServerDestination(textBox_msSqlServer_dbConnString.Text, Constants.QVD_SQL_DATA_MAPPING ?? ColumnControlMapping.loadQvdHeaderSQLMapping());
                     returnVal = Constants.MSSQL_DESTINATION_OBJECT;
                     break;
                 case "mysql_server":
