@@ -29,7 +29,6 @@ namespace GalsaVo.Tests
         readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-sql-" + Guid.NewGuid().ToString("N"));
         readonly string qvdName = "orders" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".qvd";
         readonly CultureInfo culture = CultureInfo.CurrentCulture;
-        int qvdVersion;
 
         public SqlDestinationTests()
         {
@@ -67,10 +66,10 @@ namespace GalsaVo.Tests
             DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = "bic_s";
         }
 
-        // Each version of the file goes to its own folder: the reader leaves the last file it read open.
+        // A later version rewrites the file that an earlier load read.
         void SelectQvd(params string[][] rows)
         {
-            string path = QvdFile.WriteTyped(Path.Combine(dir, (++qvdVersion).ToString(), qvdName), "Orders", Fields.Take(rows[0].Length).ToArray(), Types, rows);
+            string path = QvdFile.WriteTyped(Path.Combine(dir, qvdName), "Orders", Fields.Take(rows[0].Length).ToArray(), Types, rows);
             HomeScreen.sourceQvds = new List<TreeFileSelectedObject> { new TreeFileSelectedObject { qvdFileName = qvdName, qvdPath = path } };
         }
 
