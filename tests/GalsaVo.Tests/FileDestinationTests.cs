@@ -26,9 +26,10 @@ namespace GalsaVo.Tests
             Directory.CreateDirectory(dir);
             Constants.CMD_LINE_EXECUTION = true;
             Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = Convert.ToBase64String(EncryptionManager.getNewEncryptionKey());
-            // "{x}" broke the format overload of WriteLine; "b;c" holds the delimiter used below.
+            // "{x}" broke the format overload of WriteLine; "b;c" holds the delimiter used below;
+            // the comma, quote and non-ASCII letters broke Excel cells.
             sales = QvdFile.Write(Path.Combine(dir, "Sales.qvd"), "Sales", new[] { "ID", "Item" },
-                new[] { "1", "pen {x}" }, new[] { "2", "b;c" }, new[] { "3", null });
+                new[] { "1", "pen {x}" }, new[] { "2", "b;c" }, new[] { "3", null }, new[] { "4", "Smith, John" }, new[] { "5", "say \"hi\" twice" }, new[] { "6", "Müller & Söhne" });
             regions = QvdFile.Write(Path.Combine(dir, "Regions.qvd"), "Regions", new[] { "Code", "Region" },
                 new[] { "N", "North" }, new[] { "S", "South" });
         }
@@ -61,7 +62,7 @@ namespace GalsaVo.Tests
             Assert.True(RunTask("Delimited File", new GenericDelimitedFileDestination(dir, ";", "txt", true), sales, regions));
 
             string folder = Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER, "TXT");
-            Assert.Equal(new[] { "ID;Item", "1;pen {x}", "2;\"b;c\"", "3;" }, File.ReadAllLines(Path.Combine(folder, "Sales.txt")));
+            Assert.Equal(new[] { "ID;Item", "1;pen {x}", "2;\"b;c\"", "3;", "4;Smith, John", "5;\"say \"\"hi\"\" twice\"", "6;Müller & Söhne" }, File.ReadAllLines(Path.Combine(folder, "Sales.txt")));
             Assert.Equal(new[] { "Code;Region", "N;North", "S;South" }, File.ReadAllLines(Path.Combine(folder, "Regions.txt")));
         }
 
@@ -96,8 +97,9 @@ namespace GalsaVo.Tests
             using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "Sales.xlsx"))))
             {
                 Assert.Equal("Sales", package.Workbook.Worksheets[1].Name);
-                Assert.Equal(new[] { new[] { "ID", "Item" }, new[] { "1", "pen {x}" }, new[] { "2", "b;c" }, new[] { "3", "" } },
-                    SheetRows(package.Workbook.Worksheets[1]));
+                Assert.Equal(new[] { new[] { "ID", "Item" }, new[] { "1", "pen {x}" }, new[] { "2", "b;c" }, new[] { "3", "" },
+                    new[] { "4", "Smith, John" }, new[] { "5", "say \"hi\" twice" }, new[] { "6", "Müller & Söhne" } }, SheetRows(package.Workbook.Worksheets[1]));
+                Assert.False(package.Workbook.Worksheets[1].Tables[0].ShowRowStripes);
             }
             using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "Regions.xlsx"))))
             {
@@ -105,6 +107,13 @@ namespace GalsaVo.Tests
                     SheetRows(package.Workbook.Worksheets[1]));
             }
             Assert.Equal(new[] { "Regions.xlsx", "Sales.xlsx" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
+
+            // Alternate row formatting gives the table its row stripes.
+            Assert.True(RunTask("Microsoft Excel", new MSExcelDestination(dir, true, false, true), regions));
+            using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "Regions.xlsx"))))
+            {
+                Assert.True(package.Workbook.Worksheets[1].Tables[0].ShowRowStripes);
+            }
         }
 
         [Fact]

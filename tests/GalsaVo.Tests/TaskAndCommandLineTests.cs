@@ -101,18 +101,23 @@ namespace GalsaVo.Tests
             Control<TextBox>(saved, "textBox_delimitedFile_qvdConversionDelimiter").Text = ";";
             Control<TextBox>(saved, "textBox_delimitedFile_qvdConversionExtension").Text = "txt";
             Control<RadioButton>(saved, "radioButton_delimitedFile_appendLoadFile").Checked = true;
-            object config = typeof(HomeScreen).GetMethod("GenerateDestinationConfigurationObject", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(saved, new object[] { "delimited_file" });
-            GalsaVoTask task = new GalsaVoTask().loadTask(SaveTask("Delimited File", config));
+            Control<RadioButton>(saved, "radioButton_msExcel_AppendLoadWorkBook").Checked = true;
+            MethodInfo generate = typeof(HomeScreen).GetMethod("GenerateDestinationConfigurationObject", BindingFlags.NonPublic | BindingFlags.Instance);
+            GalsaVoTask task = new GalsaVoTask().loadTask(SaveTask("Delimited File", generate.Invoke(saved, new object[] { "delimited_file" })));
+            GalsaVoTask excelTask = new GalsaVoTask().loadTask(SaveTask("Microsoft Excel", generate.Invoke(saved, new object[] { "microsoft_excel" })));
 
+            // The new window starts on Overwrite; the reopened Append tasks must check Append.
             HomeScreen reopened = NewLayout();
-            Control<RadioButton>(reopened, "radioButton_delimitedFile_truncateLoadFile").Checked = true;
             Assert.True(reopened.SetDestinationConfigurationObject(task.destinationTab, task.destinationConfig.ToString()));
+            Assert.True(reopened.SetDestinationConfigurationObject(excelTask.destinationTab, excelTask.destinationConfig.ToString()));
 
             Assert.Equal(dir, Control<Label>(reopened, "label_delimitedFile_qvdConversionDestination").Text);
             Assert.Equal(";", Control<TextBox>(reopened, "textBox_delimitedFile_qvdConversionDelimiter").Text);
             Assert.Equal("txt", Control<TextBox>(reopened, "textBox_delimitedFile_qvdConversionExtension").Text);
-            Assert.False(Control<RadioButton>(reopened, "radioButton_delimitedFile_truncateLoadFile").Checked);
+            Assert.True(Control<RadioButton>(reopened, "radioButton_delimitedFile_appendLoadFile").Checked);
+            Assert.True(Control<RadioButton>(reopened, "radioButton_msExcel_AppendLoadWorkBook").Checked);
+            // Excel's Convert reads this flag: false adds a sheet to the workbook.
+            Assert.False(Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination);
             Assert.Equal("People.qvd", task.treeFileSelectedObjects[0].qvdFileName);
         }
     }

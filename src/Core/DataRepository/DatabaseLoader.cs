@@ -181,11 +181,14 @@ namespace GalsaVo.Core.DataRepository
             ExcelTextFormat excelTextFormat = new ExcelTextFormat();
             excelTextFormat.Delimiter = ',';
             excelTextFormat.EOL = Environment.NewLine;
+            excelTextFormat.TextQualifier = '"';
+            excelTextFormat.Encoding = System.Text.Encoding.UTF8;
 
             using (ExcelPackage pck = new ExcelPackage(new FileInfo(destinationPath)))
             {
                 var ws = pck.Workbook.Worksheets.Add(pck.Workbook.Worksheets[worksheet] == null ? worksheet : worksheet + "_" + DateTime.Now.ToString("MMddhhmmss"));
                 ws.Cells["A1"].LoadFromText(new FileInfo(fileCSV), excelTextFormat, OfficeOpenXml.Table.TableStyles.Medium27, headers);
+                ws.Tables[0].ShowRowStripes = Constants.MSEXCEL_FILE_DESTINATION_OBJECT.alternate_row_formatting;
                 pck.Save();
             }
             // The intermediate CSV is removed only after the workbook is saved. If loading or
@@ -668,9 +671,12 @@ namespace GalsaVo.Core.DataRepository
                 qvd_reader.RetrieveQvdData(fullpath);
                 QVDMetaData qvdTableHeader = qvd_reader.getHeaderInfo();
 
+                // A field holding the delimiter, a double quote or a line break is quoted with its
+                // quotes doubled, as CsvHelper writes it, so CreateXLS loads it into one cell.
+                Func<string, string> quote = f => f != null && (f.Contains(delimiter) || f.IndexOfAny(new[] { '"', '\r', '\n' }) >= 0) ? "\"" + f.Replace("\"", "\"\"") + "\"" : f;
                 foreach (QvdField item in qvdTableHeader.QvdFields)
                 {
-                    columns.Add(item.FieldName);
+                    columns.Add(quote(item.FieldName));
                 }
 
                 if(Constants.MSEXCEL_FILE_DESTINATION_OBJECT.load_timestamp_addition == true)
@@ -697,7 +703,7 @@ namespace GalsaVo.Core.DataRepository
                 string lts = DateTime.Now.ToLongTimeString();
                 while (qvd_reader.hasRecord())
                 {
-                    row = qvd_reader.getRecord();
+                    row = qvd_reader.getRecord().Select(quote).ToArray();
                     data.Add(row);
 
                     if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
@@ -710,8 +716,6 @@ namespace GalsaVo.Core.DataRepository
 
                     using (var txt = File.AppendText(filename + extension))
                     {
-                        // Fields are joined with the delimiter as they are, with no quoting or
-                        // escaping.
                         foreach (string[] line in data)
                         {
                             if(Constants.MSEXCEL_FILE_DESTINATION_OBJECT.load_timestamp_addition == true)

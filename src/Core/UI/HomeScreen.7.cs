@@ -262,9 +262,7 @@ namespace GalsaVo.Core.UI
 
         private void radioButton_delimitedFile_truncateLoadFile_CheckedChanged(object sender, EventArgs e)
         {
-            // Runs on every CheckedChanged, both check and uncheck, and sets the flag without
-            // reading the button state.
-            Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.truncate_destination = true;
+            Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.truncate_destination = radioButton_delimitedFile_truncateLoadFile.Checked;
         }
 
         private void radioButton_delimitedFile_appendLoadFile_CheckedChanged(object sender, EventArgs e)
@@ -273,7 +271,7 @@ namespace GalsaVo.Core.UI
         }
         private void radioButton_msExcel_TruncateLoadWorkBook_CheckedChanged(object sender, EventArgs e)
         {
-            Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination = true;
+            Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination = radioButton_msExcel_TruncateLoadWorkBook.Checked;
         }
 
         private void radioButton_msExcel_AppendLoadWorkBook_CheckedChanged(object sender, EventArgs e)
