@@ -68,14 +68,20 @@ namespace GalsaVo.Core.UI
                     this.label_delimitedFile_qvdConversionDestination.Text = Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.destination_path;
                     this.textBox_delimitedFile_qvdConversionDelimiter.Text = Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.delimiter;
                     this.textBox_delimitedFile_qvdConversionExtension.Text = Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.file_extension;
-                    (Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.truncate_destination ? this.radioButton_delimitedFile_truncateLoadFile : this.radioButton_delimitedFile_appendLoadFile).Checked = true;
+                    if (Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.truncate_destination)
+                        this.radioButton_delimitedFile_truncateLoadFile.Checked = true;
+                    else
+                        this.radioButton_delimitedFile_appendLoadFile.Checked = true;
                     flag = true;
                     break;
 
                 case "microsoft_excel":
                     Constants.MSEXCEL_FILE_DESTINATION_OBJECT = (MSExcelDestination)JsonConvert.DeserializeObject(destinationConfig, typeof(MSExcelDestination));
                     this.label_msExcel_destinationPath.Text = Constants.MSEXCEL_FILE_DESTINATION_OBJECT.destination_path;
-                    (Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination ? this.radioButton_msExcel_TruncateLoadWorkBook : this.radioButton_msExcel_AppendLoadWorkBook).Checked = true;
+                    if (Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination)
+                        this.radioButton_msExcel_TruncateLoadWorkBook.Checked = true;
+                    else
+                        this.radioButton_msExcel_AppendLoadWorkBook.Checked = true;
                     this.checkBox_msExcel_excelDestAlternateRowFormatting.Checked = Constants.MSEXCEL_FILE_DESTINATION_OBJECT.alternate_row_formatting;
                     this.checkBox_msExcel_AddTimeStampColumn.Checked = Constants.MSEXCEL_FILE_DESTINATION_OBJECT.load_timestamp_addition;
                     flag = true;
