@@ -1,29 +1,42 @@
 using GalsaVo.Core.DataClasses;
-using GalsaVo.Core.DataRepository;
-using GalsaVo.Core.DataUploader;
-using GalsaVo.Core.Services;
+using GalsaVo.Core.Helpers;
+using GalsaVo.Core.UI;
 using GalsaVo.StubServer;
 using Newtonsoft.Json;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Cryptography;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace GalsaVo.Tests
 {
-    /// <summary>Google BigQuery, Salesforce and Looker destinations, against their local stand-ins.</summary>
+    /// <summary>Google BigQuery, Salesforce and Looker pages of the main window, against their local stand-ins.</summary>
     public class CloudDestinationTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-cloud-" + Guid.NewGuid().ToString("N"));
+        private readonly string cwd = Environment.CurrentDirectory, settings = Constants.SETTINGS_DIRECTORY_PATH, logs = Constants.LOG_FOLDER_NAME;
+        private readonly Config config = Constants.EXTERNAL_CONFIG;
         private readonly StubServer.StubServer server;
+        private readonly HomeScreen form = HomeScreenTests.NewLayout();
 
         public CloudDestinationTests()
         {
             Directory.CreateDirectory(dir);
+            // The pages write their CSV under the working folder, the BigQuery stand-in its tables under the settings.
+            Environment.CurrentDirectory = Constants.SETTINGS_DIRECTORY_PATH = dir;
+            Constants.LOG_FOLDER_NAME = Path.Combine(dir, "Logs");
+            Constants.EXTERNAL_CONFIG = new Config();
             Constants.CMD_LINE_EXECUTION = true;
+            Constants.CURRENT_LOOKER_INSTANCE = null;
+            HomeScreen.sourceQvds = new List<TreeFileSelectedObject> { new TreeFileSelectedObject { qvdFileName = "Orders.qvd",
+                qvdPath = QvdFile.Write(Path.Combine(dir, "Orders.qvd"), "Orders", new[] { "ID", "Name" }, new[] { "1", "Alpha" }, new[] { "2", "Beta, Gamma" }) } };
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -35,88 +48,154 @@ namespace GalsaVo.Tests
         public void Dispose()
         {
             server.Dispose();
+            form.Dispose();
+            Environment.CurrentDirectory = cwd;
+            Constants.SETTINGS_DIRECTORY_PATH = settings;
+            Constants.LOG_FOLDER_NAME = logs;
+            Constants.EXTERNAL_CONFIG = config;
+            Constants.CMD_LINE_EXECUTION = true;
+            Constants.CURRENT_LOOKER_INSTANCE = null;
             Directory.Delete(dir, true);
         }
 
-        /// <summary>The CSV the pages make from a QVD before they upload it.</summary>
-        private string OrdersCsv()
+        private void Type(params string[] boxesAndTexts)
         {
-            string qvd = QvdFile.Write(Path.Combine(dir, "Orders.qvd"), "Orders", new[] { "ID", "Name" },
-                new[] { "1", "Alpha" }, new[] { "2", "Beta, Gamma" });
-            return DatabaseLoader.converQVDToDelimitedFileCsvHelperWithOutProgressBar(qvd, ",", "csv", dir);
+            for (int i = 0; i < boxesAndTexts.Length; i += 2)
+                HomeScreenTests.Field<TextBox>(form, boxesAndTexts[i]).Text = boxesAndTexts[i + 1];
+        }
+
+        /// <summary>Clicks a page's Load Data button, with its progress window as in the window. The upload runs on a worker
+        /// while this thread runs the window and closes each message box as the user does; returns the messages shown.</summary>
+        private List<string> LoadData(string handler)
+        {
+            var shown = new List<string>();
+            Constants.CMD_LINE_EXECUTION = false;
+            try
+            {
+                HomeScreenTests.Handler(form, handler);
+                // The upload ends on a failure's message, or on the success's message once the progress window is closed.
+                for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end
+                    && !(shown.Count > 0 && (shown.Last() != "Conversion Successful." || HomeScreen.progressBarForm.IsDisposed)); Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                    Form box = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box == null)
+                        continue;
+                    // Mono's message box keeps its text in msgbox_text.
+                    shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.Invoke(new Action(box.Close));
+                }
+            }
+            finally
+            {
+                Constants.CMD_LINE_EXECUTION = true;
+                HomeScreen.progressBarForm.Dispose();
+            }
+            return shown;
         }
 
         [Fact]
-        public void BigQuery_LoadFromFile_StoresQvdRowsWithHeaderAsSchema()
+        public void BigQuery_LoadData_StoresQvdRowsWithHeaderAsSchema()
         {
-            Constants.SETTINGS_DIRECTORY_PATH = dir;
             string key = Path.Combine(dir, "key.json");
             File.WriteAllText(key, ServiceAccountKey());
+            Type("textBox_googleBigQuery_project_id", "proj", "textBox_googleBigQuery__dataset_id", "sales", "textBox_googleBigQuery__file_path", key);
 
-            Assert.True(new BigQueryLoadFromFile().LoadFromFile("proj", "sales", "Orders", OrdersCsv(), key, new CommandLineSplash()));
+            Assert.Equal(new[] { "Conversion Successful." }, LoadData("button_googleBigQuery_loadData_Click"));
 
             Assert.Equal(new[] { "ID,Name", "1,Alpha", "2,\"Beta, Gamma\"" },
                 File.ReadAllLines(Path.Combine(dir, "BIGQUERY_STORE", "proj", "sales", "Orders.csv")));
         }
 
         [Fact]
-        public void BigQuery_LoadFromFile_BadKeyFileFails()
+        public void BigQuery_LoadData_MissingOrBadKeyFileFails()
         {
-            Constants.SETTINGS_DIRECTORY_PATH = dir;
-            string csv = OrdersCsv(), notAKey = Path.Combine(dir, "notakey.json");
+            string notAKey = Path.Combine(dir, "notakey.json");
             File.WriteAllText(notAKey, "{\"type\":\"service_account\",\"private_key\":\"none\"}");
-            var loader = new BigQueryLoadFromFile();
+            Type("textBox_googleBigQuery_project_id", "proj", "textBox_googleBigQuery__dataset_id", "sales", "textBox_googleBigQuery__file_path", Path.Combine(dir, "missing.json"));
 
-            // A missing key file reaches the page's "Connection File Not Found" catch; an unreadable one gives false.
-            Assert.Throws<FileNotFoundException>(() => loader.LoadFromFile("proj", "sales", "Orders", csv, Path.Combine(dir, "missing.json"), new CommandLineSplash()));
-            Assert.False(loader.LoadFromFile("proj", "sales", "Orders", csv, notAKey, new CommandLineSplash()));
+            Assert.Equal(new[] { "Connection File Not Found" }, LoadData("button_googleBigQuery_loadData_Click"));
+            Type("textBox_googleBigQuery__file_path", notAKey);
+            Assert.Equal(new[] { "Conversion was not Successful. Check the logs" }, LoadData("button_googleBigQuery_loadData_Click"));
             Assert.False(Directory.Exists(Path.Combine(dir, "BIGQUERY_STORE")));
         }
 
         [Fact]
-        public void Salesforce_LoadFromFile_UploadsRowsAndRefusesWrongPassword()
+        public void Salesforce_LoadData_UploadsRowsAndRefusesWrongPassword()
         {
             var service = server.Services.OfType<SalesforceService>().Single();
-            string csv = OrdersCsv();
+            Type("textBox_Salesforce_ConsumerKey", service.ConsumerKey, "textBox_Salesforce_ConsumerSecret", service.ConsumerSecret,
+                "textBox_Salesforce_Username", service.Username, "textBox_Salesforce_Password", "wrong",
+                "textBox_Salesforce_InstanceUrl", server.Root, "textBox_Salesforce_FolderId", "00lFolder");
 
-            Assert.False(new Salesforce().LoadFromFile(service.ConsumerKey, service.ConsumerSecret, service.Username, "wrong",
-                server.Root, "00lFolder", "Orders", csv, new CommandLineSplash()));
+            Assert.Equal(new[] { "Conversion was not Successful. Check the logs" }, LoadData("button_Salesforce_loadData_Click"));
             Assert.Empty(service.DataSets);
 
-            Assert.True(new Salesforce().LoadFromFile(service.ConsumerKey, service.ConsumerSecret, service.Username, service.Password,
-                server.Root, "00lFolder", "Orders", csv, new CommandLineSplash()));
+            Type("textBox_Salesforce_Password", service.Password);
+            Assert.Equal(new[] { "Conversion Successful." }, LoadData("button_Salesforce_loadData_Click"));
             var dataSet = service.DataSets["00lFolder/Orders"];
             Assert.Equal(new[] { "ID", "Name" }, dataSet.Columns);
             Assert.Equal(new[] { new[] { "1", "Alpha" }, new[] { "2", "Beta, Gamma" } }, dataSet.Rows);
         }
 
-        [Fact]
-        public void Looker_WrongSecretGivesNoToken()
+        /// <summary>Clicks the Looker login screen's Login with the given secret.</summary>
+        private void LookerLogin(string secret)
         {
-            var service = server.Services.OfType<LookerService>().Single();
             Constants.EXTERNAL_CONFIG.LOOKER_API_ROOT = server.Root + "/api/4.0";
-
-            Assert.Null(new Looker(service.ClientId, "wrong").TOKEN);
-            Assert.NotNull(new Looker(service.ClientId, service.ClientSecret).TOKEN);
+            using (var login = new LookerLoginScreen())
+            {
+                HomeScreenTests.Field<TextBox>(login, "textbox_clientId").Text = server.Services.OfType<LookerService>().Single().ClientId;
+                HomeScreenTests.Field<TextBox>(login, "textbox_clientSecret").Text = secret;
+                HomeScreenTests.Handler(login, "button_lookerLogin_login_Click");
+            }
         }
 
         [Fact]
-        public void Looker_CreatedConnectionAndProjectAreListed()
+        public void Looker_LoginWithWrongSecret_ConnectsNothing()
+        {
+            bool selectionShown = false;
+            Action answered = HomeScreenTests.Answer<LookerSelectionScreen>(screen => selectionShown = true);
+            LookerLogin("wrong");
+            answered();
+
+            Assert.Null(Constants.CURRENT_LOOKER_INSTANCE);
+            Assert.False(selectionShown);
+        }
+
+        [Fact]
+        public void Looker_Login_OpensTheSelectionWhereAConnectionAndAProjectAreCreated()
         {
             var service = server.Services.OfType<LookerService>().Single();
-            Constants.EXTERNAL_CONFIG.LOOKER_API_ROOT = server.Root + "/api/4.0";
-            var looker = new Looker(service.ClientId, service.ClientSecret);
+            string[] dialects = null, projects = null;
+            Action answered = HomeScreenTests.Answer<LookerSelectionScreen>(screen =>
+            {
+                Func<string, Control> box = name => HomeScreenTests.Field<Control>(screen, name);
+                dialects = ((ComboBox)box("comboBox_looker_newConn_dialectName")).Items.Cast<string>().ToArray();
+                foreach (var field in new[] { "name:bad", "host:db.local", "port:1433", "database:sales", "username:sa", "password:pw" })
+                    box("textBox_looker_newConn_" + field.Split(':')[0]).Text = field.Split(':')[1];
+                box("comboBox_looker_newConn_dialectName").Text = "no_such_dialect";
+                HomeScreenTests.Handler(screen, "button_looker_createConn_Click");
+                box("textBox_looker_newConn_name").Text = "warehouse";
+                box("comboBox_looker_newConn_dialectName").Text = "mssql_2008";
+                HomeScreenTests.Handler(screen, "button_looker_createConn_Click");
+                box("textBox_looker_projectName").Text = "Sales Model";
+                box("textBox_looker_projectID").Text = "sales_model";
+                ((CheckBox)box("checkBox_looker_autoCreateLookML")).Checked = true;
+                HomeScreenTests.Handler(screen, "button_lookerSelectionScreen_createProject_Click");
+                projects = ((ComboBox)box("comboBox_lookerLogin_projectList")).Items.Cast<string>().ToArray();
+                HomeScreenTests.Handler(screen, "button_lookerSelectionScreen_ok_Click");
+            });
+            LookerLogin(service.ClientSecret);
+            answered();
 
-            Assert.Contains("mssql_2008", looker.getDialects().Select(d => d.name));
-            Assert.Null(looker.createConnection("bad", "db.local", "1433", "sales", "sa", "pw", "no_such_dialect"));
-            Assert.Equal("warehouse", looker.createConnection("warehouse", "db.local", "1433", "sales", "sa", "pw", "mssql_2008").name);
-            looker.getConnections();
-            var connection = looker.connections.connectionProperties.Single();
+            Assert.NotNull(Constants.CURRENT_LOOKER_INSTANCE);
+            Assert.Contains("mssql_2008", dialects);
+            Assert.Single(service.Connections);
+            // the connection listed after the reload, chosen for the Looker page
+            var connection = Constants.CURRENT_LOOKER_CONNECTION;
             Assert.Equal(new[] { "warehouse", "db.local", "1433", "sales", "sa" },
                 new[] { connection.name, connection.host, connection.port, connection.database, connection.username });
-
-            Assert.Equal("sales_model", looker.createProject("Sales Model", "sales_model", true, "warehouse").id);
-            Assert.Equal(new[] { "Sales Model" }, looker.getProjects().Select(p => p.name));
+            Assert.Equal(new[] { "Sales Model" }, projects);
             Assert.Equal("sales_model", (string)service.Models.Single()["project_name"]);
         }
 

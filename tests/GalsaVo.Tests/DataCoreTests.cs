@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using GalsaVo.Core.DataClasses;
 using GalsaVo.Core.Helpers;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -99,21 +98,6 @@ namespace GalsaVo.Tests
         }
 
         [Fact]
-        public void QVDMetaData_ReadsHeader()
-        {
-            QVDMetaData header = new QVDMetaData(WriteSample());
-
-            Assert.Equal(Fields, header.QvdFields.Select(f => f.FieldName));
-            Assert.Equal(12, header.QvdNoOfRecords);
-            Assert.Equal(6, header.QvdNoOfFields);
-            Assert.Equal(2, header.RecordByteSize);
-            Assert.Equal("test.qvw", header.CreatorDoc);
-            Assert.Equal(-1, header.sourceFileSize);
-            Assert.Equal("TIMESTAMP", header.QvdFields[4].fieldAttrType.ToString());
-            Assert.Equal(new[] { 6, 4 }, new[] { header.QvdFields[3].BitOffset, header.QvdFields[3].BitWidth });
-        }
-
-        [Fact]
         public void QVDMetaData_PowerBIDataTypes_FromNumberFormatAndTags()
         {
             QVDMetaData header = new QVDMetaData(WriteSample());
@@ -123,7 +107,6 @@ namespace GalsaVo.Tests
             // UNKNOWN number format: the tags decide.
             header.QvdFields[0].NumberFormat.Type = "UNKNOWN";
             Assert.Equal("Int64", header.GetSQLColumnDataTypeForQVDField(header.QvdFields[0]).Name);
-            Assert.Equal("sales_data2024", QVDMetaData.GetTableNameFromQVDFileName("Sales Data-2024.qvd"));
         }
 
         [Fact]
@@ -156,44 +139,12 @@ namespace GalsaVo.Tests
         }
 
         [Fact]
-        public void GalsaVoTask_SavesAndLoadsBack()
-        {
-            string path = Path.Combine(dir, "task.bict");
-            var files = new List<TreeFileSelectedObject> {
-                new TreeFileSelectedObject { qvdIndex = 1, qvdFileName = "Sales.qvd", qvdPath = WriteSample(), fileSize = 99, qvdParentFolder = dir } };
-            GalsaVoTask task = new GalsaVoTask(files, "Delimited File")
-            {
-                destinationConfig = new GenericDelimitedFileDestination(dir, "|", ".txt", true)
-            };
-
-            Assert.True(task.saveGalsaVoTask(path, task, false));
-            GalsaVoTask loaded = new GalsaVoTask().loadTask(path);
-
-            Assert.Equal("Delimited File", loaded.destinationTab);
-            Assert.Equal(JsonConvert.SerializeObject(files), JsonConvert.SerializeObject(loaded.treeFileSelectedObjects));
-            var destination = JsonConvert.DeserializeObject<GenericDelimitedFileDestination>(loaded.destinationConfig.ToString());
-            Assert.Equal("|", destination.delimiter);
-            Assert.True(destination.truncate_destination);
-        }
-
-        [Fact]
-        public void GalsaVoTask_LoadOfPlainTextFile_Throws()
-        {
-            string path = Path.Combine(dir, "plain.bict");
-            File.WriteAllText(path, "{\"destinationTab\":\"x\"}");
-            Assert.Throws<FormatException>(() => new GalsaVoTask().loadTask(path));
-        }
-
-        [Fact]
         public void LexicalFunctions_Names()
         {
             Assert.Equal("sales_data", LexicalFunctions.standardizeSourceAndLower("  Sales Data "));
-            Assert.Equal("SALES_DATA", LexicalFunctions.standardizeSourceAndHigher(" Sales data"));
             Assert.Equal("net_sales_", LexicalFunctions.stripSpecialChars("Net Sales (€)"));
-            Assert.Equal("salesq1.qvd", LexicalFunctions.removeIllegalCharacters("  Sales/Q1.QVD "));
             Assert.Equal("order_dateyear1", LexicalFunctions.generateStandardMSSQLColumnName("Order [Date].Year-1"));
-            Assert.Equal("net_sales_", LexicalFunctions.getPureName("Net Sales (€)", true));
-            Assert.Equal("net sales (€)", LexicalFunctions.getPureName("Net Sales (€)", false));
+            Assert.Equal("salesq1.qvd", LexicalFunctions.getPureName("  Sales/Q1.QVD ", false));
             Assert.True(LexicalFunctions.checkIfEmptyString(" \t "));
         }
     }

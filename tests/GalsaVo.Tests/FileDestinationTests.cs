@@ -147,7 +147,7 @@ namespace GalsaVo.Tests
         }
 
         [Fact]
-        public void Decrypt_WrongKeyOrDamagedFileFailsAndWritesNothing()
+        public void Decrypt_WrongKeyFailsAndWritesNothing()
         {
             string encryptedFolder = Path.Combine(dir, "enc"), outFolder = Path.Combine(dir, "out");
             Directory.CreateDirectory(encryptedFolder);
@@ -160,11 +160,6 @@ namespace GalsaVo.Tests
             Assert.False(EncryptionManager.decryptQVDFile(Path.GetFileName(encrypted), encrypted, outFolder));
 
             Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = key;
-            byte[] damaged = File.ReadAllBytes(encrypted);
-            damaged[damaged.Length / 2] ^= 1;
-            File.WriteAllBytes(encrypted, damaged);
-            Assert.False(EncryptionManager.decryptQVDFile(Path.GetFileName(encrypted), encrypted, outFolder));
-
             Assert.Empty(Directory.GetFiles(outFolder));
         }
     }

@@ -1,7 +1,10 @@
+using GalsaVo.Core.Business;
 using GalsaVo.Core.DataClasses;
+using GalsaVo.Core.Helpers;
 using GalsaVo.Core.UI;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -10,21 +13,184 @@ using Xunit;
 
 namespace GalsaVo.Tests
 {
-    /// <summary>The main window's layout: the destination combo swaps the destination pages in.</summary>
+    /// <summary>The main window: its start, the source list, the destination pages and the menus.</summary>
     public class HomeScreenTests
     {
         /// <summary>The window as InitializeComponent builds it, without the splash and licence dialogs of the constructor.</summary>
-        private static HomeScreen NewLayout()
+        internal static HomeScreen NewLayout()
         {
             HomeScreen form = (HomeScreen)FormatterServices.GetUninitializedObject(typeof(HomeScreen));
             typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+            // the one field initializer of the window
+            typeof(HomeScreen).GetField("ENV_LOGICAL_DRIVES", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Environment.GetLogicalDrives());
             typeof(HomeScreen).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
             return form;
         }
 
-        private static T Field<T>(HomeScreen form, string name)
+        internal static T Field<T>(Form form, string name)
         {
-            return (T)typeof(HomeScreen).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Runs a form's event handler, as a click on its control does.</summary>
+        internal static void Handler(Form form, string name, EventArgs e = null)
+        {
+            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, e ?? EventArgs.Empty });
+        }
+
+        /// <summary>Once a form of type T shows, a timer answers it as a user would (answer may be null) and closes it.
+        /// The returned action stops the timer and rethrows what the answer threw.</summary>
+        internal static Action Answer<T>(Action<T> answer) where T : Form
+        {
+            Exception error = null;
+            Timer timer = new Timer { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                try { answer?.Invoke(form); }
+                catch (Exception ex) { error = ex; }
+                form.Close();
+            };
+            timer.Start();
+            return () =>
+            {
+                timer.Dispose();
+                if (error != null) throw error;
+            };
+        }
+
+        /// <summary>Runs a test with the settings in a folder of its own, restoring the shared settings afterwards.</summary>
+        private static void WithSettings(Action<string> test)
+        {
+            string settings = Constants.SETTINGS_DIRECTORY_PATH, appConfig = Constants.APP_CONFIG_FILE_PATH, configFile = SettingsManager.CONFIG_FILE_PATH, logs = Constants.LOG_FOLDER_NAME;
+            Config config = Constants.EXTERNAL_CONFIG;
+            bool cmdLine = Constants.CMD_LINE_EXECUTION;
+            string dir = Path.Combine(Path.GetTempPath(), "galsavo-home-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Directory.CreateDirectory(dir);
+                Constants.SETTINGS_DIRECTORY_PATH = dir;
+                Constants.APP_CONFIG_FILE_PATH = Path.Combine(dir, Constants.APP_CONFIG_FILE_NAME);
+                Constants.LOG_FOLDER_NAME = Path.Combine(dir, "Logs");
+                // a first start: no config file, the settings' defaults
+                Constants.EXTERNAL_CONFIG = new Config();
+                new SettingsManager();
+                test(dir);
+            }
+            finally
+            {
+                Constants.SETTINGS_DIRECTORY_PATH = settings;
+                Constants.APP_CONFIG_FILE_PATH = appConfig;
+                SettingsManager.CONFIG_FILE_PATH = configFile;
+                Constants.LOG_FOLDER_NAME = logs;
+                Constants.EXTERNAL_CONFIG = config;
+                Constants.CMD_LINE_EXECUTION = cmdLine;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void Start_WithNoKey_ShowsTheLicenceDialog_ThenTheDestinationsAndTheFirstPage()
+        {
+            WithSettings(dir =>
+            {
+                Constants.CMD_LINE_EXECUTION = false;
+                bool licenceShown = false;
+                // The splash is closed at once to keep the test short; the licence dialog is closed as the user does.
+                Action splashClosed = Answer<BIConnectSplashScreen>(null);
+                Action licenceClosed = Answer<LicenseManager>(dialog => licenceShown = true);
+
+                using (HomeScreen form = new HomeScreen())
+                {
+                    splashClosed();
+                    licenceClosed();
+                    Assert.True(licenceShown);
+                    Assert.Equal(Constants.DESTINATION_OPTIONS, Field<ComboBox>(form, "comboBox_mainScreen_dataDestinationSelector").Items.Cast<string>());
+                    Assert.Equal("tab_default", Field<TabControl>(form, "tabControl_display").TabPages.Cast<TabPage>().Single().Name);
+                }
+                Assert.Equal("", Constants.EXTERNAL_CONFIG.BI_CONNECTOR_LICENSE_KEY);
+                Assert.Equal("", SettingsManager.GetConfig().BI_CONNECTOR_LICENSE_KEY);
+            });
+        }
+
+        [Fact]
+        public void Sources_TickedFolderAndDroppedFileAreListed_ClearSelectionEmptiesBoth()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "galsavo-sources-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "other"));
+            try
+            {
+                Constants.CMD_LINE_EXECUTION = true;
+                Constants.LIST_OF_DRAG_AND_DROPPED_FILES = null;
+                HomeScreen.sourceQvds = new List<TreeFileSelectedObject>();
+                string[] qvds = {
+                    QvdFile.Write(Path.Combine(dir, "Orders.qvd"), "Orders", new[] { "ID" }, new[] { "1" }),
+                    QvdFile.Write(Path.Combine(dir, "People.qvd"), "People", new[] { "ID", "Name" }, new[] { "1", "Ann" }, new[] { "2", "Bob" }),
+                    QvdFile.Write(Path.Combine(dir, "other", "Stock.qvd"), "Stock", new[] { "Item" }, new[] { "Pen" }) };
+                HomeScreen form = NewLayout();
+                ListView list = Field<ListView>(form, "listBox_mainScreen_sourceQvdList");
+
+                // a folder typed into the path box and browsed, then ticked
+                Field<TextBox>(form, "textBox_mainScreen_treeViewBrowsePath").Text = dir;
+                Handler(form, "button_treeView_browse_Click");
+                Field<TreeView>(form, "treeFileView_mainScreen_qvdDataSource").Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == dir).Checked = true;
+                // a file dropped on the list
+                Handler(form, "listBox_mainScreen_sourceQvdList_DragDrop",
+                    new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { qvds[2] }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+
+                Assert.Equal(qvds, HomeScreen.sourceQvds.Select(q => q.qvdPath));
+                Assert.Equal(qvds.Select((q, i) => $"{i + 1}. {Path.GetFileName(q)} {Math.Round(new FileInfo(q).Length / 1024m, 2)} KB"),
+                    list.Items.Cast<ListViewItem>().Select(item => string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+
+                Handler(form, "button_homeScreen_clearSourceQVDSelctions_Click");
+                Assert.Empty(HomeScreen.sourceQvds);
+                Assert.Empty(list.Items);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void Menus_OptionsSaveAChangedSettingAndRefuseABatchSizeNotWhole_ThemeComboAppliesItsColours()
+        {
+            WithSettings(dir =>
+            {
+                Constants.CMD_LINE_EXECUTION = true;
+                HomeScreen form = NewLayout();
+                string saved = null;
+                Action answered = Answer<ToolOptionSettingsScreen>(screen =>
+                {
+                    var boxes = screen.Controls.Find("tableLayoutPanel_settings", true)[0].Controls;
+                    boxes["LOOKER_API_ROOT"].Text = "http://127.0.0.1:8765/api/4.0";
+                    boxes["LIM_BATCH_DATA_PUSH_SIZE"].Text = "1000";
+                    Handler(screen, "button_settings_save_Click");
+                    saved = File.ReadAllText(Constants.APP_CONFIG_FILE_PATH);
+                    boxes["LOOKER_API_ROOT"].Text = "http://elsewhere";
+                    boxes["LIM_BATCH_DATA_PUSH_SIZE"].Text = "12.5";
+                    Handler(screen, "button_settings_save_Click");
+                });
+                Handler(form, "optionsToolStripMenu_Click");
+                answered();
+
+                Assert.Equal(saved, File.ReadAllText(Constants.APP_CONFIG_FILE_PATH));
+                Config config = SettingsManager.GetConfig();
+                Assert.Equal("http://127.0.0.1:8765/api/4.0 1000", config.LOOKER_API_ROOT + " " + config.LIM_BATCH_DATA_PUSH_SIZE);
+                Assert.Equal("http://127.0.0.1:8765/api/4.0", Constants.EXTERNAL_CONFIG.LOOKER_API_ROOT);
+
+                Field<ToolStripComboBox>(form, "toolStripComboBox_themeOptions").SelectedIndex = 1;
+                QCTheme nightSky = ThemeManager.getThemeColors("NightSky");
+                Assert.Equal("NightSky", Constants.EXTERNAL_CONFIG.CURRENT_THEME);
+                foreach (string name in new[] { "listBox_mainScreen_sourceQvdList", "textBox_mainScreen_treeViewBrowsePath", "textBox_googleBigQuery_project_id" })
+                {
+                    Control control = Field<Control>(form, name);
+                    Assert.Equal(new[] { nightSky.backColor, nightSky.foreColor }, new[] { control.BackColor, control.ForeColor });
+                }
+            });
         }
 
         [Fact]

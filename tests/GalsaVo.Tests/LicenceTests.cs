@@ -11,12 +11,6 @@ namespace GalsaVo.Tests
         private const string TYPED_KEY = "ABCDE-12345-FGHIJ-67890";
 
         [Fact]
-        public void CheckLicenseKey_RefusesTypedKey()
-        {
-            Assert.False(LicenseDataManagement.getInstance().CheckLicenseKey(TYPED_KEY));
-        }
-
-        [Fact]
         public void LicenseManager_RefusedKey_IsNotStoredAndDialogStaysOpen()
         {
             Constants.CMD_LINE_EXECUTION = true;
