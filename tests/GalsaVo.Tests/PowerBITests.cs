@@ -70,11 +70,11 @@ namespace GalsaVo.Tests
 
             OnPage(page =>
             {
-                Click(page, "btn_settings_connect_Click", () => Control<DataGridView>(page, "dataGridView_workspaceDetails").DataSource != null);
+                Click(page, "btn_settings_connect_Click", () => HomeScreenTests.Field<DataGridView>(page, "dataGridView_workspaceDetails").DataSource != null);
 
-                Assert.Equal(new object[] { "Sales", "Finance" }, Control<ComboBox>(page, "comboBox_msPowerbiService_listOfWorkspaces").Items.Cast<object>());
+                Assert.Equal(new object[] { "Sales", "Finance" }, HomeScreenTests.Field<ComboBox>(page, "comboBox_msPowerbiService_listOfWorkspaces").Items.Cast<object>());
                 Assert.Equal(sales.id, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID);
-                var grid = (List<LoginScreenData>)Control<DataGridView>(page, "dataGridView_workspaceDetails").DataSource;
+                var grid = (List<LoginScreenData>)HomeScreenTests.Field<DataGridView>(page, "dataGridView_workspaceDetails").DataSource;
                 Assert.Equal(new[] { "Report Monthly" }, grid.Select(row => row.Type + " " + row.Name));
             });
         }
@@ -88,7 +88,7 @@ namespace GalsaVo.Tests
 
             OnPage(page =>
             {
-                Control<TextBox>(page, "textbox_clientSecret").Text = "wrong";
+                HomeScreenTests.Field<TextBox>(page, "textbox_clientSecret").Text = "wrong";
                 Click(page, "btn_settings_connect_Click", () => Constants.CURRENT_POWERBI_USER_INFO != before);
             });
 
@@ -143,28 +143,21 @@ namespace GalsaVo.Tests
         {
             string file = Path.Combine(dir, Constants.PBI_CONFIG_FILE_NAME);
             HomeScreen.sourceQvds = new List<TreeFileSelectedObject>();
-            HomeScreen form = (HomeScreen)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(HomeScreen));
-            typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
-            typeof(HomeScreen).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-            var box = (TextBox)typeof(HomeScreen).GetField("textbox_jsonConfiguration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            ((CheckBox)typeof(HomeScreen).GetField("checkbox_msPowerbiService_enableAdvConfig", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Checked = true;
-            Handler(form, "button_msPowerbiService_resetConfig_Click");
+            HomeScreen form = HomeScreenTests.NewLayout();
+            var box = HomeScreenTests.Field<TextBox>(form, "textbox_jsonConfiguration");
+            HomeScreenTests.Field<CheckBox>(form, "checkbox_msPowerbiService_enableAdvConfig").Checked = true;
+            HomeScreenTests.Handler(form, "button_msPowerbiService_resetConfig_Click");
             Assert.Contains("databaseList", box.Text);
             Assert.False(Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG);
 
             box.Text = "{\"databaseList\":[{\"name\":\"Hand\"}]}";
-            Handler(form, "button_saveJsonConfig_Click");
+            HomeScreenTests.Handler(form, "button_saveJsonConfig_Click");
             Assert.True(Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG);
             box.Text = "{not json";
-            Handler(form, "button_saveJsonConfig_Click");
+            HomeScreenTests.Handler(form, "button_saveJsonConfig_Click");
 
             Assert.Equal("{\"databaseList\":[{\"name\":\"Hand\"}]}", File.ReadAllText(file));
             Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG = false;
-        }
-
-        private static void Handler(HomeScreen form, string name)
-        {
-            typeof(HomeScreen).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
         private string Qvd(string table, string[] fields, params string[][] rows)
@@ -198,16 +191,23 @@ namespace GalsaVo.Tests
 
         private static void Click(PowerBIServiceLogin page, string handler, Func<bool> done)
         {
-            // The handler's awaits go on on pool threads, not on a message loop the test would have to run.
-            SynchronizationContext.SetSynchronizationContext(null);
+            // The handler's awaits go on on the page's thread, as in the window, where this loop runs them.
+            var context = new PageThread();
+            SynchronizationContext.SetSynchronizationContext(context);
             typeof(PowerBIServiceLogin).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
             for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; )
-                Thread.Sleep(10);
+                if (context.Work.TryTake(out Action work, 10))
+                    work();
         }
 
-        private static T Control<T>(PowerBIServiceLogin page, string name)
+        private class PageThread : SynchronizationContext
         {
-            return (T)typeof(PowerBIServiceLogin).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            public readonly System.Collections.Concurrent.BlockingCollection<Action> Work = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                Work.Add(() => callback(state));
+            }
         }
     }
 }

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -79,43 +78,29 @@ namespace GalsaVo.Tests
             Assert.False(Directory.Exists(Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER)));
         }
 
-        /// <summary>The window as InitializeComponent builds it, without the splash and licence dialogs of the constructor.</summary>
-        private static HomeScreen NewLayout()
-        {
-            HomeScreen form = (HomeScreen)FormatterServices.GetUninitializedObject(typeof(HomeScreen));
-            typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
-            typeof(HomeScreen).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-            return form;
-        }
-
-        private static T Control<T>(HomeScreen form, string name)
-        {
-            return (T)typeof(HomeScreen).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void SavedTask_ReopensIntoTheSameDestinationControls()
         {
-            HomeScreen saved = NewLayout();
-            Control<Label>(saved, "label_delimitedFile_qvdConversionDestination").Text = dir;
-            Control<TextBox>(saved, "textBox_delimitedFile_qvdConversionDelimiter").Text = ";";
-            Control<TextBox>(saved, "textBox_delimitedFile_qvdConversionExtension").Text = "txt";
-            Control<RadioButton>(saved, "radioButton_delimitedFile_appendLoadFile").Checked = true;
-            Control<RadioButton>(saved, "radioButton_msExcel_AppendLoadWorkBook").Checked = true;
+            HomeScreen saved = HomeScreenTests.NewLayout();
+            HomeScreenTests.Field<Label>(saved, "label_delimitedFile_qvdConversionDestination").Text = dir;
+            HomeScreenTests.Field<TextBox>(saved, "textBox_delimitedFile_qvdConversionDelimiter").Text = ";";
+            HomeScreenTests.Field<TextBox>(saved, "textBox_delimitedFile_qvdConversionExtension").Text = "txt";
+            HomeScreenTests.Field<RadioButton>(saved, "radioButton_delimitedFile_appendLoadFile").Checked = true;
+            HomeScreenTests.Field<RadioButton>(saved, "radioButton_msExcel_AppendLoadWorkBook").Checked = true;
             MethodInfo generate = typeof(HomeScreen).GetMethod("GenerateDestinationConfigurationObject", BindingFlags.NonPublic | BindingFlags.Instance);
             GalsaVoTask task = new GalsaVoTask().loadTask(SaveTask("Delimited File", generate.Invoke(saved, new object[] { "delimited_file" })));
             GalsaVoTask excelTask = new GalsaVoTask().loadTask(SaveTask("Microsoft Excel", generate.Invoke(saved, new object[] { "microsoft_excel" })));
 
             // The new window starts on Overwrite; the reopened Append tasks must check Append.
-            HomeScreen reopened = NewLayout();
+            HomeScreen reopened = HomeScreenTests.NewLayout();
             Assert.True(reopened.SetDestinationConfigurationObject(task.destinationTab, task.destinationConfig.ToString()));
             Assert.True(reopened.SetDestinationConfigurationObject(excelTask.destinationTab, excelTask.destinationConfig.ToString()));
 
-            Assert.Equal(dir, Control<Label>(reopened, "label_delimitedFile_qvdConversionDestination").Text);
-            Assert.Equal(";", Control<TextBox>(reopened, "textBox_delimitedFile_qvdConversionDelimiter").Text);
-            Assert.Equal("txt", Control<TextBox>(reopened, "textBox_delimitedFile_qvdConversionExtension").Text);
-            Assert.True(Control<RadioButton>(reopened, "radioButton_delimitedFile_appendLoadFile").Checked);
-            Assert.True(Control<RadioButton>(reopened, "radioButton_msExcel_AppendLoadWorkBook").Checked);
+            Assert.Equal(dir, HomeScreenTests.Field<Label>(reopened, "label_delimitedFile_qvdConversionDestination").Text);
+            Assert.Equal(";", HomeScreenTests.Field<TextBox>(reopened, "textBox_delimitedFile_qvdConversionDelimiter").Text);
+            Assert.Equal("txt", HomeScreenTests.Field<TextBox>(reopened, "textBox_delimitedFile_qvdConversionExtension").Text);
+            Assert.True(HomeScreenTests.Field<RadioButton>(reopened, "radioButton_delimitedFile_appendLoadFile").Checked);
+            Assert.True(HomeScreenTests.Field<RadioButton>(reopened, "radioButton_msExcel_AppendLoadWorkBook").Checked);
             // Excel's Convert reads this flag: false adds a sheet to the workbook.
             Assert.False(Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination);
             Assert.Equal("People.qvd", task.treeFileSelectedObjects[0].qvdFileName);
