@@ -5,8 +5,10 @@ namespace GalsaVo.Core.DataRepository
     class DataInterfaceQueries
     {
 
-        static string mssql_etl_ctrl_schema = "bic_ctrl";
-        static string mssql_schema_name = "bic_s";
+        internal const string DEFAULT_ETL_CTRL_TABLE_SCHEMA = "bic_ctrl";
+        internal const string DEFAULT_QC_SQL_TABLE_SCHEMA_NAME = "bic_s";
+        static string mssql_etl_ctrl_schema = DEFAULT_ETL_CTRL_TABLE_SCHEMA;
+        static string mssql_schema_name = DEFAULT_QC_SQL_TABLE_SCHEMA_NAME;
 
         public static string ETL_CTRL_TABLE_SCHEMA { get => mssql_etl_ctrl_schema; set => mssql_etl_ctrl_schema = value; }
         public static string QC_SQL_TABLE_SCHEMA_NAME { get => mssql_schema_name; set => mssql_schema_name = value; }

@@ -81,10 +81,13 @@ namespace GalsaVo.Core.DataRepository
         }
         public bool createETLConfigTableIfNOTExists(IDbConnection dbConnection)
         {
-            // The MySQL branch sets both schema names to its database; the others use the control
-            // schema and, unless another was chosen, the default table schema.
-            if (DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME == DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA) DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = "bic_s";
-            DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA = "bic_ctrl";
+            // The MySQL branch sets both schema names to its database; the others use the default
+            // control schema and the table schema chosen in the window (the default when none was).
+            if (DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME == DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA)
+            {
+                DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = DataInterfaceQueries.DEFAULT_QC_SQL_TABLE_SCHEMA_NAME;
+            }
+            DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA = DataInterfaceQueries.DEFAULT_ETL_CTRL_TABLE_SCHEMA;
             string createConfigqueryScript = DataInterfaceQueries.QUERY_MSSQL_ETL_CONFIG_TABLE;
             if (Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "MSSQL")
             {

@@ -174,7 +174,9 @@ namespace GalsaVo.Core.DataRepository
                 File.Delete(file);
             }
 
+            // Excel holds a sheet name of at most 31 characters, so the name and its suffixed form are cut to fit.
             string worksheet = Path.GetFileName(filename);
+            worksheet = worksheet.Substring(0, Math.Min(worksheet.Length, 31));
             bool headers = false;
             object missing = Type.Missing;
             string destinationPath = file;
@@ -186,7 +188,7 @@ namespace GalsaVo.Core.DataRepository
 
             using (ExcelPackage pck = new ExcelPackage(new FileInfo(destinationPath)))
             {
-                var ws = pck.Workbook.Worksheets.Add(pck.Workbook.Worksheets[worksheet] == null ? worksheet : worksheet + "_" + DateTime.Now.ToString("MMddhhmmss"));
+                var ws = pck.Workbook.Worksheets.Add(pck.Workbook.Worksheets[worksheet] == null ? worksheet : worksheet.Substring(0, Math.Min(worksheet.Length, 20)) + "_" + DateTime.Now.ToString("MMddhhmmss"));
                 ws.Cells["A1"].LoadFromText(new FileInfo(fileCSV), excelTextFormat, OfficeOpenXml.Table.TableStyles.Medium27, headers);
                 ws.Tables[0].ShowRowStripes = Constants.MSEXCEL_FILE_DESTINATION_OBJECT.alternate_row_formatting;
                 pck.Save();

@@ -190,6 +190,11 @@ namespace GalsaVo.Core.UI
                     // The same standardized key is used as in SetDestinationConfigurationObject,
                     // so a saved config reopens under the same case.
                     task.destinationConfig = this.GenerateDestinationConfigurationObject(LexicalFunctions.standardizeSourceAndLower(task.destinationTab));
+                    // Nothing is saved when the destination's values are refused.
+                    if (task.destinationConfig == null)
+                    {
+                        return;
+                    }
 
                     SaveFileDialog saveFileDialog1 = new SaveFileDialog()
                     {

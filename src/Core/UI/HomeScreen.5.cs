@@ -101,6 +101,8 @@ namespace GalsaVo.Core.UI
 
                     case "looker":
                         setCurrentDestination("tab_dest_looker", Resources.looker, Resources.dest_cloud_upload);
+                        // Looker's Load Data goes to the SQL Server connection its Test Connection builds.
+                        Constants.EXTERNAL_CONFIG.DATABASE_TYPE = "MSSQL";
                         break;
 
                     case "email/sms_client":

@@ -755,7 +755,7 @@ namespace GalsaVo.Core.UI
         #region FILE SYSTEM BROWSING
         private void button_treeView_browse_Click(object sender, EventArgs e)
         {
-            if (!LexicalFunctions.checkIfEmptyString(textBox_mainScreen_treeViewBrowsePath.Text))
+            if (Directory.Exists(textBox_mainScreen_treeViewBrowsePath.Text))
             {
                 // The typed path travels in Tag; the node is added to the tree with its files and folders.
                 System.Windows.Forms.TreeNode node = new System.Windows.Forms.TreeNode(textBox_mainScreen_treeViewBrowsePath.Text);

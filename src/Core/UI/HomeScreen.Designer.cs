@@ -344,6 +344,11 @@ namespace GalsaVo.Core.UI
 
         private void button_msSqlServer_loginToDBServer_Click(object sender, EventArgs e)
         {
+            // A MySQL login sets the table schema to its database; every login takes the box's again.
+            if (!Helpers.LexicalFunctions.checkIfEmptyString(textBox_msSqlServer_destSchema.Text))
+            {
+                textBox_msSqlServer_destSchema_TextChanged(sender, e);
+            }
             using (MSSQLServerLoginScreen frmMSSQLServerLoginScreen = new MSSQLServerLoginScreen())
             {
                 frmMSSQLServerLoginScreen.StartPosition = FormStartPosition.Manual;

@@ -579,6 +579,12 @@ namespace GalsaVo.Core.UI
                     // generate Task destination Config Object
                     taskObj.destinationConfig = GenerateDestinationConfigurationObject(LexicalFunctions.standardizeSourceAndLower(taskObj.destinationTab));
 
+                    // Nothing is saved when the destination's values are refused.
+                    if (taskObj.destinationConfig == null)
+                    {
+                        return;
+                    }
+
                     // save bict task file
                     result = taskObj.saveGalsaVoTask(Path.Combine(currentPath, taskFilename), taskObj, true);
                     // This path equals the one passed to saveGalsaVoTask and is recorded
@@ -622,6 +628,10 @@ namespace GalsaVo.Core.UI
                     break;
                 case "delimited_file":
                     GenericDelimitedFileDestination delimitedFileDestinationObject = new GenericDelimitedFileDestination(label_delimitedFile_qvdConversionDestination.Text, textBox_delimitedFile_qvdConversionDelimiter.Text, textBox_delimitedFile_qvdConversionExtension.Text, radioButton_delimitedFile_truncateLoadFile.Checked);
+                    if (!delimitedFileDestinationObject.validateValues())
+                    {
+                        return null;
+                    }
                     Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT = delimitedFileDestinationObject;
                     returnVal = Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT;
                     break;
@@ -636,11 +646,11 @@ namespace GalsaVo.Core.UI
                     returnVal = Constants.MSSQL_DESTINATION_OBJECT;
                     break;
                 case "mysql_server":
-                    Constants.MSSQL_DESTINATION_OBJECT = new MSSQLServerDestination(textBox_msSqlServer_dbConnString.Text, Constants.QVD_SQL_DATA_MAPPING);
+                    Constants.MSSQL_DESTINATION_OBJECT = new MSSQLServerDestination(textBox_msSqlServer_dbConnString.Text, Constants.QVD_SQL_DATA_MAPPING ?? ColumnControlMapping.loadQvdHeaderSQLMapping());
                     returnVal = Constants.MSSQL_DESTINATION_OBJECT;
                     break;
                 case "postgresql_server":
-                    Constants.MSSQL_DESTINATION_OBJECT = new MSSQLServerDestination(textBox_msSqlServer_dbConnString.Text, Constants.QVD_SQL_DATA_MAPPING);
+                    Constants.MSSQL_DESTINATION_OBJECT = new MSSQLServerDestination(textBox_msSqlServer_dbConnString.Text, Constants.QVD_SQL_DATA_MAPPING ?? ColumnControlMapping.loadQvdHeaderSQLMapping());
                     returnVal = Constants.MSSQL_DESTINATION_OBJECT;
                     break;
                 case "microsoft_powerbi_service":
@@ -688,6 +698,14 @@ namespace GalsaVo.Core.UI
                     // in Constants.
                     returnVal = Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT;
                     break;
+            }
+            // A saved SQL task loads into the schema the window loads into: the one in the box now.
+            if (returnVal is MSSQLServerDestination sqlDestination)
+            {
+                foreach (SQLTable table in sqlDestination.qvd_sql_mapping)
+                {
+                    table.tableSchema = DataRepository.DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME;
+                }
             }
             return returnVal;
         }
