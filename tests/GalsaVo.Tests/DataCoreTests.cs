@@ -13,11 +13,13 @@ namespace GalsaVo.Tests
 {
     public class DataCoreTests : IDisposable
     {
-        static readonly string[] Fields = { "ID", "Score", "Region", "Name", "Stamp", "Amount" };
-        static readonly string[] Types = { null, null, null, null, "TIMESTAMP", null };
+        static readonly string[] Fields = { "ID", "Score", "Region", "Name", "Stamp", "Amount", "Month" };
+        static readonly string[] Types = { null, null, null, null, "TIMESTAMP", null, null };
         static readonly string[] Names = { "Ann", "Bob", null, "Zoë", "Eve", "Fay", "Gus", "Hal", "Ivy", "Jon", "Kim", "Lea" };
         static readonly string[] Stamps = { "45000", "45000.5", null };
         static readonly string[] Amounts = { "12.5", "-0.25", "3" };
+        // dual values, number and text, as QVD files store dates and formatted numbers: the text is read
+        static readonly string[] Months = { "Jan\01", "1.5 kg\01.5", "03/15/2023\045000" };
 
         readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-core-" + Guid.NewGuid().ToString("N"));
         readonly CultureInfo culture = CultureInfo.CurrentCulture;
@@ -35,12 +37,12 @@ namespace GalsaVo.Tests
             Directory.Delete(dir, true);
         }
 
-        // 12 rows, 14 bits a record: a field of width 0 (Region), one crossing the byte boundary
+        // 12 rows, 16 bits a record: a field of width 0 (Region), one crossing the byte boundary
         // (Name, bits 6-9), NULLs, UTF-8 text, negative ints, doubles and a TIMESTAMP field.
         string[][] SampleRows()
         {
             return Enumerable.Range(0, 12).Select(i => new[] {
-                (i + 1).ToString(), new[] { "-5", "7", "100" }[i % 3], "EU", Names[i], Stamps[i % 3], Amounts[i % 3] }).ToArray();
+                (i + 1).ToString(), new[] { "-5", "7", "100" }[i % 3], "EU", Names[i], Stamps[i % 3], Amounts[i % 3], Months[i % 3] }).ToArray();
         }
 
         string WriteSample()
@@ -51,7 +53,7 @@ namespace GalsaVo.Tests
         List<string[]> Expected()
         {
             var stampText = new Dictionary<string, string> { { "45000", "03/15/2023" }, { "45000.5", "03/15/2023 12:00:00" } };
-            return SampleRows().Select(r => r.Select((v, c) => v == null ? "" : c == 4 ? stampText[v] : v).ToArray()).ToList();
+            return SampleRows().Select(r => r.Select((v, c) => v == null ? "" : c == 4 ? stampText[v] : v.Split('\0')[0]).ToArray()).ToList();
         }
 
         [Fact]
@@ -102,7 +104,7 @@ namespace GalsaVo.Tests
         {
             QVDMetaData header = new QVDMetaData(WriteSample());
 
-            Assert.Equal(new[] { "Int64", "Int64", "String", "String", "DateTime", "Double" },
+            Assert.Equal(new[] { "Int64", "Int64", "String", "String", "DateTime", "Double", "String" },
                 header.QvdFields.Select(f => header.GetSQLColumnDataTypeForQVDField(f).Name));
             // UNKNOWN number format: the tags decide.
             header.QvdFields[0].NumberFormat.Type = "UNKNOWN";

@@ -98,16 +98,16 @@ namespace GalsaVo.Tests
             WithSettings(dir =>
             {
                 Constants.CMD_LINE_EXECUTION = false;
-                bool licenceShown = false;
+                bool splashShown = false, licenceShown = false;
                 // The splash is closed at once to keep the test short; the licence dialog is closed as the user does.
-                Action splashClosed = Answer<BIConnectSplashScreen>(null);
+                Action splashClosed = Answer<BIConnectSplashScreen>(splash => splashShown = true);
                 Action licenceClosed = Answer<LicenseManager>(dialog => licenceShown = true);
 
                 using (HomeScreen form = new HomeScreen())
                 {
                     splashClosed();
                     licenceClosed();
-                    Assert.True(licenceShown);
+                    Assert.True(splashShown && licenceShown);
                     Assert.Equal(Constants.DESTINATION_OPTIONS, Field<ComboBox>(form, "comboBox_mainScreen_dataDestinationSelector").Items.Cast<string>());
                     Assert.Equal("tab_default", Field<TabControl>(form, "tabControl_display").TabPages.Cast<TabPage>().Single().Name);
                 }
@@ -133,6 +133,13 @@ namespace GalsaVo.Tests
                 HomeScreen form = NewLayout();
                 ListView list = Field<ListView>(form, "listBox_mainScreen_sourceQvdList");
 
+                // a file's path typed into the path box is refused as an empty one is
+                string refusal = null;
+                Action answered = Answer<Form>(box => refusal = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                Field<TextBox>(form, "textBox_mainScreen_treeViewBrowsePath").Text = qvds[0];
+                Handler(form, "button_treeView_browse_Click");
+                answered();
+                Assert.Equal("Please enter a valid path!", refusal);
                 // a folder typed into the path box and browsed, then ticked
                 Field<TextBox>(form, "textBox_mainScreen_treeViewBrowsePath").Text = dir;
                 Handler(form, "button_treeView_browse_Click");

@@ -1,4 +1,4 @@
-// Usage: QvdFile.Write(path, "People", new[] { "ID", "Name" }, new[] { "1", "A" }, new[] { "2", null }); // null = NULL
+// Usage: QvdFile.Write(path, "People", new[] { "ID", "Name" }, new[] { "1", "A" }, new[] { "2", null }); // null = NULL, "Jan\01" = dual
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -55,7 +55,19 @@ namespace GalsaVo.Tests
                 bool allInt = symbols.Count > 0, allNum = symbols.Count > 0;
                 foreach (string s in symbols)
                 {
-                    if (IsInt(s, out int n))
+                    int dual = s.IndexOf('\0');
+                    if (dual >= 0)
+                    {
+                        // "text\0number": 05 Int32 or 06 double, then the text, which is the value
+                        allInt = allNum = false;
+                        bool isInt = IsInt(s.Substring(dual + 1), out int i);
+                        byte[] number = isInt ? BitConverter.GetBytes(i) : BitConverter.GetBytes(double.Parse(s.Substring(dual + 1), CultureInfo.InvariantCulture));
+                        byte[] text = Encoding.UTF8.GetBytes(s.Substring(0, dual) + "\0");
+                        symbolBytes.WriteByte(isInt ? (byte)5 : (byte)6);
+                        symbolBytes.Write(number, 0, number.Length);
+                        symbolBytes.Write(text, 0, text.Length);
+                    }
+                    else if (IsInt(s, out int n))
                     {
                         symbolBytes.WriteByte(1);
                         symbolBytes.Write(BitConverter.GetBytes(n), 0, 4);

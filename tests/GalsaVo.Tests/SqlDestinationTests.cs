@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Dapper;
 using GalsaVo.Core.DataClasses;
@@ -180,33 +179,39 @@ namespace GalsaVo.Tests
             }
         }
 
+        // Through the page's login button; after a MySQL login the others take the schema in the box again.
         [Theory, InlineData("MYSQL", "Access denied"), InlineData("POSTGRESQL", "password authentication failed")]
         public void Login_BadConnectionStringFailsWithItsMessage(string type, string message)
         {
             UseDatabase(type);
             Constants.CURRENT_MSSQL_CONNECTION = null;
+            HomeScreen form = HomeScreenTests.NewLayout();
+            HomeScreenTests.Field<TextBox>(form, "textBox_msSqlServer_destSchema").Text = "vc_box";
+            DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA = DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME = "galsavo_test"; // as a MySQL login leaves them
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
             Console.SetOut(output);
             try
             {
-                using (MSSQLServerLoginScreen login = new MSSQLServerLoginScreen())
+                Action answered = HomeScreenTests.Answer<MSSQLServerLoginScreen>(login =>
                 {
                     TextBox connectionString = (TextBox)login.Controls.Find("textBox_msSqlServerLogin_connString", true)[0];
-                    MethodInfo connect = typeof(MSSQLServerLoginScreen).GetMethod("button_msSqlServerLogin_connect_Click", BindingFlags.NonPublic | BindingFlags.Instance);
                     Assert.Equal(ConnectionString(type), connectionString.Text);
 
                     connectionString.Text = ConnectionString(type) + ";Password=wrong";
-                    connect.Invoke(login, new object[] { null, EventArgs.Empty });
+                    HomeScreenTests.Handler(login, "button_msSqlServerLogin_connect_Click");
                     Assert.Contains("Connection Error: ", output.ToString());
                     Assert.Contains(message, output.ToString());
                     Assert.Null(Constants.CURRENT_MSSQL_CONNECTION);
                     Assert.Equal(ConnectionString(type), type == "MYSQL" ? Constants.EXTERNAL_CONFIG.MYSQL_SERVER_CONN_STRING : Constants.EXTERNAL_CONFIG.POSTGRESQL_SERVER_CONN_STRING);
 
                     connectionString.Text = ConnectionString(type);
-                    connect.Invoke(login, new object[] { null, EventArgs.Empty });
-                    Assert.Equal("galsavo_test", Constants.CURRENT_MSSQL_CONNECTION.Database);
-                }
+                    HomeScreenTests.Handler(login, "button_msSqlServerLogin_connect_Click");
+                });
+                HomeScreenTests.Handler(form, "button_msSqlServer_loginToDBServer_Click");
+                answered();
+                Assert.Equal("galsavo_test", Constants.CURRENT_MSSQL_CONNECTION.Database);
+                Assert.Equal(type == "MYSQL" ? "galsavo_test" : "vc_box", DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME);
             }
             finally
             {
@@ -214,7 +219,7 @@ namespace GalsaVo.Tests
             }
         }
 
-        // Data Load Options opened again shows every file's table name and load type as left.
+        // Data Load Options opened again from the page shows every file's table name and load type as left; the settings still save.
         [Fact]
         public void MappingScreenReopenedKeepsEveryFile()
         {
@@ -223,10 +228,12 @@ namespace GalsaVo.Tests
             HomeScreen.sourceQvds.Add(new TreeFileSelectedObject { qvdFileName = "staff_" + qvdName, qvdPath = QvdFile.Write(Path.Combine(dir, "staff_" + qvdName), "Staff", new[] { "ID" }, new[] { "1" }) });
             string[] names = new[] { "vc_", "vc_staff_" }.Select(n => n + QVDMetaData.GetTableNameFromQVDFileName(qvdName)).ToArray();
             Constants.QVD_SQL_DATA_MAPPING = null;
+            Constants.CURRENT_MSSQL_CONNECTION = DataTableContext.getTargetDatabaseConnection();
+            HomeScreen form = HomeScreenTests.NewLayout();
             for (int visit = 0; visit < 2; visit++)
-                using (DatabaseMappingScreen screen = new DatabaseMappingScreen())
+            {
+                Action answered = HomeScreenTests.Answer<DatabaseMappingScreen>(screen =>
                 {
-                    screen.Show();
                     Control[] tables = screen.Controls.Find("textBox_msSqlServer_destTable", true), loadTypes = screen.Controls.Find("comboBox_loadType", true);
                     for (int i = 0; i < 2 && visit == 0; i++)
                     {
@@ -235,18 +242,14 @@ namespace GalsaVo.Tests
                     }
                     Assert.Equal(names, tables.Select(t => t.Text));
                     Assert.All(loadTypes, c => Assert.Equal(SQLTable.ETLDataLoadType.APND, ((ComboBox)c).SelectedIndex));
-                    typeof(DatabaseMappingScreen).GetMethod("button_msSQLServer_LoadQVDtoDB_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
-                }
-        }
+                    HomeScreenTests.Handler(screen, "button_msSQLServer_LoadQVDtoDB_Click");
+                });
+                HomeScreenTests.Handler(form, "button_msSQLServer_dataLoadOptions_Click");
+                answered();
+            }
 
-        [Fact]
-        public void ConfigSavesAfterMappingScreenOpened()
-        {
-            Config config = new Config();
-            config.DATABASE_MAPPING_SCREEN = (DatabaseMappingScreen)FormatterServices.GetUninitializedObject(typeof(DatabaseMappingScreen));
             string configFile = Path.Combine(dir, "galsavo.config");
-
-            Assert.True(SettingsManager.saveConfigSettings(configFile, config, false));
+            Assert.True(SettingsManager.saveConfigSettings(configFile, Constants.EXTERNAL_CONFIG, false));
             Assert.Null(SettingsManager.loadConfigSettings(configFile).DATABASE_MAPPING_SCREEN);
         }
 
@@ -256,8 +259,13 @@ namespace GalsaVo.Tests
             UseDatabase(type);
             SelectQvd(new[] { "1", "Ann", "2.5", Day1 }, new[] { "2", "Bob", "3", Day2 });
             GalsaVoTask task = new GalsaVoTask(HomeScreen.sourceQvds, destination);
-            task.destinationConfig = new MSSQLServerDestination(ConnectionString(type), ColumnControlMapping.loadQvdHeaderSQLMapping());
-            ((MSSQLServerDestination)task.destinationConfig).qvd_sql_mapping[0].tableSchema = "vc_h"; // MySQL loads into its database
+            // Saved from the page: PostgreSQL's mapping was built before the schema was typed, MySQL's task has none yet.
+            HomeScreen form = HomeScreenTests.NewLayout();
+            HomeScreenTests.Field<TextBox>(form, "textBox_msSqlServer_dbConnString").Text = ConnectionString(type);
+            Constants.QVD_SQL_DATA_MAPPING = type == "MYSQL" ? null : ColumnControlMapping.loadQvdHeaderSQLMapping();
+            HomeScreenTests.Field<TextBox>(form, "textBox_msSqlServer_destSchema").Text = "vc_h"; // MySQL loads into its database
+            task.destinationConfig = typeof(HomeScreen).GetMethod("GenerateDestinationConfigurationObject", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { LexicalFunctions.standardizeSourceAndLower(destination) });
             string taskFile = Path.Combine(dir, "sql.bict");
             task.saveGalsaVoTask(taskFile, task, false);
             Constants.EXTERNAL_CONFIG.DATABASE_TYPE = "MSSQL";
