@@ -139,10 +139,25 @@ namespace GalsaVo.Tests
         }
 
         [Fact]
+        public void Backup_WritesEveryReportOfTheChosenWorkspaceToTheFolder()
+        {
+            var sales = pbi.AddWorkspace("Sales");
+            var reports = Enumerable.Range(1, 4).Select(i => pbi.AddReport(sales, "Report" + i, new byte[] { (byte)i, 42 })).ToList();
+            Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID = sales.id;
+
+            Assert.True(Task.Run(() => PushToPBI.downloadPowerBIDataSetAsync(dir, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID)).Wait(30000));
+
+            Assert.All(reports, r => Assert.Equal(r.content, File.ReadAllBytes(Path.Combine(dir, r.name + ".pbix"))));
+        }
+
+        [Fact]
         public void JsonBox_SaveWritesTheFileTheLoadKeeps_AndRefusesTextThatIsNotJson()
         {
+            var sales = pbi.AddWorkspace("Sales");
+            string qvd = Qvd("People", new[] { "ID", "Name" }, People);
+            string saved = JsonConvert.SerializeObject(new { databaseList = new[] { new { name = "Hand", tables = new[] { new { source = qvd, destination = "Crew" } } } } });
             string file = Path.Combine(dir, Constants.PBI_CONFIG_FILE_NAME);
-            HomeScreen.sourceQvds = new List<TreeFileSelectedObject>();
+            HomeScreen.sourceQvds = new List<TreeFileSelectedObject> { new TreeFileSelectedObject { qvdPath = qvd, qvdFileName = "People.qvd" } };
             HomeScreen form = HomeScreenTests.NewLayout();
             var box = HomeScreenTests.Field<TextBox>(form, "textbox_jsonConfiguration");
             HomeScreenTests.Field<CheckBox>(form, "checkbox_msPowerbiService_enableAdvConfig").Checked = true;
@@ -150,14 +165,27 @@ namespace GalsaVo.Tests
             Assert.Contains("databaseList", box.Text);
             Assert.False(Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG);
 
-            box.Text = "{\"databaseList\":[{\"name\":\"Hand\"}]}";
+            box.Text = saved;
             HomeScreenTests.Handler(form, "button_saveJsonConfig_Click");
             Assert.True(Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG);
             box.Text = "{not json";
             HomeScreenTests.Handler(form, "button_saveJsonConfig_Click");
+            Assert.Equal(saved, File.ReadAllText(file));
 
-            Assert.Equal("{\"databaseList\":[{\"name\":\"Hand\"}]}", File.ReadAllText(file));
+            Assert.NotNull(Task.Run(() => PushToPBI.getTokenAsync()).Result);
+            HomeScreen.POWERBI_SERVICE_SIGNIN = true;
+            Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID = sales.id;
+            Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_NAME = "Sales";
+            HomeScreenTests.Field<TextBox>(form, "textBox_msPowerBIService_datasetName").Text = "Staff";
+            var before = Constants.CURRENT_POWERBI_USER_INFO = new PBIUser();
+            HomeScreenTests.Handler(form, "button_msPowerbiService_createPbiDataModel_Click");
+            Assert.True(SpinWait.SpinUntil(() => Constants.CURRENT_POWERBI_USER_INFO != before, 30000));
             Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG = false;
+
+            var dataset = Assert.Single(sales.datasets);
+            var table = Assert.Single(dataset.tables);
+            Assert.Equal(new[] { "Hand", "Crew", "ID", "Name" }, new[] { dataset.name, (string)table["name"] }.Concat(table["columns"].Select(c => (string)c["name"])));
+            Assert.Equal(People, dataset.rows["Crew"].Select(row => new[] { (string)row["ID"], (string)row["Name"] }));
         }
 
         private string Qvd(string table, string[] fields, params string[][] rows)
