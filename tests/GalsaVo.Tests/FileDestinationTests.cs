@@ -1,9 +1,7 @@
 using GalsaVo.Core.Business;
 using GalsaVo.Core.DataClasses;
-using GalsaVo.Core.DataRepository;
 using GalsaVo.Core.Helpers;
 using GalsaVo.Core.UI;
-using Newtonsoft.Json;
 using OfficeOpenXml;
 using System;
 using System.Collections.Generic;
@@ -11,43 +9,84 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace GalsaVo.Tests
 {
-    /// <summary>Delimited file, Microsoft Excel and QVD encryption destinations.</summary>
+    /// <summary>Delimited file, Microsoft Excel and QVD encryption pages of the main window.</summary>
     public class FileDestinationTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-files-" + Guid.NewGuid().ToString("N"));
         private readonly string sales, regions;
+        private readonly HomeScreen form = HomeScreenTests.NewLayout();
+        private static readonly string[] ok = { "Conversion Successful." };
 
         public FileDestinationTests()
         {
             Directory.CreateDirectory(dir);
             Constants.CMD_LINE_EXECUTION = true;
-            Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = Convert.ToBase64String(EncryptionManager.getNewEncryptionKey());
-            // "{x}" broke the format overload of WriteLine; "b;c" holds the delimiter used below;
-            // the comma, quote and non-ASCII letters broke Excel cells.
-            sales = QvdFile.Write(Path.Combine(dir, "Sales.qvd"), "Sales", new[] { "ID", "Item" },
-                new[] { "1", "pen {x}" }, new[] { "2", "b;c" }, new[] { "3", null }, new[] { "4", "Smith, John" }, new[] { "5", "say \"hi\" twice" }, new[] { "6", "Müller & Söhne" });
+            Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = NewKey();
+            // as choosing the Excel destination does, the page starting on Overwrite
+            Constants.MSEXCEL_FILE_DESTINATION_OBJECT = new MSExcelDestination { truncate_destination = true };
+            // "{x}" broke the format overload of WriteLine; "b;c" holds the delimiter used below; the comma, quote,
+            // non-ASCII letters, line break and the comma in a field name broke Excel cells.
+            sales = QvdFile.Write(Path.Combine(dir, "Sales.qvd"), "Sales", new[] { "ID", "Item, Name" }, new[] { "1", "pen {x}" }, new[] { "2", "b;c" },
+                new[] { "3", null }, new[] { "4", "Smith, John" }, new[] { "5", "say \"hi\" twice" }, new[] { "6", "Müller & Söhne" }, new[] { "7", "two\r\nlines" });
             regions = QvdFile.Write(Path.Combine(dir, "Regions.qvd"), "Regions", new[] { "Code", "Region" },
                 new[] { "N", "North" }, new[] { "S", "South" });
         }
 
         public void Dispose()
         {
+            form.Dispose();
             Directory.Delete(dir, true);
         }
 
-        /// <summary>Runs a saved task's destination as the command line does.</summary>
-        private static bool RunTask(string destination, object config, params string[] qvds)
+        private static string NewKey() => Convert.ToBase64String(EncryptionManager.getNewEncryptionKey());
+
+        private void Type(params string[] controlsAndTexts)
         {
-            HomeScreen.sourceQvds = qvds.Select((path, i) => new TreeFileSelectedObject
+            for (int i = 0; i < controlsAndTexts.Length; i += 2)
+                HomeScreenTests.Field<Control>(form, controlsAndTexts[i]).Text = controlsAndTexts[i + 1];
+        }
+
+        private void Check(string box) => ((dynamic)HomeScreenTests.Field<Control>(form, box)).Checked = true;
+
+        /// <summary>With the QVDs selected, clicks a page's button with its progress window as in the window. The job runs on a
+        /// worker while this thread runs the window and closes each message box as the user does; returns the messages shown.</summary>
+        private List<string> Click(string handler, params string[] qvds)
+        {
+            HomeScreen.sourceQvds = qvds.Select(path => new TreeFileSelectedObject { qvdFileName = Path.GetFileName(path), qvdPath = path }).ToList();
+            var shown = new List<string>();
+            var closed = new List<Form>();
+            Constants.CMD_LINE_EXECUTION = false;
+            try
             {
-                qvdIndex = i + 1, qvdFileName = Path.GetFileName(path), qvdPath = path, qvdParentFolder = Path.GetDirectoryName(path)
-            }).ToList();
-            MethodInfo run = typeof(HomeScreen).GetMethod("executeRespectiveCmdlineTask", BindingFlags.NonPublic | BindingFlags.Static);
-            return (bool)run.Invoke(null, new object[] { destination, JsonConvert.SerializeObject(config) });
+                HomeScreenTests.Handler(form, handler);
+                // Mono crashes when two threads paint at once, and the job's message boxes paint on the worker: the progress window is hidden.
+                HomeScreen.progressBarForm.Hide();
+                // Every job ends on the success's message, after a failed file too.
+                for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && shown.LastOrDefault() != ok[0]; Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                    // A closed box stays visible until its worker's loop ends.
+                    Form box = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible && !closed.Contains(f));
+                    if (box == null)
+                        continue;
+                    closed.Add(box);
+                    // Mono's message box keeps its text in msgbox_text.
+                    shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.BeginInvoke(new Action(box.Close));
+                }
+            }
+            finally
+            {
+                Constants.CMD_LINE_EXECUTION = true;
+                HomeScreen.progressBarForm.Dispose();
+            }
+            return shown;
         }
 
         private static List<string[]> SheetRows(ExcelWorksheet ws)
@@ -57,48 +96,53 @@ namespace GalsaVo.Tests
         }
 
         [Fact]
-        public void DelimitedFileTask_WritesEveryQvdWithTheChosenDelimiter()
+        public void DelimitedFile_Convert_WritesEveryQvdWithTheTypedDelimiter()
         {
-            Assert.True(RunTask("Delimited File", new GenericDelimitedFileDestination(dir, ";", "txt", true), sales, regions));
+            Type("label_delimitedFile_qvdConversionDestination", dir, "textBox_delimitedFile_qvdConversionDelimiter", ";", "textBox_delimitedFile_qvdConversionExtension", "txt");
+
+            Assert.Equal(ok, Click("button_convertQvdToDelimited_Click", sales, regions));
 
             string folder = Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER, "TXT");
-            Assert.Equal(new[] { "ID;Item", "1;pen {x}", "2;\"b;c\"", "3;", "4;Smith, John", "5;\"say \"\"hi\"\" twice\"", "6;Müller & Söhne" }, File.ReadAllLines(Path.Combine(folder, "Sales.txt")));
+            Assert.Equal(new[] { "ID;Item, Name", "1;pen {x}", "2;\"b;c\"", "3;", "4;Smith, John", "5;\"say \"\"hi\"\" twice\"", "6;Müller & Söhne", "7;\"two", "lines\"" },
+                File.ReadAllLines(Path.Combine(folder, "Sales.txt")));
             Assert.Equal(new[] { "Code;Region", "N;North", "S;South" }, File.ReadAllLines(Path.Combine(folder, "Regions.txt")));
         }
 
         [Fact]
-        public void DelimitedFile_AppendAddsRowsAndTruncateReplacesThem()
+        public void DelimitedFile_AppendAddsRowsAndOverwriteReplacesThem()
         {
-            string file = Path.Combine(dir, "Regions.csv");
-            // The Excel page's flag must not decide this.
-            Constants.MSEXCEL_FILE_DESTINATION_OBJECT = new MSExcelDestination(dir, false, false, true);
-            Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT = new GenericDelimitedFileDestination(dir, ",", "csv", false);
+            string file = Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER, "CSV", "Regions.csv");
+            Type("label_delimitedFile_qvdConversionDestination", dir);
+            Check("radioButton_delimitedFile_appendLoadFile");
 
-            Assert.True(DatabaseLoader.converQVDToDelimitedFileCsvHelper(regions, ",", "csv", dir));
-            Assert.True(DatabaseLoader.converQVDToDelimitedFileCsvHelper(regions, ",", "csv", dir));
+            Assert.Equal(ok, Click("button_convertQvdToDelimited_Click", regions));
+            Assert.Equal(ok, Click("button_convertQvdToDelimited_Click", regions));
             Assert.Equal(new[] { "Code,Region", "N,North", "S,South", "N,North", "S,South" }, File.ReadAllLines(file));
 
-            Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination = false;
-            Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.truncate_destination = true;
-            Assert.True(DatabaseLoader.converQVDToDelimitedFileCsvHelper(regions, ",", "csv", dir));
+            // The Excel page's choice must not decide this.
+            Check("radioButton_msExcel_AppendLoadWorkBook");
+            Check("radioButton_delimitedFile_truncateLoadFile");
+            Assert.Equal(ok, Click("button_convertQvdToDelimited_Click", regions));
             Assert.Equal(new[] { "Code,Region", "N,North", "S,South" }, File.ReadAllLines(file));
         }
 
         [Fact]
-        public void ExcelTask_WritesWorkbookOfEveryQvdFromTheCsvJustWritten()
+        public void Excel_Convert_WritesWorkbookOfEveryQvdFromTheCsvJustWritten()
         {
             string folder = Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER, Constants.QVD_EXCEL_EXPORT_FOLDER);
             Directory.CreateDirectory(folder);
             // A CSV left behind by an earlier failed run must not be what the workbook is built from.
             File.WriteAllText(Path.Combine(folder, "Sales.csv"), "stale,data" + Environment.NewLine);
+            Type("label_msExcel_destinationPath", dir);
 
-            Assert.True(RunTask("Microsoft Excel", new MSExcelDestination(dir, false, false, true), sales, regions));
+            Assert.Equal(ok, Click("button_msExcel_loadData_Click", sales, regions));
 
+            // One cell each; a line break comes back from the workbook's XML as \n.
             using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "Sales.xlsx"))))
             {
                 Assert.Equal("Sales", package.Workbook.Worksheets[1].Name);
-                Assert.Equal(new[] { new[] { "ID", "Item" }, new[] { "1", "pen {x}" }, new[] { "2", "b;c" }, new[] { "3", "" },
-                    new[] { "4", "Smith, John" }, new[] { "5", "say \"hi\" twice" }, new[] { "6", "Müller & Söhne" } }, SheetRows(package.Workbook.Worksheets[1]));
+                Assert.Equal(new[] { new[] { "ID", "Item, Name" }, new[] { "1", "pen {x}" }, new[] { "2", "b;c" }, new[] { "3", "" }, new[] { "4", "Smith, John" },
+                    new[] { "5", "say \"hi\" twice" }, new[] { "6", "Müller & Söhne" }, new[] { "7", "two\nlines" } }, SheetRows(package.Workbook.Worksheets[1]));
                 Assert.False(package.Workbook.Worksheets[1].Tables[0].ShowRowStripes);
             }
             using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "Regions.xlsx"))))
@@ -109,7 +153,8 @@ namespace GalsaVo.Tests
             Assert.Equal(new[] { "Regions.xlsx", "Sales.xlsx" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
 
             // Alternate row formatting gives the table its row stripes.
-            Assert.True(RunTask("Microsoft Excel", new MSExcelDestination(dir, true, false, true), regions));
+            Check("checkBox_msExcel_excelDestAlternateRowFormatting");
+            Assert.Equal(ok, Click("button_msExcel_loadData_Click", regions));
             using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "Regions.xlsx"))))
             {
                 Assert.True(package.Workbook.Worksheets[1].Tables[0].ShowRowStripes);
@@ -117,19 +162,27 @@ namespace GalsaVo.Tests
         }
 
         [Fact]
-        public void ExcelTask_AppendAddsASheetAndTruncateStartsANewWorkbook()
+        public void Excel_AppendAddsASheetCutToExcelsLimit_OverwriteStartsANewWorkbook()
         {
-            string workbook = Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER, Constants.QVD_EXCEL_EXPORT_FOLDER, "Regions.xlsx");
+            // 37 characters: Excel holds a sheet name of 31 at most.
+            string name = "Quarterly_Regional_Sales_Summary_2024";
+            string qvd = QvdFile.Write(Path.Combine(dir, name + ".qvd"), "Q", new[] { "Code" }, new[] { "N" }, new[] { "S" });
+            string workbook = Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER, Constants.QVD_EXCEL_EXPORT_FOLDER, name + ".xlsx");
+            Type("label_msExcel_destinationPath", dir);
+            Check("radioButton_msExcel_AppendLoadWorkBook");
 
-            Assert.True(RunTask("Microsoft Excel", new MSExcelDestination(dir, false, false, false), regions));
-            Assert.True(RunTask("Microsoft Excel", new MSExcelDestination(dir, false, false, false), regions));
+            Assert.Equal(ok, Click("button_msExcel_loadData_Click", qvd));
+            Assert.Equal(ok, Click("button_msExcel_loadData_Click", qvd));
             using (var package = new ExcelPackage(new FileInfo(workbook)))
             {
                 Assert.Equal(2, package.Workbook.Worksheets.Count);
+                Assert.Equal(name.Substring(0, 31), package.Workbook.Worksheets[1].Name);
+                Assert.Matches("^" + name.Substring(0, 20) + "_[0-9]{10}$", package.Workbook.Worksheets[2].Name);
                 Assert.Equal(3, SheetRows(package.Workbook.Worksheets[2]).Count);
             }
 
-            Assert.True(RunTask("Microsoft Excel", new MSExcelDestination(dir, false, false, true), regions));
+            Check("radioButton_msExcel_TruncateLoadWorkBook");
+            Assert.Equal(ok, Click("button_msExcel_loadData_Click", qvd));
             using (var package = new ExcelPackage(new FileInfo(workbook)))
             {
                 Assert.Equal(1, package.Workbook.Worksheets.Count);
@@ -137,39 +190,31 @@ namespace GalsaVo.Tests
         }
 
         [Fact]
-        public void EncryptionTask_DecryptsBackToTheOriginalQvd()
+        public void Encryption_EncryptsWithTheStoredKey_DecryptsOnlyWithTheKeyTyped()
         {
             string key = Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING;
             string encryptDest = Path.Combine(dir, "enc"), decryptDest = Path.Combine(dir, "dec");
+            // as choosing the destination does
+            HomeScreenTests.Handler(form, "radioButtongroupBox_qvdEncryption_encrypt_CheckedChanged");
+            Type("label_qvdEncryption_browseDest", encryptDest);
 
-            Assert.True(RunTask("QVD Encryption", new QVDEncryptionDestination(encryptDest, key, true), sales));
+            Assert.Equal(ok, Click("button_qvdEncryption_convert_Click", sales));
             string encrypted = Directory.GetFiles(Path.Combine(encryptDest, Constants.QVD_ROOT_ENCRYPTED_FOLDER), "*", SearchOption.AllDirectories).Single();
             Assert.Equal("Sales.qvd" + Constants.QVD_ENCRYPTION_EXTENSION, Path.GetFileName(encrypted));
             Assert.DoesNotContain("QvdTableHeader", File.ReadAllText(encrypted));
 
-            // The task's own key is used, not the one configured now.
-            Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = Convert.ToBase64String(EncryptionManager.getNewEncryptionKey());
-            Assert.True(RunTask("QVD Encryption", new QVDEncryptionDestination(decryptDest, key, false), encrypted));
-            string decrypted = Directory.GetFiles(Path.Combine(decryptDest, Constants.QVD_ROOT_ENCRYPTED_FOLDER), "*", SearchOption.AllDirectories).Single();
+            // The key typed on the page decrypts, not the one stored now; a wrong key writes nothing.
+            Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = NewKey();
+            Check("radioButtongroupBox_qvdEncryption_decrypt");
+            Type("label_qvdEncryption_browseDest", decryptDest, "textBox_qvdEncryption_conversionKey", NewKey());
+            Assert.StartsWith("Could not decrypt Sales.qvd.bcd: the key does not match", Click("button_qvdEncryption_convert_Click", encrypted)[0]);
+            Assert.Empty(Directory.GetFiles(decryptDest, "*", SearchOption.AllDirectories));
+
+            Type("textBox_qvdEncryption_conversionKey", key);
+            Assert.Equal(ok, Click("button_qvdEncryption_convert_Click", encrypted));
+            string decrypted = Directory.GetFiles(decryptDest, "*", SearchOption.AllDirectories).Single();
             Assert.Equal("Sales.qvd", Path.GetFileName(decrypted));
             Assert.Equal(File.ReadAllBytes(sales), File.ReadAllBytes(decrypted));
-        }
-
-        [Fact]
-        public void Decrypt_WrongKeyFailsAndWritesNothing()
-        {
-            string encryptedFolder = Path.Combine(dir, "enc"), outFolder = Path.Combine(dir, "out");
-            Directory.CreateDirectory(encryptedFolder);
-            Directory.CreateDirectory(outFolder);
-            Assert.True(EncryptionManager.encryptQVDFile("Sales.qvd", sales, encryptedFolder));
-            string encrypted = Path.Combine(encryptedFolder, "Sales.qvd" + Constants.QVD_ENCRYPTION_EXTENSION);
-            string key = Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING;
-
-            Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = Convert.ToBase64String(EncryptionManager.getNewEncryptionKey());
-            Assert.False(EncryptionManager.decryptQVDFile(Path.GetFileName(encrypted), encrypted, outFolder));
-
-            Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = key;
-            Assert.Empty(Directory.GetFiles(outFolder));
         }
     }
 }

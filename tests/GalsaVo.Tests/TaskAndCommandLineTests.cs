@@ -90,6 +90,14 @@ namespace GalsaVo.Tests
             MethodInfo generate = typeof(HomeScreen).GetMethod("GenerateDestinationConfigurationObject", BindingFlags.NonPublic | BindingFlags.Instance);
             GalsaVoTask task = new GalsaVoTask().loadTask(SaveTask("Delimited File", generate.Invoke(saved, new object[] { "delimited_file" })));
             GalsaVoTask excelTask = new GalsaVoTask().loadTask(SaveTask("Microsoft Excel", generate.Invoke(saved, new object[] { "microsoft_excel" })));
+            // An empty delimiter is refused with a message box (in command-line mode too): the Save Task handlers save nothing.
+            HomeScreenTests.Field<TextBox>(saved, "textBox_delimitedFile_qvdConversionDelimiter").Text = "";
+            string refusal = null;
+            Action answered = HomeScreenTests.Answer<Form>(box => refusal = box.Text);
+            object refused = generate.Invoke(saved, new object[] { "delimited_file" });
+            answered();
+            Assert.Null(refused);
+            Assert.Equal("Attention Required", refusal);
 
             // The new window starts on Overwrite; the reopened Append tasks must check Append.
             HomeScreen reopened = HomeScreenTests.NewLayout();
