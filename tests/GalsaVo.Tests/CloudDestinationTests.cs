@@ -9,9 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Security.Cryptography;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -64,34 +62,11 @@ namespace GalsaVo.Tests
                 HomeScreenTests.Field<TextBox>(form, boxesAndTexts[i]).Text = boxesAndTexts[i + 1];
         }
 
-        /// <summary>Clicks a page's Load Data button, with its progress window as in the window. The upload runs on a worker
-        /// while this thread runs the window and closes each message box as the user does; returns the messages shown.</summary>
+        /// <summary>Clicks a page's Load Data button. The upload ends on a failure's message, or on the success's message once the
+        /// progress window is closed.</summary>
         private List<string> LoadData(string handler)
         {
-            var shown = new List<string>();
-            Constants.CMD_LINE_EXECUTION = false;
-            try
-            {
-                HomeScreenTests.Handler(form, handler);
-                // The upload ends on a failure's message, or on the success's message once the progress window is closed.
-                for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end
-                    && !(shown.Count > 0 && (shown.Last() != "Conversion Successful." || HomeScreen.progressBarForm.IsDisposed)); Thread.Sleep(10))
-                {
-                    Application.DoEvents();
-                    Form box = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                    if (box == null)
-                        continue;
-                    // Mono's message box keeps its text in msgbox_text.
-                    shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                    box.Invoke(new Action(box.Close));
-                }
-            }
-            finally
-            {
-                Constants.CMD_LINE_EXECUTION = true;
-                HomeScreen.progressBarForm.Dispose();
-            }
-            return shown;
+            return HomeScreenTests.RunJob(form, handler, shown => shown.Last() != "Conversion Successful." || HomeScreen.progressBarForm.IsDisposed);
         }
 
         [Fact]

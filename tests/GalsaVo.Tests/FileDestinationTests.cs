@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -54,39 +52,11 @@ namespace GalsaVo.Tests
 
         private void Check(string box) => ((dynamic)HomeScreenTests.Field<Control>(form, box)).Checked = true;
 
-        /// <summary>With the QVDs selected, clicks a page's button with its progress window as in the window. The job runs on a
-        /// worker while this thread runs the window and closes each message box as the user does; returns the messages shown.</summary>
+        /// <summary>With the QVDs selected, clicks a page's button; every job ends on the success's message, after a failed file too.</summary>
         private List<string> Click(string handler, params string[] qvds)
         {
             HomeScreen.sourceQvds = qvds.Select(path => new TreeFileSelectedObject { qvdFileName = Path.GetFileName(path), qvdPath = path }).ToList();
-            var shown = new List<string>();
-            var closed = new List<Form>();
-            Constants.CMD_LINE_EXECUTION = false;
-            try
-            {
-                HomeScreenTests.Handler(form, handler);
-                // Mono crashes when two threads paint at once, and the job's message boxes paint on the worker: the progress window is hidden.
-                HomeScreen.progressBarForm.Hide();
-                // Every job ends on the success's message, after a failed file too.
-                for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && shown.LastOrDefault() != ok[0]; Thread.Sleep(10))
-                {
-                    Application.DoEvents();
-                    // A closed box stays visible until its worker's loop ends.
-                    Form box = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible && !closed.Contains(f));
-                    if (box == null)
-                        continue;
-                    closed.Add(box);
-                    // Mono's message box keeps its text in msgbox_text.
-                    shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                    box.BeginInvoke(new Action(box.Close));
-                }
-            }
-            finally
-            {
-                Constants.CMD_LINE_EXECUTION = true;
-                HomeScreen.progressBarForm.Dispose();
-            }
-            return shown;
+            return HomeScreenTests.RunJob(form, handler, shown => shown.Last() == ok[0]);
         }
 
         private static List<string[]> SheetRows(ExcelWorksheet ws)

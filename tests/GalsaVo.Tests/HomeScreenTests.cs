@@ -62,6 +62,39 @@ namespace GalsaVo.Tests
             };
         }
 
+        /// <summary>Clicks a page's button whose job runs on a worker with its progress window, as in the window. This thread runs
+        /// the window and closes each message box as the user does until done(the messages shown) holds; returns the messages.</summary>
+        internal static List<string> RunJob(HomeScreen form, string handler, Func<List<string>, bool> done)
+        {
+            var shown = new List<string>();
+            var closed = new List<Form>();
+            Constants.CMD_LINE_EXECUTION = false;
+            try
+            {
+                Handler(form, handler);
+                // Mono crashes when two threads paint at once, and the job's message boxes paint on the worker: the progress window is hidden.
+                HomeScreen.progressBarForm.Hide();
+                for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && !(shown.Count > 0 && done(shown)); System.Threading.Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                    // A closed box stays visible until its worker's loop ends.
+                    Form box = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible && !closed.Contains(f));
+                    if (box == null)
+                        continue;
+                    closed.Add(box);
+                    // Mono's message box keeps its text in msgbox_text.
+                    shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.BeginInvoke(new Action(box.Close));
+                }
+            }
+            finally
+            {
+                Constants.CMD_LINE_EXECUTION = true;
+                HomeScreen.progressBarForm.Dispose();
+            }
+            return shown;
+        }
+
         /// <summary>Runs a test with the settings in a folder of its own, restoring the shared settings afterwards.</summary>
         private static void WithSettings(Action<string> test)
         {
