@@ -22,12 +22,13 @@ namespace GalsaVo.Tests
     public class SqlDestinationTests : IDisposable
     {
         static readonly string[] Fields = { "ID", "Name", "Amount", "Stamp", "Price" };
-        static readonly string[] Types = { null, null, null, "TIMESTAMP", "MONEY" };
+        static readonly string[] Types = { "INTEGER", null, null, "TIMESTAMP", "MONEY" };
         const string Day1 = "45000", Day2 = "45010"; // 2023-03-15 and 2023-03-25
 
         readonly string dir = Path.Combine(Path.GetTempPath(), "galsavo-sql-" + Guid.NewGuid().ToString("N"));
         readonly string qvdName = "orders" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".qvd";
         readonly CultureInfo culture = CultureInfo.CurrentCulture;
+        readonly int batchSize = Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE;
 
         public SqlDestinationTests()
         {
@@ -44,6 +45,7 @@ namespace GalsaVo.Tests
                 connection.Execute("DELETE FROM " + DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA + ".etl_load_config WHERE src_qvd LIKE @qvdNames", new { qvdNames = "%" + qvdName });
             }
             CultureInfo.CurrentCulture = culture;
+            Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE = batchSize;
             Directory.Delete(dir, true);
         }
 
@@ -80,6 +82,14 @@ namespace GalsaVo.Tests
             typeof(HomeScreen).GetMethod("LoadDatatoSQLDatabaseTask", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
         }
 
+        // The data check the load button runs when conversion is not enforced, with its wait screen.
+        static void Validate(List<SQLTable> mapping)
+        {
+            Constants.QVD_SQL_DATA_MAPPING = mapping;
+            typeof(HomeScreen).GetField("waitScreen", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new WaitScreenPopup());
+            typeof(HomeScreen).GetMethod("preProcessDataTypesTask", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
         string Table()
         {
             return DataTableContext.quoteName(DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME) + "." + DataTableContext.quoteName(QVDMetaData.GetTableNameFromQVDFileName(qvdName));
@@ -102,7 +112,11 @@ namespace GalsaVo.Tests
         {
             UseDatabase(type);
             Constants.EXTERNAL_CONFIG.SQL_OPTIONS_TRUNCATE_DEST = true;
-            SelectQvd(new[] { "1", "Ann", "2.5", Day1, "1234.56" }, new[] { "2", "O'Hara \\ Co", "-1", Day2, "4100.75" }, new[] { "3", "Zoë", "0.125", Day1, "-0.01" });
+            SelectQvd(new[] { "-5000000001", "Ann", "2.5", Day1, "1234.56" }, new[] { "2", "O'Hara \\ Co", "-1", Day2 + ".5", "4100.75" }, new[] { "3", "Zoë", "0.125", Day1, "-0.01" });
+            // The page's check of the values when conversion is not enforced keeps a 64-bit integer column.
+            List<SQLTable> validated = ColumnControlMapping.loadQvdHeaderSQLMapping();
+            Validate(validated);
+            Assert.Equal(typeof(long), validated[0].columns[0].DATA_TYPE);
 
             Load(ColumnControlMapping.loadQvdHeaderSQLMapping());
 
@@ -110,10 +124,10 @@ namespace GalsaVo.Tests
             Assert.Equal(3, rows.Count);
             var first = (IDictionary<string, object>)rows[0];
             Assert.Equal(new[] { "id", "name", "amount", "stamp", "price", "bic_prcss_dttm", "bic_dest_load_id" }, first.Keys);
-            Assert.Equal(new object[] { 1L, "Ann", "2.5", new DateTime(2023, 3, 15), 1234.56m }, first.Values.Take(5));
+            Assert.Equal(new object[] { -5000000001L, "Ann", "2.5", new DateTime(2023, 3, 15), 1234.56m }, first.Values.Take(5));
             Assert.Equal("O'Hara \\ Co", (string)rows[1].name);
             Assert.Equal("Zoë", (string)rows[2].name);
-            Assert.Equal(new DateTime(2023, 3, 25), (DateTime)rows[1].stamp);
+            Assert.Equal(new DateTime(2023, 3, 25, 12, 0, 0), (DateTime)rows[1].stamp);
             Assert.Single(rows.Select(r => (string)r.bic_dest_load_id).Distinct());
             Assert.Equal(1, ConfigRows());
         }
@@ -155,10 +169,19 @@ namespace GalsaVo.Tests
             using (var connection = DataTableContext.getTargetDatabaseConnection())
                 connection.Execute("UPDATE " + DataInterfaceQueries.ETL_CTRL_TABLE_SCHEMA + ".etl_load_config SET max_date = @max WHERE src_qvd = @qvdName", new { max = new DateTime(2023, 3, 20), qvdName });
             SelectQvd(new[] { "2", "Bob2", "2", Day1 }, new[] { "3", "Cy2", "3", Day2 }, new[] { "4", "Di", "4", Day2 });
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             Load(IncrementalMapping());
 
             Assert.Equal(new[] { "Ann", "Bob", "Cy2", "Di" }, Rows().Select(r => (string)r.name));
             Assert.Equal(1, ConfigRows());
+
+            // Without key columns the newer rows are appended, each batch once.
+            Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE = 2;
+            SelectQvd(new[] { "5", "Ed", "5", Day2 }, new[] { "6", "Fay", "6", Day2 }, new[] { "7", "Gus", "7", Day2 });
+            List<SQLTable> withoutKeys = IncrementalMapping();
+            withoutKeys[0].columns[0].isKeyColumn = false;
+            Load(withoutKeys);
+            Assert.Equal(new[] { "Ann", "Bob", "Cy2", "Di", "Ed", "Fay", "Gus" }, Rows().Select(r => (string)r.name));
         }
 
         [Theory, InlineData("MYSQL"), InlineData("POSTGRESQL")]

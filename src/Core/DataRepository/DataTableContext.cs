@@ -118,6 +118,7 @@ namespace GalsaVo.Core.DataRepository
             catch (SqlException ex)
             {
                 Helpers.Logger.LogError(ex);
+                throw;
             }
         }
 
@@ -131,6 +132,7 @@ namespace GalsaVo.Core.DataRepository
             catch (SqlException ex)
             {
                 Helpers.Logger.LogError(ex);
+                throw;
             }
         }
 
@@ -144,6 +146,7 @@ namespace GalsaVo.Core.DataRepository
             catch (SqlException ex)
             {
                 Helpers.Logger.LogError(ex);
+                throw;
             }
         }
         public void truncateDestinationTable(IDbConnection dbConnection, string tableName, string schemaName)
@@ -434,6 +437,7 @@ namespace GalsaVo.Core.DataRepository
                 {
                     Helpers.Logger.LogError(ex);
                     Helpers.Logger.LogInfo("Merge Failure!");
+                    throw;
                 }
                 finally
                 {
@@ -659,12 +663,12 @@ namespace GalsaVo.Core.DataRepository
                 }
                 currColumn.DataType = column.DATA_TYPE;
 
-                if (!alterColumnDataType(connection, sqlTable.tableName, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, currColumn.ColumnName, SQLGetType(column.DATA_TYPE, 255, 2, 2)))
+                if (!alterColumnDataType(connection, sqlTable.tableName, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, currColumn.ColumnName, SQLGetType(column.DATA_TYPE, 255, 18, 2)))
                 {
                     colStatus.ColumnName = currColumn.ColumnName;
-                    colStatus.TargetDataType = SQLGetType(column.DATA_TYPE, 255, 2, 2).ToLower();
+                    colStatus.TargetDataType = SQLGetType(column.DATA_TYPE, 255, 18, 2).ToLower();
                     colStatus.DefaultType = "varchar";
-                    colStatus.Status = string.Format("Could not convert {0} to {1}. Defaulting to varchar.", currColumn.ColumnName, SQLGetType(column.DATA_TYPE, 255, 2, 2));
+                    colStatus.Status = string.Format("Could not convert {0} to {1}. Defaulting to varchar.", currColumn.ColumnName, SQLGetType(column.DATA_TYPE, 255, 18, 2));
                     failureList.Add(colStatus);
 
                 }
@@ -798,7 +802,7 @@ namespace GalsaVo.Core.DataRepository
                     return "VARCHAR(" + (columnSize == -1 ? "255" : columnSize > 8000 ? "MAX" : columnSize.ToString()) + ")";
                 case "System.Decimal":
                     if (numericScale > 0)
-                        return "REAL";
+                        return "DECIMAL(" + numericPrecision + "," + numericScale + ")";
                     else if (numericPrecision > 10)
                         return "BIGINT";
                     else
@@ -903,7 +907,7 @@ namespace GalsaVo.Core.DataRepository
                         break;
                 }
                 if (table.Columns[i].AutoIncrement)
-                    sqlsc += " IDENTITY(" + table.Columns[i].AutoIncrementSeed.ToString() + "," + table.Columns[i].AutoIncrementStep.ToString() + ") ";
+                    sqlsc += " AUTO_INCREMENT PRIMARY KEY ";
                 if (!table.Columns[i].AllowDBNull)
                     sqlsc += " NOT NULL ";
                 sqlsc += ",";

@@ -349,8 +349,8 @@ namespace GalsaVo.Core.DataRepository
                 }
 
                 // Truncation runs once, before any batch, so every batch adds to the emptied
-                // table.
-                if (sqlTable.dataLoadType == SQLTable.ETLDataLoadType.TLD)
+                // table. A load type other than append or incremental loads as TLD.
+                if (sqlTable.dataLoadType != SQLTable.ETLDataLoadType.APND && sqlTable.dataLoadType != SQLTable.ETLDataLoadType.INC)
                 {
                     Logger.LogThis("INFO", "Truncating and Loading the table - " + targetTable);
                     dataTableContext.truncateDestinationTable(dataTableContext.Connection, targetTable, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME);
@@ -459,20 +459,27 @@ namespace GalsaVo.Core.DataRepository
                                         if(qvdValueRow[tmpCntr].Length > 0)
                                         {
                                             int tmpInt;
+                                            decimal tmpDecimal;
                                             // Int64, Int16 and Single share this Int32 parse. A
                                             // value outside the Int32 range, or one with a
-                                            // fraction such as "2.5", fails here and falls through
-                                            // to the digit filter below.
+                                            // fraction such as "2.5", fails here and is parsed as
+                                            // a decimal below; only text that is no number at all
+                                            // reaches the digit filter.
                                             if (int.TryParse(qvdValueRow[tmpCntr], out tmpInt))
                                             {
                                                 qvdValueRow[tmpCntr] = tmpInt.ToString();
                                             }
+                                            else if (decimal.TryParse(qvdValueRow[tmpCntr], out tmpDecimal))
+                                            {
+                                                // Single keeps the fraction; the integer types round it.
+                                                qvdValueRow[tmpCntr] = (columnDatatypes[tmpCntr] == "System.Single" ? tmpDecimal : Math.Round(tmpDecimal)).ToString();
+                                            }
                                             else
                                             {
                                                 // Every run of non-digits is removed and the
-                                                // remaining digits are joined. So "-12.5" becomes
-                                                // "125" and "3,000,000,000" becomes "3000000000".
-                                                // Only a value with no digits at all becomes "0".
+                                                // remaining digits are joined. So "$1.200" becomes
+                                                // "1200". Only a value with no digits at all
+                                                // becomes "0".
                                                 string[] tmpArray = Regex.Split(qvdValueRow[tmpCntr], @"\D+");
                                                 string tmpstr1 = string.Join("", tmpArray);
                                                 if(tmpstr1.Length > 0)
@@ -498,11 +505,10 @@ namespace GalsaVo.Core.DataRepository
                                             DateTime tmpDatetime;
                                             if (DateTime.TryParse(qvdValueRow[tmpCntr], out tmpDatetime))
                                             {
-                                                // The time of day is dropped, and the short date
-                                                // pattern of the current culture is used. The
-                                                // DataTable parses the result back when the row is
-                                                // added.
-                                                qvdValueRow[tmpCntr] = tmpDatetime.ToShortDateString();
+                                                // The date and time of day are written in the
+                                                // current culture's pattern. The DataTable parses
+                                                // the result back when the row is added.
+                                                qvdValueRow[tmpCntr] = tmpDatetime.ToString();
                                             }
                                             else
                                             {
@@ -514,7 +520,7 @@ namespace GalsaVo.Core.DataRepository
                                                 {
                                                     double d = Double.Parse(qvdValueRow[tmpCntr]);
                                                     DateTime conv = DateTime.FromOADate(d);
-                                                    qvdValueRow[tmpCntr] = conv.ToShortDateString();
+                                                    qvdValueRow[tmpCntr] = conv.ToString();
                                                 }
                                                 catch (Exception)
                                                 {
@@ -560,14 +566,19 @@ namespace GalsaVo.Core.DataRepository
 
                     // Only rows strictly later than max_date from the config row pass; a row equal
                     // to it is dropped.
-                    dataView.RowFilter = string.Format("{0} > #{1}#", incDateColumn, lastLoadedDate.ToString());
+                    dataView.RowFilter = string.Format("{0} > #{1}#", incDateColumn, lastLoadedDate.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     dataTable = dataView.ToTable();
+                    dataView.Table.Rows.Clear();
 
-                    // Rows reach the database here only through the key-based insert. With no key
-                    // columns, the filtered batch is not written.
+                    // With key columns the filtered batch replaces the rows of the same keys; with
+                    // none it is appended.
                     if (keyColumns.Count > 0)
                     {
                         dataTableContext.insertOrAppendByKey(dataTableContext.Connection, dataTable, sqlTable.tableName, keyColumns, sqlTable.columns);
+                    }
+                    else
+                    {
+                        dataTableContext.bulkLoad(dataTableContext.Connection, dataTable, sqlTable.tableName, sqlTable.dataLoadType);
                     }
                 }
                 else

@@ -128,7 +128,7 @@ namespace GalsaVo.Core.UI
             {
                 Graphics g = e.Graphics;
                 Rectangle rectangle = e.CellBounds;
-                g.FillRectangle(new SolidBrush(Color.Blue), rectangle);
+                g.FillRectangle(Brushes.Blue, rectangle);
             }
         }
 
@@ -143,7 +143,9 @@ namespace GalsaVo.Core.UI
                 Logger.LogError(ex);
             }
             // The popup is closed even when building the tabs fails, because the exception is
-            // logged rather than rethrown.
+            // logged rather than rethrown. It is made on the task's thread: its window must be
+            // there before it can be closed.
+            while (waitScreen == null || !waitScreen.IsHandleCreated) System.Threading.Thread.Sleep(10);
             waitScreen.SafeClose();
         }
 
@@ -332,7 +334,7 @@ namespace GalsaVo.Core.UI
             tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Is Nullable"), 10, row);
             tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Inc Date"), 11, row);
             row = row1 + 1;
-            foreach (SQLColumn sqlColumn in ll)
+            foreach (SQLColumn sqlColumn in sqlTable.columns)
             {
                 // Row 0 holds the headers, so the first data row is numbered "1." and its number
                 // matches its grid row.
@@ -519,10 +521,10 @@ namespace GalsaVo.Core.UI
                 qs.mappingData.Add(sqlMappingControlRow1);
                 row++;
             }
-            // New tables are recorded in both lists so a later open of this screen takes the
-            // cached path for this file.
+            // New tables are recorded in both lists (once when they are the same list) so a later
+            // open of this screen takes the cached path for this file.
             QVD_SQL_MAPPING.Add(sqlTable);
-            QVD_SQL_DATA_MAPPING.Add(sqlTable);
+            if (QVD_SQL_DATA_MAPPING != QVD_SQL_MAPPING) QVD_SQL_DATA_MAPPING.Add(sqlTable);
             qvdHeaderControlMapping.Add(qs);
             groupBox_qvdSQLColumnConversion.Controls.Add(tableLayoutPanel_sqlMapper);
             qvdCount++;

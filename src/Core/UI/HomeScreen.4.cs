@@ -493,7 +493,7 @@ namespace GalsaVo.Core.UI
                                 case "System.Int32":
                                 case "System.Int64":
                                 case "System.Int16":
-                                    if (!int.TryParse(row[colInd], out int result))
+                                    if (!(table.columns[colInd].DATA_TYPE == typeof(long) ? long.TryParse(row[colInd], out long longResult) : int.TryParse(row[colInd], out int result)))
                                     {
                                         Logger.ConsoleLogInfo("Failed to parse '" + row[colInd] + "' into " + (table.columns[colInd].DATA_TYPE?.ToString()));
                                         table.columns[colInd].DATA_TYPE = typeof(string);
