@@ -271,6 +271,21 @@ namespace GalsaVo.Tests
                 answered();
             }
 
+            // Loaded as incremental by key into the first table: opened again, its rows are the table's with the config row's flags.
+            List<SQLTable> saved = Constants.QVD_SQL_DATA_MAPPING, loaded = IncrementalMapping().Take(1).ToList();
+            loaded[0].tableName = names[0];
+            Load(loaded);
+            Constants.QVD_SQL_DATA_MAPPING = saved;
+            Action reopened = HomeScreenTests.Answer<DatabaseMappingScreen>(screen =>
+            {
+                Assert.True(((CheckBox)screen.Controls.Find("isKeyColumn_1", true)[0]).Checked);
+                Assert.True(((RadioButton)screen.Controls.Find("isIncrementalDateColumn_4", true)[0]).Checked);
+            });
+            HomeScreenTests.Handler(form, "button_msSQLServer_dataLoadOptions_Click");
+            using (var connection = DataTableContext.getTargetDatabaseConnection())
+                connection.Execute("DROP TABLE " + DataTableContext.quoteName(DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME) + "." + DataTableContext.quoteName(names[0]));
+            reopened();
+
             string configFile = Path.Combine(dir, "galsavo.config");
             Assert.True(SettingsManager.saveConfigSettings(configFile, Constants.EXTERNAL_CONFIG, false));
             Assert.Null(SettingsManager.loadConfigSettings(configFile).DATABASE_MAPPING_SCREEN);
