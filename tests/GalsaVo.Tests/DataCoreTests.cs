@@ -50,6 +50,17 @@ namespace GalsaVo.Tests
             return QvdFile.WriteTyped(Path.Combine(dir, "Sales.qvd"), "Sales", Fields, Types, SampleRows());
         }
 
+        // 300 fields of 7 bits (65 values each): more than 255 fields and a record of 263 bytes
+        string[][] WideRows()
+        {
+            return Enumerable.Range(0, 65).Select(r => Enumerable.Range(0, 300).Select(f => (r + f).ToString()).ToArray()).ToArray();
+        }
+
+        string WriteWide()
+        {
+            return QvdFile.Write(Path.Combine(dir, "Wide.qvd"), "Wide", Enumerable.Range(0, 300).Select(f => "F" + f).ToArray(), WideRows());
+        }
+
         List<string[]> Expected()
         {
             var stampText = new Dictionary<string, string> { { "45000", "03/15/2023" }, { "45000.5", "03/15/2023 12:00:00" } };
@@ -69,6 +80,14 @@ namespace GalsaVo.Tests
 
             Assert.Equal(12, reader.getNoOfRecords());
             Assert.Equal(Expected(), rows);
+
+            reader = new QVDReader();
+            reader.RetrieveQvdData(WriteWide());
+            rows.Clear();
+            while (reader.hasRecord())
+                rows.Add(reader.getRecord());
+            reader.close();
+            Assert.Equal(WideRows(), rows);
         }
 
         [Fact]
@@ -83,6 +102,14 @@ namespace GalsaVo.Tests
             reader.close();
 
             Assert.Equal(Expected(), rows);
+
+            reader = new QVDPreProcessor();
+            reader.RetrieveQvdData(WriteWide());
+            rows.Clear();
+            while (reader.hasRecord())
+                rows.Add(reader.getRecord());
+            reader.close();
+            Assert.Equal(WideRows(), rows);
         }
 
         [Fact]

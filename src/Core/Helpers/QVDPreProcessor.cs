@@ -120,7 +120,7 @@ namespace GalsaVo.Core.Helpers
 
             fieldHeaderString = new string[qvdFieldHeaderSize];
             fieldHeaderInt = new int[qvdFieldHeaderSize];
-            for (byte y = 0; y < qvdFieldHeaderSize; y++)
+            for (int y = 0; y < qvdFieldHeaderSize; y++)
             {
                 QvdField tmpQVDField = qvdTableHeader.QvdFields.ElementAt(y);
                 fieldHeaderString[y] = tmpQVDField.FieldName;
@@ -131,7 +131,7 @@ namespace GalsaVo.Core.Helpers
                 if (fieldListNotEmpty)
                 {
                     fieldHeaderInt[y] = -1; // a -1 value in fieldHeaderInt[] indicates that the field is NOT wanted.
-                    for (byte z = 0; z < fieldListLength; z++)
+                    for (int z = 0; z < fieldListLength; z++)
                     {
                         if (field_list[z].Equals(fieldHeaderString[y]))
                         {
@@ -170,7 +170,7 @@ namespace GalsaVo.Core.Helpers
                 long[] Length = new long[qvdFieldHeaderSize];
                 string[] QVDFieldType = new string[qvdFieldHeaderSize];
 
-                byte s = 0; // holds the number of unique symbols for current field 
+                int s = 0; // holds the number of unique symbols for current field 
                 for (; s < qvdFieldHeaderSize; s++)
                 {
                     QvdField tmpQVDField = qvdTableHeader.QvdFields.ElementAt(s);
@@ -233,9 +233,9 @@ namespace GalsaVo.Core.Helpers
                                             inputFileName.Read(byte4, 0, byte4.Length);
                                             tmpByte32Output.Write(byte4, 0, byte4.Length);
                                             tmpByte32Output.Position = 0;
-                                            // For TIMESTAMP fields the integer is an OLE
+                                            // For DATE and TIMESTAMP fields the integer is an OLE
                                             // Automation day count and is shown as a short date.
-                                            if (timestampFormat)
+                                            if (timestampFormat || dateFormat)
                                             {
                                                 writevalue = DATE_BYTE_CONVERSION(BitConverter.ToInt32(byte4, 0));
                                             }
@@ -450,12 +450,12 @@ namespace GalsaVo.Core.Helpers
         /// </summary>
         private int inputStreamRead(string[] paramArrayOfString, int paramInt)
         {
-            byte i = 0;
+            int i = 0;
             byte[] arrayOfByte = new byte[paramInt];
             StringBuilder localStringBuilder = new StringBuilder(paramInt * 8);
             if (inputFileName.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
             {
-                for (byte ii = 0; ii < paramInt; ii++)
+                for (int ii = 0; ii < paramInt; ii++)
                 {
                     byte unsignedByteValue = (byte)((int)arrayOfByte[ii] & 0xFF);
                     i++;

@@ -100,7 +100,7 @@ namespace GalsaVo.Core.Helpers
             //copy field header list
             fieldHeaderString = new string[qvdFieldHeaderSize];
             fieldHeaderInt = new int[qvdFieldHeaderSize];
-            for (byte i = 0; i < qvdFieldHeaderSize; i++)
+            for (int i = 0; i < qvdFieldHeaderSize; i++)
             {
                 QvdField field = qvdTableHeader.QvdFields.ElementAt(i);
                 fieldHeaderString[i] = field.FieldName;
@@ -108,7 +108,7 @@ namespace GalsaVo.Core.Helpers
                 if (fieldListNotEmpty)
                 {
                     fieldHeaderInt[i] = -1;
-                    for (byte j = 0; j < fieldListLength; j++)
+                    for (int j = 0; j < fieldListLength; j++)
                     {
                         if (field_list[j].Equals(fieldHeaderString[i]))
                         {
@@ -143,7 +143,7 @@ namespace GalsaVo.Core.Helpers
                 long[] offsetSymbolArr = new long[qvdFieldHeaderSize];
                 long[] lenSymbolArr = new long[qvdFieldHeaderSize];
                 string[] typeSymbolArr = new string[qvdFieldHeaderSize];
-                byte z = 0;
+                int z = 0;
                 for (; z < qvdFieldHeaderSize; z++)
                 {
                     QvdField header1 = qvdTableHeader.QvdFields.ElementAt(z);
@@ -201,7 +201,7 @@ namespace GalsaVo.Core.Helpers
                                         buffer_int4.Write(int4, 0, int4.Length);
                                         buffer_int4.Position = 0;
 
-                                        if (myTimeStamp)
+                                        if (myTimeStamp || myDate)
                                         {
                                             bufferString = toDateString((double)BitConverter.ToInt32(int4, 0));
                                         }
@@ -399,12 +399,12 @@ namespace GalsaVo.Core.Helpers
 
         private int readRecordBits(string[] paramArrayOfString, int paramInt)
         {
-            byte i = 0;
+            int i = 0;
             byte[] arrayOfByte = new byte[paramInt];
             StringBuilder localStringBuilder = new StringBuilder(paramInt * 8);
             if (inputFileName.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
             {
-                for (byte j = 0; j < paramInt; j++)
+                for (int j = 0; j < paramInt; j++)
                 {
                     var k = (byte)(arrayOfByte[j] & 0xFF);
                     i++;
