@@ -33,7 +33,11 @@ namespace GalsaVo.StubServer
 
         public readonly List<Workspace> Workspaces = new List<Workspace>();
         private readonly Dictionary<string, string> clients = new Dictionary<string, string>();
-        private readonly HashSet<string> tokens = new HashSet<string>();
+        private readonly Dictionary<string, DateTime> tokens = new Dictionary<string, DateTime>();
+        /// <summary>Seconds a token lasts; the service refuses it after that.</summary>
+        public int TokenLifetime = 3599;
+        /// <summary>"METHOD last-path-part" pairs (e.g. "DELETE rows") answered 429, as the service does past its request limits.</summary>
+        public readonly HashSet<string> Busy = new HashSet<string>();
 
         public PowerBIService()
         {
@@ -85,8 +89,10 @@ namespace GalsaVo.StubServer
                 if (parts.Length < 3 || parts[0] != "v1.0" || parts[1] != "myorg" || parts[2] != "groups") return false;
 
                 string auth = context.Request.Headers["Authorization"] ?? "";
-                if (!auth.StartsWith("Bearer ") || !tokens.Contains(auth.Substring(7)))
-                    return Error(context, 403, "TokenNotValid", "The access token is missing or was not issued here.");
+                if (!auth.StartsWith("Bearer ") || !tokens.TryGetValue(auth.Substring(7), out DateTime expires) || expires <= DateTime.UtcNow)
+                    return Error(context, 403, "TokenNotValid", "The access token is missing, was not issued here or has expired.");
+                if (Busy.Contains(method + " " + parts[parts.Length - 1]))
+                    return Error(context, 429, "TooManyRequests", "Too many requests.");
 
                 if (parts.Length == 3 && method == "GET")
                     return Value(context, Workspaces.Select(w => new { w.id, w.name }));
@@ -146,12 +152,12 @@ namespace GalsaVo.StubServer
                 return;
             }
             string token = Guid.NewGuid().ToString("N");
-            tokens.Add(token);
+            tokens.Add(token, DateTime.UtcNow.AddSeconds(TokenLifetime));
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             form.TryGetValue("resource", out string resource);
             StubServer.Reply(context, 200, JsonConvert.SerializeObject(new
             {
-                token_type = "Bearer", expires_in = "3599", ext_expires_in = "3599", expires_on = (now + 3599).ToString(),
+                token_type = "Bearer", expires_in = TokenLifetime.ToString(), ext_expires_in = TokenLifetime.ToString(), expires_on = (now + TokenLifetime).ToString(),
                 not_before = now.ToString(), resource, access_token = token
             }));
         }

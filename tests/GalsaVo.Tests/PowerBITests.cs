@@ -70,6 +70,29 @@ namespace GalsaVo.Tests
 
             OnPage(page =>
             {
+                page.Show();
+                var loginType = HomeScreenTests.Field<ComboBox>(page, "comboBox_powerBIServiceLoginType");
+                loginType.SelectedIndex = 0;
+                loginType.SelectedIndex = 1;
+                Assert.True(HomeScreenTests.Field<GroupBox>(page, "groupBox_credentialLogin").Visible);
+                Assert.False(HomeScreenTests.Field<GroupBox>(page, "groupBox_servicePrincipalLogin").Visible);
+                loginType.SelectedIndex = 0;
+
+                // An empty field stops the connect: nothing is asked of the service.
+                var before = Constants.CURRENT_POWERBI_USER_INFO = new PBIUser();
+                HomeScreenTests.Field<TextBox>(page, "textbox_tenantId").Text = "";
+                DateTime end = DateTime.Now.AddSeconds(2);
+                Click(page, "btn_settings_connect_Click", () => Constants.CURRENT_POWERBI_USER_INFO != before || DateTime.Now > end);
+                Assert.Same(before, Constants.CURRENT_POWERBI_USER_INFO);
+                HomeScreenTests.Field<TextBox>(page, "textbox_tenantId").Text = "tenant";
+
+                // A list that cannot be read is no sign-in.
+                pbi.Busy.Add("GET datasets");
+                Click(page, "btn_settings_connect_Click", () => Constants.CURRENT_POWERBI_USER_INFO != before);
+                Assert.Null(Constants.CURRENT_POWERBI_USER_INFO);
+                Assert.False(HomeScreen.POWERBI_SERVICE_SIGNIN);
+                pbi.Busy.Clear();
+
                 Click(page, "btn_settings_connect_Click", () => HomeScreenTests.Field<DataGridView>(page, "dataGridView_workspaceDetails").DataSource != null);
 
                 Assert.Equal(new object[] { "Sales", "Finance" }, HomeScreenTests.Field<ComboBox>(page, "comboBox_msPowerbiService_listOfWorkspaces").Items.Cast<object>());
@@ -101,12 +124,38 @@ namespace GalsaVo.Tests
         public void Task_CreatesOneDatasetWhoseTableHoldsEveryRowOfTheQvd()
         {
             var sales = pbi.AddWorkspace("Sales");
+            string qvd = Qvd("People", new[] { "ID", "Name" }, People);
+            // The token of an earlier sign-in has run out by the time the task runs.
+            pbi.TokenLifetime = 2;
+            Assert.NotNull(Task.Run(() => PushToPBI.getTokenAsync()).Result);
+            Thread.Sleep(2100);
 
-            RunTask(sales, "Staff", false, Qvd("People", new[] { "ID", "Name" }, People));
+            Assert.True(RunTask(sales, "Staff", false, qvd));
 
             var dataset = Assert.Single(sales.datasets);
             Assert.Equal("Staff", dataset.name);
             Assert.Equal(People, dataset.rows["People"].Select(row => new[] { (string)row["ID"], (string)row["Name"] }));
+
+            // The batch upload sends every row, a push size at a time; the API call answers a GET.
+            PushToPBI.uploadDataBatch(sales.id, new Table { source = qvd, destination = "People" }, People.ToList(), Task.Run(() => PushToPBI.getTokenAsync()).Result, dataset.id);
+            Assert.Equal(2 * People.Length, dataset.rows["People"].Count);
+            Assert.Contains(dataset.id, PushToPBI.GetApiResponse(Constants.EXTERNAL_CONFIG.API_POWERBI_ROOT + "/groups/" + sales.id + "/datasets", Task.Run(() => PushToPBI.getTokenAsync()), "", "GET"));
+
+            // Rows the service refuses fail the task.
+            pbi.Busy.Add("POST rows");
+            Assert.False(RunTask(sales, "Later", false, qvd));
+        }
+
+        [Fact]
+        public void Task_WithTypeConversion_KeepsSignAndDecimalPointAndSendsTextInADateColumnAsItIs()
+        {
+            var sales = pbi.AddWorkspace("Sales");
+            Constants.EXTERNAL_CONFIG.POWERBI_ENFORCE_DATATYPE_CONVERSION = true;
+
+            Assert.True(RunTask(sales, "Typed", false, QvdFile.WriteTyped(Path.Combine(dir, "Sales.qvd"), "Sales", new[] { "Amount", "Day" }, new[] { "INTEGER", "DATE" },
+                new[] { "-1,234", "n/a" }, new[] { "1.5", "n/a" })));
+
+            Assert.Equal(new[] { "-1234 n/a", "1.5 n/a" }, Assert.Single(sales.datasets).rows["Sales"].Select(row => row["Amount"] + " " + row["Day"]));
         }
 
         [Fact]
@@ -115,12 +164,17 @@ namespace GalsaVo.Tests
             var sales = pbi.AddWorkspace("Sales");
             string qvd = Qvd("People", new[] { "ID", "Name" }, People);
 
-            RunTask(sales, "Staff", true, qvd);
-            RunTask(sales, "Staff", true, qvd);
-            RunTask(sales, "Archive", true, qvd);
+            Assert.True(RunTask(sales, "Staff", true, qvd));
+            Assert.True(RunTask(sales, "Staff", true, qvd));
+            Assert.True(RunTask(sales, "Archive", true, qvd));
 
             Assert.Equal(new[] { "Staff", "Archive" }, sales.datasets.Select(d => d.name));
             Assert.All(sales.datasets, d => Assert.Equal(People.Length, d.rows["People"].Count));
+
+            // A table that cannot be emptied fails the reload, and no rows go onto the old ones.
+            pbi.Busy.Add("DELETE rows");
+            Assert.False(RunTask(sales, "Staff", true, qvd));
+            Assert.Equal(People.Length, sales.datasets[0].rows["People"].Count);
         }
 
         [Fact]
@@ -129,9 +183,9 @@ namespace GalsaVo.Tests
             var sales = pbi.AddWorkspace("Sales");
             Constants.EXTERNAL_CONFIG.DETECT_POWERBI_RELATIONSHIPS = true;
 
-            RunTask(sales, "Shop", false,
+            Assert.True(RunTask(sales, "Shop", false,
                 Qvd("Customers", new[] { "CustomerID", "Name" }, new[] { "1", "Ann" }, new[] { "2", "Bob" }),
-                Qvd("Orders", new[] { "OrderID", "CustomerID" }, new[] { "10", "2" }));
+                Qvd("Orders", new[] { "OrderID", "CustomerID" }, new[] { "10", "2" })));
 
             var relationship = Assert.Single(Assert.Single(sales.datasets).relationships);
             Assert.Equal("Customers Orders CustomerID CustomerID",
@@ -177,7 +231,16 @@ namespace GalsaVo.Tests
             Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID = sales.id;
             Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_NAME = "Sales";
             HomeScreenTests.Field<TextBox>(form, "textBox_msPowerBIService_datasetName").Text = "Staff";
+            // A failed load run from the command line, where there is no progress window, ends as a failure.
+            HomeScreen.progressBarForm = null;
+            pbi.Busy.Add("POST datasets");
             var before = Constants.CURRENT_POWERBI_USER_INFO = new PBIUser();
+            HomeScreenTests.Handler(form, "button_msPowerbiService_createPbiDataModel_Click");
+            Assert.True(SpinWait.SpinUntil(() => Constants.CURRENT_POWERBI_USER_INFO != before, 30000));
+            Assert.Empty(sales.datasets);
+            pbi.Busy.Clear();
+
+            before = Constants.CURRENT_POWERBI_USER_INFO = new PBIUser();
             HomeScreenTests.Handler(form, "button_msPowerbiService_createPbiDataModel_Click");
             Assert.True(SpinWait.SpinUntil(() => Constants.CURRENT_POWERBI_USER_INFO != before, 30000));
             Constants.CURRENT_POWERBI_DATASET_MANUAL_CONFIG = false;
@@ -188,18 +251,29 @@ namespace GalsaVo.Tests
             Assert.Equal(People, dataset.rows["Crew"].Select(row => new[] { (string)row["ID"], (string)row["Name"] }));
         }
 
+        [Fact]
+        public void ConfigFromAFolder_PointsEachTableAtItsFile()
+        {
+            string qvd = Qvd("Sales.2020", new[] { "ID" }, new[] { "1" });
+
+            typeof(HomeScreen).GetMethod("updatePbiConfigFileWithOutPressKey", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { dir });
+
+            var table = JsonConvert.DeserializeObject<CurrentEnvironment>(File.ReadAllText(Path.Combine(dir, Constants.PBI_CONFIG_FILE_NAME))).databaseList[0].tables.Single();
+            Assert.Equal(new[] { qvd, "Sales" }, new[] { table.source, table.destination });
+        }
+
         private string Qvd(string table, string[] fields, params string[][] rows)
         {
             return QvdFile.Write(Path.Combine(dir, table + ".qvd"), table, fields, rows);
         }
 
-        /// <summary>Runs a saved Power BI task the way the command line does.</summary>
-        private static void RunTask(PowerBIService.Workspace workspace, string dataset, bool reload, params string[] qvds)
+        /// <summary>Runs a saved Power BI task the way the command line does; the task's type conversion is the config's.</summary>
+        private static bool RunTask(PowerBIService.Workspace workspace, string dataset, bool reload, params string[] qvds)
         {
             HomeScreen.sourceQvds = qvds.Select(q => new TreeFileSelectedObject { qvdPath = q, qvdFileName = Path.GetFileName(q) }).ToList();
-            var destination = new MSPowerBIServiceDestination("", true, false, reload, dataset, null, "tenant", "app-id", "app-secret", workspace.name, workspace.id, false);
+            var destination = new MSPowerBIServiceDestination("", true, false, reload, dataset, null, "tenant", "app-id", "app-secret", workspace.name, workspace.id, Constants.EXTERNAL_CONFIG.POWERBI_ENFORCE_DATATYPE_CONVERSION);
             MethodInfo run = typeof(HomeScreen).GetMethod("executeRespectiveCmdlineTask", BindingFlags.NonPublic | BindingFlags.Static);
-            Assert.True(Task.Run(() => (bool)run.Invoke(null, new object[] { "Microsoft PowerBI Service", JsonConvert.SerializeObject(destination) })).Result);
+            return Task.Run(() => (bool)run.Invoke(null, new object[] { "Microsoft PowerBI Service", JsonConvert.SerializeObject(destination) })).Result;
         }
 
         /// <summary>Opens the sign-in page on a thread of its own.</summary>

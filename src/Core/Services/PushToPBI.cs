@@ -29,6 +29,8 @@ namespace GalsaVo.Core.Services
         /// </summary>
         public static string databaseName; // For Creating dataSets
 
+        private static DateTime tokenExpiresOn; // UTC time at which Constants.TOKEN runs out
+
         /*
          * Provide previously loaded dataset to PowerBI
          * as json string.
@@ -56,9 +58,9 @@ namespace GalsaVo.Core.Services
 
         public static async Task<string> getTokenAsync()
         {
-            // The token is cached process-wide in Constants.TOKEN and fetched only while it is
-            // null or empty. Later calls reuse it without checking its expiry.
-            if (String.IsNullOrEmpty(Constants.TOKEN))
+            // The token is cached process-wide in Constants.TOKEN and fetched again once it is
+            // null or empty or has run out.
+            if (String.IsNullOrEmpty(Constants.TOKEN) || DateTime.UtcNow >= tokenExpiresOn)
             {
                 Constants.TOKEN = await GetAuthenticationAccessTokenAsync();
             }
@@ -91,6 +93,7 @@ namespace GalsaVo.Core.Services
                           .ExecuteAsync();
 
                         Constants.TOKEN = result.AccessToken;
+                        tokenExpiresOn = result.ExpiresOn.UtcDateTime;
                     }
                     catch (MsalUiRequiredException e)
                     {
@@ -122,6 +125,7 @@ namespace GalsaVo.Core.Services
                     tokenObj = JsonConvert.DeserializeObject<TokenObject>(result);
 
                     Constants.TOKEN = tokenObj.access_token;
+                    tokenExpiresOn = DateTime.UtcNow.AddSeconds(Convert.ToDouble(tokenObj.expires_in));
                 }
             }
             catch (Exception e)
@@ -161,8 +165,9 @@ namespace GalsaVo.Core.Services
                     // to one file, and the second is skipped as already existing.
                     reportName = illegalInFileName.Replace(report.name, "");
                     filename = System.IO.Path.Combine(path, reportName + ".pbix");
-                    // Each export is wrapped in LanguageUtils.IgnoreErrors and runs with the token
-                    // obtained once above.
+                    // Each export is wrapped in LanguageUtils.IgnoreErrors and runs with a token
+                    // that has not run out, as a long backup outlasts one.
+                    token = await getTokenAsync();
                     LanguageUtils.IgnoreErrors(() => exportReport(report.id, filename, groupID, token));
 
                 }
@@ -174,8 +179,7 @@ namespace GalsaVo.Core.Services
         public static void exportReport(string reportId, string filename, string groupID, string token)
         {
             // An existing file is never overwritten, so a rerun only fetches reports not yet on
-            // disk. A file left incomplete by a failure during download counts as existing on
-            // later runs.
+            // disk.
             if (!System.IO.File.Exists(@filename))
             {
                 Console.WriteLine("LOG Exporting " + filename);
@@ -191,11 +195,12 @@ namespace GalsaVo.Core.Services
                 // Timeout in milliseconds: 21,470,000 ms is about 5.96 hours, for large exports.
                 request.Timeout = 21470000;
                 // GetResponse runs before File.Create, so a failed request creates no file and
-                // that report is tried again on the next run.
+                // that report is tried again on the next run. The download goes to a ".part" file
+                // that takes the report's name only once complete.
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 Console.WriteLine("Response Desc :" + response.StatusDescription);
 
-                using (FileStream fileStrem = File.Create(filename))
+                using (FileStream fileStrem = File.Create(filename + ".part"))
                 {
                     // Read response into buffer, writing to file as we go
                     while ((bytesRead = response.GetResponseStream().Read(buffer, 0, bufferSize)) != 0)
@@ -203,6 +208,7 @@ namespace GalsaVo.Core.Services
                         fileStrem.Write(buffer, 0, bytesRead);
                     }
                 }
+                File.Move(filename + ".part", filename);
                 // Closing the response closes its stream and frees the connection for the next call.
                 response.Close();
                 Console.WriteLine("LOG Exporting " + filename);
@@ -287,18 +293,19 @@ namespace GalsaVo.Core.Services
             waitForClearRequest();
             HttpWebRequest request = WebRequest.Create(powerBIDatasetsApiUrl) as HttpWebRequest;
             request.KeepAlive = true;
-            request.Method = "GET";
+            request.Method = method;
             request.ContentLength = 0;
             request.ContentType = "application/json";
 
-            request.Headers.Add("Authorization", String.Format("Bearer {0}", token));
+            request.Headers.Add("Authorization", String.Format("Bearer {0}", token.Result));
 
             byte[] byteArray = Encoding.UTF8.GetBytes(dataSetJson);
 
             request.ContentLength = byteArray.Length;
             string creationResult = string.Empty;
 
-            using (Stream dataStream = request.GetRequestStream())
+            // A request without a body (a GET) opens no request stream, which such a verb refuses.
+            using (Stream dataStream = byteArray.Length > 0 ? request.GetRequestStream() : Stream.Null)
             {
                 dataStream.Write(byteArray, 0, byteArray.Length);
                 dataStream.Close();
@@ -390,7 +397,8 @@ namespace GalsaVo.Core.Services
             if (UploadUpdatedBatch)
             {
                 if (listCount > Constants.EXTERNAL_CONFIG.LIM_POWERBI_ROW_DATA_PUSH_SIZE)
-                    AddRows(workspace, dataset, table.destination, token, getJsonFromList(list.GetRange(count, 5000), qVDMetaData.QvdFields, table));
+                    for (count = 0; count < listCount; count += Constants.EXTERNAL_CONFIG.LIM_POWERBI_ROW_DATA_PUSH_SIZE)
+                        AddRows(workspace, dataset, table.destination, token, getJsonFromList(list.GetRange(count, Math.Min(Constants.EXTERNAL_CONFIG.LIM_POWERBI_ROW_DATA_PUSH_SIZE, listCount - count)), qVDMetaData.QvdFields, table));
                 else
                     AddRows(workspace, dataset, table.destination, token, getJsonFromList(list, qVDMetaData.QvdFields, table));
 
@@ -474,11 +482,10 @@ namespace GalsaVo.Core.Services
 
                                     // Text that DateTime.TryParse rejects is read as an OLE
                                     // Automation serial day number, so "45000.5" becomes a short
-                                    // date in the current culture. double.Parse throws on text
-                                    // that is neither a date nor a number, which aborts the whole
-                                    // batch.
-                                    double d = double.Parse(s);
-                                    cellData = DateTime.FromOADate(d).ToShortDateString();
+                                    // date in the current culture. Text that is neither a date nor
+                                    // a number is sent as it is.
+                                    if (double.TryParse(s, out double d))
+                                        cellData = DateTime.FromOADate(d).ToShortDateString();
 
 
                                 }
@@ -495,11 +502,11 @@ namespace GalsaVo.Core.Services
                                 }
                                 else
                                 {
-                                    // Fallback that keeps only the digits, so "-1,234" becomes
-                                    // "1234" and "1.5" becomes "15". The sign and decimal point
-                                    // are dropped, and text with no digits at all becomes "0".
-                                    var number = Regex.Replace(s, @"[^\d]", string.Empty);
-                                    if (number.Length > 0)
+                                    // Fallback that keeps the digits, the sign and the decimal
+                                    // point, so "-1,234" becomes "-1234" and "1.5" stays "1.5".
+                                    // Text with no digits at all becomes "0".
+                                    var number = Regex.Replace(s, @"[^\d.-]", string.Empty);
+                                    if (number.Any(char.IsDigit))
                                     {
                                         cellData = number;
 
@@ -564,8 +571,8 @@ namespace GalsaVo.Core.Services
         }
 
         /// <summary>
-        /// Returns false only when building or sending the request throws. The HTTP status of the
-        /// response is not examined.
+        /// Returns false when building or sending the request throws or the service answers with an
+        /// error status.
         /// </summary>
         private static bool AddRows(string workspaceId, string datasetId, string table, string token, string rowsJson)
         {
@@ -582,6 +589,7 @@ namespace GalsaVo.Core.Services
                 var rowsJsonValue = (rowsJson ?? "");
                 request.AddParameter("application/json", rowsJsonValue, ParameterType.RequestBody);
                 IRestResponse response = restClient.Execute(request);
+                if (!response.IsSuccessful) return false;
 
 
             }

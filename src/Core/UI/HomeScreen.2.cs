@@ -640,9 +640,9 @@ namespace GalsaVo.Core.UI
 
                 Console.WriteLine(s);
                 TableDataSetBean tableBean = new TableDataSetBean();
-                // The table name is the file name up to its first dot, so "dim.sales.qvd" becomes
-                // "dim".
-                tableBean.name = Path.GetFileName(s).Split('.')[0];
+                // The file name; convertFromPBIDBList cuts the table name from it at its first
+                // dot, so "dim.sales.qvd" becomes "dim".
+                tableBean.name = Path.GetFileName(s);
                 tblDbBean.Add(tableBean);
                 validFileList.Add(s);
 

@@ -52,9 +52,9 @@ namespace GalsaVo.Core.UI
             {
                Console.WriteLine(filePath);
                tableSetBean = new TableDataSetBean();
-               // The table name is the file name up to its first dot. For example,
-               // "dimCustomer.v2.qvd" gives "dimCustomer".
-               tableSetBean.name = Path.GetFileName(filePath).Split('.')[0];
+               // The file name; convertFromPBIDBList cuts the table name from it at its first dot.
+               // For example, "dimCustomer.v2.qvd" gives "dimCustomer".
+               tableSetBean.name = Path.GetFileName(filePath);
                tableSetBeanList.Add(tableSetBean);
                qvdList.Add(filePath);
                if (Path.GetFileName(filePath).ToLower().StartsWith("dim"))
@@ -128,7 +128,7 @@ namespace GalsaVo.Core.UI
             {
                Console.WriteLine(singleFile);
                tableSetBean = new TableDataSetBean();
-               tableSetBean.name = Path.GetFileName(singleFile).Split('.')[0];
+               tableSetBean.name = Path.GetFileName(singleFile);
                tableSetBeanList.Add(tableSetBean);
                qvdList.Add(singleFile);
                if (Path.GetFileName(singleFile).ToLower().StartsWith("dim"))
@@ -190,10 +190,10 @@ namespace GalsaVo.Core.UI
             foreach (TableDataSetBean tableDataSet in databaseDataSetBean.tables)
             {
                table = new Table();
-               // The source path is rebuilt as folder + table name + ".qvd". The table name is the
-               // file name cut at its first dot.
-               table.source = Path.Combine(qvdFolder, tableDataSet.name + ".qvd");
-               table.destination = tableDataSet.name;
+               // The source path is rebuilt as folder + file name. The table name is the file
+               // name cut at its first dot.
+               table.source = Path.Combine(qvdFolder, tableDataSet.name);
+               table.destination = tableDataSet.name.Split('.')[0];
                table.measures = tableDataSet.measures;
                table.autojoin = true;
                table.rebuild = true;
@@ -387,9 +387,9 @@ namespace GalsaVo.Core.UI
                   }
 
                   string deleteReportsResponse = string.Empty;
-                  // Errors from the truncate call are ignored, so the remaining tables are still
-                  // truncated and the reload still runs.
-                  LanguageUtils.IgnoreErrors<string>(() => deleteReportsResponse = PushToPBI.truncateTable(workspaceId, datasetID, table.destination, token), null);
+                  // A failed truncate call ends the refresh as failed, so no rows are added onto
+                  // the old ones.
+                  if (LanguageUtils.IgnoreErrors<string>(() => deleteReportsResponse = PushToPBI.truncateTable(workspaceId, datasetID, table.destination, token), null) == null) return false;
 
                   if (!Constants.CMD_LINE_EXECUTION)
                   {
@@ -470,6 +470,7 @@ namespace GalsaVo.Core.UI
          var resposeData = qlikHttpsClient.GetAsync(_qlikSenseServerUri);
          // Blocks until the response arrives, so the cookie container is filled before it is read.
          resposeData.Wait();
+         qlikHttpsClient.Dispose();
 
          var cookies = cookieJar.GetCookies(_qlikSenseServerUri).Cast<Cookie>();
 
@@ -502,15 +503,15 @@ namespace GalsaVo.Core.UI
                   if (ds.name == Constants.EXTERNAL_CONFIG.PBI_DATASET_NAME)
                   {
                      isDatasetFound = true;
-                     // Only the first dataset with a matching name is used. The loop stops whether
-                     // the refresh succeeds or fails.
+                     // Only the first dataset with a matching name is used. A failed refresh ends
+                     // the transfer as failed.
                      if (await refreshPowerBIDataSetAsync(ds.id, currentWorkspaceId))
                      {
                         break;
 
                      }
                      if (!Constants.CMD_LINE_EXECUTION) progressBarForm.addProgressText("Could not refresh existing dataset.");
-                     break;
+                     return false;
                   }
                }
 
@@ -698,7 +699,7 @@ namespace GalsaVo.Core.UI
                         // recordCount is a double, so the division keeps the fraction. For
                         // example, 5000 of 12000 rows gives 41.67 after rounding to two places.
                         progress = Math.Round((recordCount / qvdTableHeader.QvdNoOfRecords) * 100, 2);
-                        PushToPBI.uploadData(workspaceId, table, qvdValues, token, db.datasetID);
+                        if (!PushToPBI.uploadData(workspaceId, table, qvdValues, await PushToPBI.getTokenAsync(), db.datasetID)) return false;
                         if (!Constants.CMD_LINE_EXECUTION)
                         {
                            progressBarForm.UpdateProgressBar(2, (float)progress);
@@ -721,7 +722,7 @@ namespace GalsaVo.Core.UI
                   if (qvdValues.Count > 0)
                   {
 
-                     PushToPBI.uploadData(workspaceId, table, qvdValues, token, db.datasetID);
+                     if (!PushToPBI.uploadData(workspaceId, table, qvdValues, await PushToPBI.getTokenAsync(), db.datasetID)) return false;
                      recordCount += qvdValues.Count;
                      progress = Math.Round((recordCount / qvdTableHeader.QvdNoOfRecords) * 100, 2);
                      Console.WriteLine("Processed {0} records : ", recordCount);

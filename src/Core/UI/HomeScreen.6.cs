@@ -361,8 +361,8 @@ namespace GalsaVo.Core.UI
             {
                 DisplayLogInfo("Upload Unsuccessful.");
                 // Cleanup runs only on failure. On success the splash is left to the progress
-                // update below.
-                progressBarForm.cleanupOnTaskCompletion();
+                // update below. A command-line run has no splash.
+                if (!Constants.CMD_LINE_EXECUTION) progressBarForm.cleanupOnTaskCompletion();
             }
             if (!Constants.CMD_LINE_EXECUTION)
             {
@@ -386,7 +386,7 @@ namespace GalsaVo.Core.UI
         /// Console variant of the Power BI load. It always uses the REST path, whatever the radio
         /// buttons were set to.
         /// </summary>
-        private static async Task loadtoPowerBIServiceCmd() // temporary windows cmd output
+        private static async Task<bool> loadtoPowerBIServiceCmd() // temporary windows cmd output
         {
             updatePbiConfigFileV2();
             // The REST flag is forced on before the transfer reads it.
@@ -401,7 +401,8 @@ namespace GalsaVo.Core.UI
             System.Console.WriteLine(EXTERNAL_CONFIG.PBI_DATASET_NAME);
             System.Console.WriteLine(sourceQvds.Count);
 
-            if (await processQVDTransferAsync(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, PBI_CONFIG_FILE_NAME), EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID))
+            bool uploaded = await processQVDTransferAsync(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, PBI_CONFIG_FILE_NAME), EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID);
+            if (uploaded)
             {
                 System.Console.WriteLine("Upload Successful.");
             }
@@ -413,7 +414,7 @@ namespace GalsaVo.Core.UI
             System.Console.WriteLine("Press a key...");
             // With no console input (a scheduler, a pipe) there is no key to wait for.
             if (!Console.IsInputRedirected) Console.ReadKey();
-
+            return uploaded;
         }
         #endregion
 

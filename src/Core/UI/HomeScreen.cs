@@ -341,11 +341,10 @@ namespace GalsaVo.Core.UI
                         Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID = Constants.POWERBI_DESTINATION_OBJECT.current_workspace_id;
                         Constants.EXTERNAL_CONFIG.RELOAD_EXISTING_DATASET = Constants.POWERBI_DESTINATION_OBJECT.reload_existing_dataset;
                         Constants.EXTERNAL_CONFIG.POWERBI_ENFORCE_DATATYPE_CONVERSION = Constants.POWERBI_DESTINATION_OBJECT.enforceDataType;
-                        // Wait() blocks this thread until the upload ends. A failure inside the
-                        // task arrives as an AggregateException, which the catch below turns into
-                        // a false result.
-                        loadtoPowerBIServiceCmd().Wait();
-                        result = true;
+                        // Result blocks this thread until the upload ends and gives its outcome. A
+                        // failure inside the task arrives as an AggregateException, which the catch
+                        // below turns into a false result.
+                        result = loadtoPowerBIServiceCmd().Result;
                         break;
                     case "google_bigquery":
                         result = true;
@@ -654,11 +653,12 @@ namespace GalsaVo.Core.UI
                     returnVal = Constants.MSSQL_DESTINATION_OBJECT;
                     break;
                 case "microsoft_powerbi_service":
-                    // Without a logged-in user and a workspace name, the object is not rebuilt.
-                    // The value returned is then whatever POWERBI_DESTINATION_OBJECT already held.
+                    // Without a logged-in user and a workspace name, the object is not rebuilt and
+                    // no task is saved.
                     if (Constants.CURRENT_POWERBI_USER_INFO == null || Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_NAME == null)
                     {
                         Logger.DisplayLogInfo("Please login to PowerBI Service before creating the task file.");
+                        return null;
                     }
                     else
                         Constants.POWERBI_DESTINATION_OBJECT = new MSPowerBIServiceDestination("",true, checkBox_msPowerbiService_autoCreatePBIModel.Checked, checkBox_msPowerbiService_reloadDataSet.Checked, textBox_msPowerBIService_datasetName.Text, Constants.QVD_SQL_DATA_MAPPING, Constants.EXTERNAL_CONFIG.TENANT_ID, Constants.EXTERNAL_CONFIG.AZURE_APP_ID, Constants.EXTERNAL_CONFIG.AZURE_APP_SECRET, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_NAME, Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID, Constants.EXTERNAL_CONFIG.POWERBI_ENFORCE_DATATYPE_CONVERSION);

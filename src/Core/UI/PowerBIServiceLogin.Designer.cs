@@ -151,7 +151,7 @@ namespace GalsaVo.Core.UI
             // 
             this.groupBox_servicePrincipalLogin.Controls.Add(this.label2);
             this.groupBox_servicePrincipalLogin.Controls.Add(this.groupBox1);
-            this.groupBox_servicePrincipalLogin.Controls.Add(this.groupBox_credentialLogin);
+            this.groupBox_powerBiLoginOptions.Controls.Add(this.groupBox_credentialLogin);
             this.groupBox_servicePrincipalLogin.Controls.Add(this.textbox_appid);
             this.groupBox_servicePrincipalLogin.Controls.Add(this.textbox_clientSecret);
             this.groupBox_servicePrincipalLogin.Controls.Add(this.label3);
@@ -230,7 +230,7 @@ namespace GalsaVo.Core.UI
             this.groupBox_credentialLogin.Controls.Add(this.textBox1);
             this.groupBox_credentialLogin.Controls.Add(this.label6);
             this.groupBox_credentialLogin.Controls.Add(this.textBox3);
-            this.groupBox_credentialLogin.Location = new System.Drawing.Point(16, 23);
+            this.groupBox_credentialLogin.Location = new System.Drawing.Point(22, 103);
             this.groupBox_credentialLogin.Name = "groupBox_credentialLogin";
             this.groupBox_credentialLogin.Size = new System.Drawing.Size(407, 140);
             this.groupBox_credentialLogin.TabIndex = 3;

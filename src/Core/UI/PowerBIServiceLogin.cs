@@ -77,6 +77,7 @@ namespace GalsaVo.Core.UI
                 if (textBox1.Text == "" || textBox3.Text == "")
                 {
                     Logger.DisplayLogInfo("Fields cannot be empty.");
+                    return;
                 }
                 else
                 {
@@ -89,6 +90,7 @@ namespace GalsaVo.Core.UI
                 if (textbox_appid.Text == "" || textbox_tenantId.Text == "" || textbox_clientSecret.Text == "")
                 {
                     Logger.DisplayLogInfo("Fields cannot be empty.");
+                    return;
                 }
                 else
                 {
@@ -263,10 +265,11 @@ namespace GalsaVo.Core.UI
             catch (Exception e)
             {
                 Logger.LogError(e);
+                return null;
             }
 
-            // Returns null only when no token was obtained. If an exception is caught, the object
-            // still comes back holding whatever workspaces were collected before the failure.
+            // Returns null when no token was obtained or a request or its reading failed, so a
+            // user comes back only with every workspace's reports and datasets.
             return _pbiUser;
         }
 
@@ -274,10 +277,10 @@ namespace GalsaVo.Core.UI
         {
             switch (comboBox_powerBIServiceLoginType.SelectedIndex)
             {
-                // Only index 0 changes panel visibility. Other indices just switch the config to
-                // credential login.
+                // Index 0 shows the service principal panel and index 1 the credential panel. Other
+                // indices just switch the config to credential login.
                 case 0: { groupBox_servicePrincipalLogin.Visible = true; groupBox_credentialLogin.Visible = false; Constants.EXTERNAL_CONFIG.AZURE_CRED_LOGIN = false; } break;
-                case 1: { Constants.EXTERNAL_CONFIG.AZURE_CRED_LOGIN = true; } break;
+                case 1: { groupBox_servicePrincipalLogin.Visible = false; groupBox_credentialLogin.Visible = true; Constants.EXTERNAL_CONFIG.AZURE_CRED_LOGIN = true; } break;
                 default: { Constants.EXTERNAL_CONFIG.AZURE_CRED_LOGIN = true; } break;
             }
         }
