@@ -70,6 +70,7 @@ namespace GalsaVo.Tests
 
             OnPage(page =>
             {
+                // Choosing the user login shows its panel in place of the service principal's.
                 page.Show();
                 var loginType = HomeScreenTests.Field<ComboBox>(page, "comboBox_powerBIServiceLoginType");
                 loginType.SelectedIndex = 0;
@@ -231,7 +232,7 @@ namespace GalsaVo.Tests
             Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_ID = sales.id;
             Constants.EXTERNAL_CONFIG.CURRENT_WORKSPACE_NAME = "Sales";
             HomeScreenTests.Field<TextBox>(form, "textBox_msPowerBIService_datasetName").Text = "Staff";
-            // A failed load run from the command line, where there is no progress window, ends as a failure.
+            // A load that fails in a command-line run, which has no progress window, reports the failure and goes on.
             HomeScreen.progressBarForm = null;
             pbi.Busy.Add("POST datasets");
             var before = Constants.CURRENT_POWERBI_USER_INFO = new PBIUser();

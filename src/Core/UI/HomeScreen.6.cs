@@ -415,6 +415,7 @@ namespace GalsaVo.Core.UI
             // With no console input (a scheduler, a pipe) there is no key to wait for.
             if (!Console.IsInputRedirected) Console.ReadKey();
             return uploaded;
+
         }
         #endregion
 
