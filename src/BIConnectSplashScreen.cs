@@ -87,8 +87,9 @@ namespace GalsaVo
         private void label_cmdLineSplash_versionInfo_Click(object sender, EventArgs e)
         {
             // CurrentDeployment is only available when the application was launched through
-            // ClickOnce.
-            this.label_cmdLineSplash_versionInfo.Text = String.Format("v{0}", System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion.ToString(4));
+            // ClickOnce; otherwise the label keeps the assembly version.
+            if (System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed)
+                this.label_cmdLineSplash_versionInfo.Text = String.Format("v{0}", System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion.ToString(4));
         }
 
         protected override void Dispose(bool disposing)

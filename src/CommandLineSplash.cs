@@ -116,7 +116,7 @@ namespace GalsaVo
                 TimeSpan estimateTimeRemaining = new TimeSpan((long)(((double)getDurationSpan.Ticks / rowCount) * (currentFileTotalRowCount - loadCount)));
 
                 label_progressbar_estTimeRemaining.Text = string.Format("{0} hour(s) {1} min(s) {2} sec(s)",
-                    estimateTimeRemaining.Hours, estimateTimeRemaining.Minutes, estimateTimeRemaining.Seconds);
+                    (int)estimateTimeRemaining.TotalHours, estimateTimeRemaining.Minutes, estimateTimeRemaining.Seconds);
             }));
         }
 

@@ -22,7 +22,7 @@ public class ControlWriter : TextWriter
 
     public override void Write(string value)
     {
-        textbox.AppendText(value.ToString());
+        textbox.AppendText(value ?? string.Empty);
     }
     public override Encoding Encoding
     {

@@ -114,28 +114,35 @@ namespace GalsaVo.Tests
         [Fact]
         public void SettingsManager_SavesLoadsAndUpdatesConfig()
         {
-            string savedPath = Constants.APP_CONFIG_FILE_PATH;
+            string savedPath = Constants.APP_CONFIG_FILE_PATH, savedSettings = Constants.SETTINGS_DIRECTORY_PATH;
             Config savedConfig = Constants.EXTERNAL_CONFIG;
             try
             {
                 Constants.APP_CONFIG_FILE_PATH = Path.Combine(dir, "app.config");
                 new SettingsManager();
-                JObject stored = JObject.Parse(Encoding.ASCII.GetString(Convert.FromBase64String(File.ReadAllText(Constants.APP_CONFIG_FILE_PATH))));
+                JObject stored = JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(Constants.APP_CONFIG_FILE_PATH))));
                 Assert.Equal("BRIGHT", (string)stored["CURRENT_THEME"]);
 
-                Constants.EXTERNAL_CONFIG = new Config { PBI_DATASET_NAME = "Sales model" };
+                Constants.EXTERNAL_CONFIG = new Config { PBI_DATASET_NAME = "Zoë's model" };
                 Assert.True(SettingsManager.Save());
                 Constants.EXTERNAL_CONFIG = new Config();
                 new SettingsManager(Constants.APP_CONFIG_FILE_PATH);
-                Assert.Equal("Sales model", Constants.EXTERNAL_CONFIG.PBI_DATASET_NAME);
+                Assert.Equal("Zoë's model", Constants.EXTERNAL_CONFIG.PBI_DATASET_NAME);
 
                 Assert.True(SettingsManager.Update("CURRENT_THEME", "SkyDance"));
                 Assert.Equal("SkyDance", SettingsManager.GetConfigForKey("CURRENT_THEME"));
-                Assert.Equal("Sales model", SettingsManager.GetConfig().PBI_DATASET_NAME);
+                Assert.Equal("Zoë's model", SettingsManager.GetConfig().PBI_DATASET_NAME);
+
+                // The SQL mapping file holds the value saved last.
+                Constants.SETTINGS_DIRECTORY_PATH = dir;
+                SettingsManager.saveSQLMappingValuesToSettingsFile("first");
+                SettingsManager.saveSQLMappingValuesToSettingsFile("second");
+                Assert.Equal("second", SettingsManager.getSQLMappingValuesFromSettingsFile());
             }
             finally
             {
                 Constants.APP_CONFIG_FILE_PATH = savedPath;
+                Constants.SETTINGS_DIRECTORY_PATH = savedSettings;
                 Constants.EXTERNAL_CONFIG = savedConfig;
             }
         }

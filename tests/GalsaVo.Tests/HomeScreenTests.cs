@@ -259,5 +259,16 @@ namespace GalsaVo.Tests
             Assert.Equal(destinationPages.OrderBy(n => n), shown.OrderBy(n => n));
             Assert.Equal(destinationPages.Count, main.TabPages.Count);
         }
+
+        [Fact]
+        public void ControlWriter_AppendsConsoleTextToItsBox_NullAsNothing()
+        {
+            TextBox box = new TextBox();
+            TextWriter writer = new ControlWriter(box);
+            writer.Write("a");
+            writer.Write((string)null);
+            writer.Write('b');
+            Assert.Equal("ab", box.Text);
+        }
     }
 }

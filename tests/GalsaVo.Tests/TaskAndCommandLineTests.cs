@@ -82,7 +82,9 @@ namespace GalsaVo.Tests
         public void SavedTask_ReopensIntoTheSameDestinationControls()
         {
             HomeScreen saved = HomeScreenTests.NewLayout();
-            HomeScreenTests.Field<Label>(saved, "label_delimitedFile_qvdConversionDestination").Text = dir;
+            // An accented folder name comes back as typed.
+            string destination = Path.Combine(dir, "Exportés");
+            HomeScreenTests.Field<Label>(saved, "label_delimitedFile_qvdConversionDestination").Text = destination;
             HomeScreenTests.Field<TextBox>(saved, "textBox_delimitedFile_qvdConversionDelimiter").Text = ";";
             HomeScreenTests.Field<TextBox>(saved, "textBox_delimitedFile_qvdConversionExtension").Text = "txt";
             HomeScreenTests.Field<RadioButton>(saved, "radioButton_delimitedFile_appendLoadFile").Checked = true;
@@ -104,7 +106,7 @@ namespace GalsaVo.Tests
             Assert.True(reopened.SetDestinationConfigurationObject(task.destinationTab, task.destinationConfig.ToString()));
             Assert.True(reopened.SetDestinationConfigurationObject(excelTask.destinationTab, excelTask.destinationConfig.ToString()));
 
-            Assert.Equal(dir, HomeScreenTests.Field<Label>(reopened, "label_delimitedFile_qvdConversionDestination").Text);
+            Assert.Equal(destination, HomeScreenTests.Field<Label>(reopened, "label_delimitedFile_qvdConversionDestination").Text);
             Assert.Equal(";", HomeScreenTests.Field<TextBox>(reopened, "textBox_delimitedFile_qvdConversionDelimiter").Text);
             Assert.Equal("txt", HomeScreenTests.Field<TextBox>(reopened, "textBox_delimitedFile_qvdConversionExtension").Text);
             Assert.True(HomeScreenTests.Field<RadioButton>(reopened, "radioButton_delimitedFile_appendLoadFile").Checked);
@@ -112,6 +114,8 @@ namespace GalsaVo.Tests
             // Excel's Convert reads this flag: false adds a sheet to the workbook.
             Assert.False(Constants.MSEXCEL_FILE_DESTINATION_OBJECT.truncate_destination);
             Assert.Equal("People.qvd", task.treeFileSelectedObjects[0].qvdFileName);
+            // A file that cannot be written is reported as not saved.
+            Assert.False(task.saveGalsaVoTask(Path.Combine(dir, "missing", "people.bict"), task, false));
         }
     }
 }

@@ -34,9 +34,9 @@ namespace GalsaVo.Core.DataClasses
         {
             try
             {
-                // Stored as Base64 of the ASCII bytes of the JSON; readTaskFromFile undoes the
+                // Stored as Base64 of the UTF-8 bytes of the JSON; readTaskFromFile undoes the
                 // same two steps in reverse order.
-                System.IO.File.WriteAllText(filePath, Convert.ToBase64String(Encoding.ASCII.GetBytes(task)));
+                System.IO.File.WriteAllText(filePath, Convert.ToBase64String(Encoding.UTF8.GetBytes(task)));
                 return true;
             }
             catch (Exception ex)
@@ -48,10 +48,12 @@ namespace GalsaVo.Core.DataClasses
         
         public bool saveGalsaVoTask(string configFilePath, GalsaVoTask task, System.Boolean showStatus)
         {
+            bool saved;
             try
             {
                 // The status message shows only when the write succeeded and showStatus is true.
-                if (saveTask(configFilePath, Newtonsoft.Json.JsonConvert.SerializeObject(task)) && showStatus)
+                saved = saveTask(configFilePath, Newtonsoft.Json.JsonConvert.SerializeObject(task));
+                if (saved && showStatus)
                 {
                     Logger.DisplayLogInfo("Task Successfully Saved at : \n" + configFilePath, "Info");
                 }
@@ -63,14 +65,14 @@ namespace GalsaVo.Core.DataClasses
                 return false;
             }
 
-            return true;
+            return saved;
         }
 
         String readTaskFromFile(String filePath)
         {
             // Throws FormatException when the file is not valid Base64; nothing here or in
             // loadTask catches it.
-            return Encoding.ASCII.GetString(Convert.FromBase64String(System.IO.File.ReadAllText(filePath)));
+            return Encoding.UTF8.GetString(Convert.FromBase64String(System.IO.File.ReadAllText(filePath)));
         }
 
         public GalsaVoTask loadTask(String filePath)

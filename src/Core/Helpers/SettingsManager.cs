@@ -47,11 +47,11 @@ namespace GalsaVo.Core.Helpers
         }
 
         /// <summary>
-        /// Appends rather than overwrites, so each call adds to the end of the existing file.
+        /// Overwrites the file, which holds the one value getSQLMappingValuesFromSettingsFile reads back.
         /// </summary>
         public static void saveSQLMappingValuesToSettingsFile(string encryptedString)
         {
-            File.AppendAllText(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH,Constants.SQL_MAP_CONFIG_FILE_NAME), encryptedString);
+            File.WriteAllText(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH,Constants.SQL_MAP_CONFIG_FILE_NAME), encryptedString);
         }
 
         /// <summary>
@@ -65,12 +65,12 @@ namespace GalsaVo.Core.Helpers
         }
 
         /// <summary>
-        /// Config files hold Base64 of ASCII JSON. For example, "{}" is stored as "e30=".
+        /// Config files hold Base64 of UTF-8 JSON. For example, "{}" is stored as "e30=".
         /// </summary>
         public static string readConfigSettings(String filePath)
         {
 
-            return Encoding.ASCII.GetString(Convert.FromBase64String(File.ReadAllText(filePath)));
+            return Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(filePath)));
 
         }
 
@@ -83,8 +83,8 @@ namespace GalsaVo.Core.Helpers
         {
             try
             {
-                // Encoding.ASCII stores each non-ASCII character as '?'.
-                File.WriteAllText(filePath, Convert.ToBase64String(Encoding.ASCII.GetBytes(settings)));   
+                // UTF-8 keeps non-ASCII characters, such as an accented folder name.
+                File.WriteAllText(filePath, Convert.ToBase64String(Encoding.UTF8.GetBytes(settings)));   
             }
             catch(Exception ex)
             {
@@ -134,7 +134,10 @@ namespace GalsaVo.Core.Helpers
             {
                 dynamic dynamicSettingObjects = JsonConvert.DeserializeObject(readConfigSettings(CONFIG_FILE_PATH));
                 dynamicSettingObjects[key] = val;
-                SettingsManager.Save(dynamicSettingObjects.ToObject<Config>());
+                if (!SettingsManager.Save(dynamicSettingObjects.ToObject<Config>()))
+                {
+                    return false;
+                }
             }
             catch (Exception ex)
             {

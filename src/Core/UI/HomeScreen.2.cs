@@ -332,7 +332,7 @@ namespace GalsaVo.Core.UI
         /// </summary>
         public Uri UpdateXmlLocaiton
         {
-            get { return new Uri("http://updates.vendor.example/api/check_update/"); }
+            get { return new Uri("https://updates.vendor.example/api/check_update/"); }
         }
 
         public Form Context
