@@ -176,7 +176,8 @@ namespace GalsaVo.Tests
                 // a folder typed into the path box and browsed, then ticked
                 Field<TextBox>(form, "textBox_mainScreen_treeViewBrowsePath").Text = dir;
                 Handler(form, "button_treeView_browse_Click");
-                Field<TreeView>(form, "treeFileView_mainScreen_qvdDataSource").Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == dir).Checked = true;
+                TreeNode folder = Field<TreeView>(form, "treeFileView_mainScreen_qvdDataSource").Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == dir);
+                folder.Checked = true;
                 // a file dropped on the list
                 Handler(form, "listBox_mainScreen_sourceQvdList_DragDrop",
                     new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { qvds[2] }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
@@ -184,6 +185,15 @@ namespace GalsaVo.Tests
                 Assert.Equal(qvds, HomeScreen.sourceQvds.Select(q => q.qvdPath));
                 Assert.Equal(qvds.Select((q, i) => $"{i + 1}. {Path.GetFileName(q)} {Math.Round(new FileInfo(q).Length / 1024m, 2)} KB"),
                     list.Items.Cast<ListViewItem>().Select(item => string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+
+                // collapsed and expanded again, the folder keeps its files ticked
+                folder.Collapse();
+                folder.Expand();
+                Assert.Equal(qvds.Take(2), folder.Nodes.Cast<TreeNode>().Where(n => n.Checked).Select(n => (string)n.Tag));
+                // unticking the folder unticks its files; the dropped file stays
+                folder.Checked = false;
+                Assert.Equal(qvds.Skip(2), HomeScreen.sourceQvds.Select(q => q.qvdPath));
+                Assert.Equal(new[] { "Stock.qvd" }, list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
 
                 Handler(form, "button_homeScreen_clearSourceQVDSelctions_Click");
                 Assert.Empty(HomeScreen.sourceQvds);

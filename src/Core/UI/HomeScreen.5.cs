@@ -295,9 +295,9 @@ namespace GalsaVo.Core.UI
         {
 
             // A node without children, and so without a placeholder, is never read from disk.
-            // Children are cleared and rebuilt on every expand, so check states below this node
-            // are lost each time.
-            if (node.Nodes.Count > 0)
+            // Only the "..." placeholder, which alone has no Tag, is replaced, so a node is filled
+            // once and the check states below it stay on later expands.
+            if (node.Nodes.Count > 0 && node.Nodes[0].Tag == null)
             {
                 node.Nodes.Clear();
 
@@ -406,7 +406,7 @@ namespace GalsaVo.Core.UI
             {
                 // A placeholder is recognised by the text "..." and a null Tag, since real entries
                 // always carry their path in Tag. This method therefore fills a node only once,
-                // unlike addFilesAndDirectoriesInCurrentNode.
+                // as addFilesAndDirectoriesInCurrentNode does.
                 if (treeViewCancelEventArgs.Node.Nodes[0].Text == "..." && treeViewCancelEventArgs.Node.Nodes[0].Tag == null)
                 {
                     treeViewCancelEventArgs.Node.Nodes.Clear();
@@ -513,13 +513,14 @@ namespace GalsaVo.Core.UI
 
             if (e.Node.Nodes.Count > 0)
             {
-                // Expanding all fills every level through BeforeExpand. Setting Checked on a child
-                // raises AfterCheck again, so the list below is also rebuilt once per child.
+                // Expanding all fills every level through BeforeExpand. The files take the folder's
+                // new state; setting Checked on a child raises AfterCheck again, so the list below
+                // is also rebuilt once per child.
                 e.Node.ExpandAll();
                 foreach (TreeNode node in e.Node.Nodes)
                 {
                     if (checkValidFileExtension(node.Tag.ToString()))
-                        node.Checked = true;
+                        node.Checked = e.Node.Checked;
                 }
             }
             // The list is rebuilt from scratch from every checked node. The data mapping is reset
@@ -583,16 +584,16 @@ namespace GalsaVo.Core.UI
                         items.ToolTipText = selectedFile.qvdPath;
                         listBox_mainScreen_sourceQvdList.Items.Add(items);
                     }
+                }
+            }
 
-                    // Dropped files are re-added after every checked node. AddFileToSourceQVDList
-                    // skips names already listed, so the repeats add nothing.
-                    if (Constants.LIST_OF_DRAG_AND_DROPPED_FILES != null)
-                    {
-                        foreach (string file in Constants.LIST_OF_DRAG_AND_DROPPED_FILES)
-                        {
-                            AddFileToSourceQVDList(file);
-                        }
-                    }
+            // Dropped files are re-added after the checked nodes, also when none is checked.
+            // AddFileToSourceQVDList skips names already listed.
+            if (Constants.LIST_OF_DRAG_AND_DROPPED_FILES != null)
+            {
+                foreach (string file in Constants.LIST_OF_DRAG_AND_DROPPED_FILES)
+                {
+                    AddFileToSourceQVDList(file);
                 }
             }
         }
