@@ -173,8 +173,9 @@ namespace GalsaVo.Tests
             Assert.Equal("Sales.qvd" + Constants.QVD_ENCRYPTION_EXTENSION, Path.GetFileName(encrypted));
             Assert.DoesNotContain("QvdTableHeader", File.ReadAllText(encrypted));
 
-            // The key typed on the page decrypts, not the one stored now; a wrong key writes nothing.
-            Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = NewKey();
+            // The key typed on the page decrypts, not the one stored now, which stays stored; a wrong key writes nothing.
+            string stored = NewKey();
+            Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = stored;
             Check("radioButtongroupBox_qvdEncryption_decrypt");
             Type("label_qvdEncryption_browseDest", decryptDest, "textBox_qvdEncryption_conversionKey", NewKey());
             Assert.StartsWith("Could not decrypt Sales.qvd.bcd: the key does not match", Click("button_qvdEncryption_convert_Click", encrypted)[0]);
@@ -185,6 +186,7 @@ namespace GalsaVo.Tests
             string decrypted = Directory.GetFiles(decryptDest, "*", SearchOption.AllDirectories).Single();
             Assert.Equal("Sales.qvd", Path.GetFileName(decrypted));
             Assert.Equal(File.ReadAllBytes(sales), File.ReadAllBytes(decrypted));
+            Assert.Equal(stored, Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING);
         }
     }
 }

@@ -240,6 +240,21 @@ namespace GalsaVo.Tests
                     Control control = Field<Control>(form, name);
                     Assert.Equal(new[] { nightSky.backColor, nightSky.foreColor }, new[] { control.BackColor, control.ForeColor });
                 }
+
+                // the default settings take the given value under the given name; the rest stays
+                string cwd = Environment.CurrentDirectory;
+                try
+                {
+                    Environment.CurrentDirectory = dir;
+                    File.WriteAllText("settings.json", "{\"Bots\":[{\"Password\":\"kept\"}]}");
+                    typeof(HomeScreen).GetMethod("updateGalsaVoDefaultSettingsConfig", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "SQL_SERVER_CONN_STRING", "Server=db" });
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cwd;
+                }
+                var settings = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(dir, "settings.json")));
+                Assert.Equal("kept Server=db", settings["Bots"][0]["Password"] + " " + settings["SQL_SERVER_CONN_STRING"]);
             });
         }
 

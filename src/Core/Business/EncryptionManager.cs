@@ -8,10 +8,10 @@ using System.Text;
 namespace GalsaVo.Core.Business
 {
     /// <summary>
-    /// Encrypts and decrypts QVD files with the key held in EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING
-    /// (Base64). An encrypted file is [16-byte IV][AES-256-CBC ciphertext][HMAC-SHA256 of IV and ciphertext];
-    /// the AES and HMAC keys are derived from the configured key, so a wrong key fails the HMAC check and
-    /// nothing is written.
+    /// Encrypts QVD files with the key held in EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING and decrypts
+    /// them with the key of ENCRYPTED_FILE_DESTINATION_OBJECT (Base64). An encrypted file is [16-byte IV][AES-256-CBC
+    /// ciphertext][HMAC-SHA256 of IV and ciphertext]; the AES and HMAC keys are derived from that key, so a wrong
+    /// key fails the HMAC check and nothing is written.
     /// </summary>
     static class EncryptionManager
     {
@@ -35,7 +35,7 @@ namespace GalsaVo.Core.Business
             try
             {
                 byte[] encryptionKey, authenticationKey;
-                deriveKeys(out encryptionKey, out authenticationKey);
+                deriveKeys(Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING, out encryptionKey, out authenticationKey);
                 using (Aes aes = Aes.Create())
                 using (HMACSHA256 hmac = new HMACSHA256(authenticationKey))
                 using (FileStream input = File.OpenRead(path))
@@ -78,7 +78,7 @@ namespace GalsaVo.Core.Business
             try
             {
                 byte[] encryptionKey, authenticationKey;
-                deriveKeys(out encryptionKey, out authenticationKey);
+                deriveKeys(Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encryption_key, out encryptionKey, out authenticationKey);
                 using (FileStream input = File.OpenRead(path))
                 {
                     long cipherLength = input.Length - IV_SIZE - TAG_SIZE;
@@ -127,9 +127,9 @@ namespace GalsaVo.Core.Business
             }
         }
 
-        private static void deriveKeys(out byte[] encryptionKey, out byte[] authenticationKey)
+        private static void deriveKeys(string keyString, out byte[] encryptionKey, out byte[] authenticationKey)
         {
-            byte[] key = Convert.FromBase64String(Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING);
+            byte[] key = Convert.FromBase64String(keyString);
             using (HMACSHA256 kdf = new HMACSHA256(key))
             {
                 encryptionKey = kdf.ComputeHash(Encoding.ASCII.GetBytes("QVD encryption key"));

@@ -23,7 +23,7 @@ namespace GalsaVo.Core.UI
             string json = File.ReadAllText("settings.json");
 
             dynamic jsonObj = JsonConvert.DeserializeObject(json);
-            jsonObj["Bots"][0]["Password"] = "new password";
+            jsonObj[v] = sQL_SERVER_CONN_STRING;
 
             string output = JsonConvert.SerializeObject(jsonObj, Newtonsoft.Json.Formatting.Indented);
             System.IO.File.WriteAllText("settings.json", output);
@@ -82,13 +82,12 @@ namespace GalsaVo.Core.UI
                 {
                     foreach (Control child in c.Controls)
                     {
-                        this.applyTheme(child, theme);
+                        this.applyThemeSpecific(child, theme);
                     }
                 }
             }
 
-            // These four controls are themed again after the generic pass, at every level of the
-            // recursion.
+            // These four controls are themed again after the generic pass.
             this.applyThemeSpecific(comboBox_mainScreen_dataDestinationSelector, theme);
             this.applyThemeSpecific(listBox_mainScreen_sourceQvdList, theme);
             this.applyThemeSpecific(treeFileView_mainScreen_qvdDataSource, theme);
@@ -105,7 +104,7 @@ namespace GalsaVo.Core.UI
             c.BackColor = theme.backColor;
             c.ForeColor = theme.backColor;
             c.ForeColor = theme.foreColor;
-            // Unlike applyTheme, this reaches every descendant of the given control.
+            // This reaches every descendant of the given control.
             if (c.HasChildren)
             {
                 foreach (Control child in c.Controls)
@@ -363,10 +362,9 @@ namespace GalsaVo.Core.UI
                     // shown.
                     if (textBox_qvdEncryption_conversionKey.Text != null && textBox_qvdEncryption_conversionKey.Text.Length > 0)
                     {
-                        // Decryption uses the typed key by replacing the in-memory provider key,
-                        // so the stored encryption key is no longer in Constants.EXTERNAL_CONFIG
-                        // after a decrypt run.
-                        Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = textBox_qvdEncryption_conversionKey.Text;
+                        // Decryption uses the typed key through the destination object, so the
+                        // stored encryption key in Constants.EXTERNAL_CONFIG stays as it was.
+                        Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encryption_key = textBox_qvdEncryption_conversionKey.Text;
                     }
                     else
                     {

@@ -394,8 +394,7 @@ namespace GalsaVo.Core.UI
                 var files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
 
 
-                string file_name = files[0];
-
+                foreach (string file_name in files)
                 if (!Constants.LIST_OF_DRAG_AND_DROPPED_FILES.Contains(file_name))
                 {
                     Constants.LIST_OF_DRAG_AND_DROPPED_FILES.Add(file_name);
