@@ -20,6 +20,7 @@ namespace GalsaVo.Tests
         private readonly string sales, regions;
         private readonly HomeScreen form = HomeScreenTests.NewLayout();
         private static readonly string[] ok = { "Conversion Successful." };
+        private Action running;
 
         public FileDestinationTests()
         {
@@ -56,7 +57,26 @@ namespace GalsaVo.Tests
         private List<string> Click(string handler, params string[] qvds)
         {
             HomeScreen.sourceQvds = qvds.Select(path => new TreeFileSelectedObject { qvdFileName = Path.GetFileName(path), qvdPath = path }).ToList();
-            return HomeScreenTests.RunJob(form, handler, shown => shown.Last() == ok[0]);
+            return HomeScreenTests.RunJob(form, handler, shown => shown.Last() == ok[0], running);
+        }
+
+        /// <summary>Ticks a file in the tree while a job runs: the job waits on its progress window, which this thread runs.</summary>
+        private void TickInTreeWhileRunning()
+        {
+            System.Threading.Thread.Sleep(300);
+            TreeNode ticked = new TreeNode("Regions.qvd") { Tag = regions };
+            HomeScreenTests.Field<TreeView>(form, "treeFileView_mainScreen_qvdDataSource").Nodes.Add(ticked);
+            ticked.Checked = true;
+        }
+
+        /// <summary>With a file as the destination folder, the job shows why it failed and closes its progress window.</summary>
+        private void ClickFails(string handler, string destinationBox)
+        {
+            Type(destinationBox, sales);
+            HomeScreen.sourceQvds = new List<TreeFileSelectedObject> { new TreeFileSelectedObject { qvdFileName = "Regions.qvd", qvdPath = regions } };
+            bool closed = false;
+            Assert.Single(HomeScreenTests.RunJob(form, handler, shown => closed = HomeScreen.progressBarForm.IsDisposed), shown => shown != ok[0]);
+            Assert.True(closed);
         }
 
         private static List<string[]> SheetRows(ExcelWorksheet ws)
@@ -69,13 +89,17 @@ namespace GalsaVo.Tests
         public void DelimitedFile_Convert_WritesEveryQvdWithTheTypedDelimiter()
         {
             Type("label_delimitedFile_qvdConversionDestination", dir, "textBox_delimitedFile_qvdConversionDelimiter", ";", "textBox_delimitedFile_qvdConversionExtension", "txt");
+            running = TickInTreeWhileRunning;
 
             Assert.Equal(ok, Click("button_convertQvdToDelimited_Click", sales, regions));
+            running = null;
 
             string folder = Path.Combine(dir, Constants.QVD_ROOT_EXPORT_FOLDER, "TXT");
             Assert.Equal(new[] { "ID;Item, Name", "1;pen {x}", "2;\"b;c\"", "3;", "4;Smith, John", "5;\"say \"\"hi\"\" twice\"", "6;Müller & Söhne", "7;\"two", "lines\"" },
                 File.ReadAllLines(Path.Combine(folder, "Sales.txt")));
             Assert.Equal(new[] { "Code;Region", "N;North", "S;South" }, File.ReadAllLines(Path.Combine(folder, "Regions.txt")));
+
+            ClickFails("button_convertQvdToDelimited_Click", "label_delimitedFile_qvdConversionDestination");
         }
 
         [Fact]
@@ -104,8 +128,11 @@ namespace GalsaVo.Tests
             // A CSV left behind by an earlier failed run must not be what the workbook is built from.
             File.WriteAllText(Path.Combine(folder, "Sales.csv"), "stale,data" + Environment.NewLine);
             Type("label_msExcel_destinationPath", dir);
+            // A file ticked in the tree while the job runs changes nothing of what it converts.
+            running = TickInTreeWhileRunning;
 
             Assert.Equal(ok, Click("button_msExcel_loadData_Click", sales, regions));
+            running = null;
 
             // One cell each; a line break comes back from the workbook's XML as \n.
             using (var package = new ExcelPackage(new FileInfo(Path.Combine(folder, "Sales.xlsx"))))
@@ -157,6 +184,8 @@ namespace GalsaVo.Tests
             {
                 Assert.Equal(1, package.Workbook.Worksheets.Count);
             }
+
+            ClickFails("button_msExcel_loadData_Click", "label_msExcel_destinationPath");
         }
 
         [Fact]
@@ -167,8 +196,10 @@ namespace GalsaVo.Tests
             // as choosing the destination does
             HomeScreenTests.Handler(form, "radioButtongroupBox_qvdEncryption_encrypt_CheckedChanged");
             Type("label_qvdEncryption_browseDest", encryptDest);
+            running = TickInTreeWhileRunning;
 
             Assert.Equal(ok, Click("button_qvdEncryption_convert_Click", sales));
+            running = null;
             string encrypted = Directory.GetFiles(Path.Combine(encryptDest, Constants.QVD_ROOT_ENCRYPTED_FOLDER), "*", SearchOption.AllDirectories).Single();
             Assert.Equal("Sales.qvd" + Constants.QVD_ENCRYPTION_EXTENSION, Path.GetFileName(encrypted));
             Assert.DoesNotContain("QvdTableHeader", File.ReadAllText(encrypted));

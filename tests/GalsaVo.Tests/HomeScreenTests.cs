@@ -63,8 +63,9 @@ namespace GalsaVo.Tests
         }
 
         /// <summary>Clicks a page's button whose job runs on a worker with its progress window, as in the window. This thread runs
-        /// the window and closes each message box as the user does until done(the messages shown) holds; returns the messages.</summary>
-        internal static List<string> RunJob(HomeScreen form, string handler, Func<List<string>, bool> done)
+        /// the window and closes each message box as the user does until done(the messages shown) holds; returns the messages.
+        /// running, if given, acts in the window once the job is under way.</summary>
+        internal static List<string> RunJob(HomeScreen form, string handler, Func<List<string>, bool> done, Action running = null)
         {
             var shown = new List<string>();
             var closed = new List<Form>();
@@ -74,6 +75,7 @@ namespace GalsaVo.Tests
                 Handler(form, handler);
                 // Mono crashes when two threads paint at once, and the job's message boxes paint on the worker: the progress window is hidden.
                 HomeScreen.progressBarForm.Hide();
+                running?.Invoke();
                 for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && !(shown.Count > 0 && done(shown)); System.Threading.Thread.Sleep(10))
                 {
                     Application.DoEvents();

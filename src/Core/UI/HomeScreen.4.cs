@@ -95,8 +95,10 @@ namespace GalsaVo.Core.UI
                     progressBarForm.Show();
                 }
                 // Conversion runs on a task so the UI thread stays free to repaint the progress
-                // form shown above.
-                var progressTask = new Task(convertQvdToDelimited);
+                // form shown above. It takes a copy of the selection as it is now, so ticks in the
+                // tree meanwhile leave it alone.
+                List<TreeFileSelectedObject> selectedQvds = sourceQvds?.ToList();
+                var progressTask = new Task(() => convertQvdToDelimited(selectedQvds));
                 progressTask.Start();
             }
             catch (Exception ex)
@@ -106,19 +108,30 @@ namespace GalsaVo.Core.UI
         }
         #endregion Delmited File Conversion Tab Events
 
-        public void convertQvdToDelimited()
+        public void convertQvdToDelimited(List<TreeFileSelectedObject> selectedQvds)
         {
-            if (checkDelimitedFileConversionInput())
+            try
             {
-                GenericDelimitedFileDestination genericDelimitedFileDestination = new GenericDelimitedFileDestination(label_delimitedFile_qvdConversionDestination.Text,
-                                                                                                                        textBox_delimitedFile_qvdConversionDelimiter.Text,
-                                                                                                                        textBox_delimitedFile_qvdConversionExtension.Text,
-                                                                                                                        radioButton_delimitedFile_truncateLoadFile.Checked);
-                Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT = genericDelimitedFileDestination;
-                convertToDelimitedFileTask(label_delimitedFile_qvdConversionDestination.Text,
-                                        textBox_delimitedFile_qvdConversionDelimiter.Text,
-                                        textBox_delimitedFile_qvdConversionExtension.Text);
-                Logger.DisplayLogInfo("Conversion Successful.");
+                if (checkDelimitedFileConversionInput())
+                {
+                    GenericDelimitedFileDestination genericDelimitedFileDestination = new GenericDelimitedFileDestination(label_delimitedFile_qvdConversionDestination.Text,
+                                                                                                                            textBox_delimitedFile_qvdConversionDelimiter.Text,
+                                                                                                                            textBox_delimitedFile_qvdConversionExtension.Text,
+                                                                                                                            radioButton_delimitedFile_truncateLoadFile.Checked);
+                    Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT = genericDelimitedFileDestination;
+                    convertToDelimitedFileTask(label_delimitedFile_qvdConversionDestination.Text,
+                                            textBox_delimitedFile_qvdConversionDelimiter.Text,
+                                            textBox_delimitedFile_qvdConversionExtension.Text, selectedQvds);
+                    Logger.DisplayLogInfo("Conversion Successful.");
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex);
+                if (!Constants.CMD_LINE_EXECUTION)
+                {
+                    progressBarForm.Close();
+                }
             }
         }
 
@@ -158,7 +171,7 @@ namespace GalsaVo.Core.UI
             return (sourceQvds != null && sourceQvds.Count != 0) ? false : true;
         }
 
-        private static void convertToDelimitedFileTask(String destPath, String delimiter, String extension)
+        private static void convertToDelimitedFileTask(String destPath, String delimiter, String extension, List<TreeFileSelectedObject> selectedQvds)
         {
             String TopLevelExportPath = Path.Combine(destPath, Constants.QVD_ROOT_EXPORT_FOLDER);
             if (!Directory.Exists(TopLevelExportPath))
@@ -174,12 +187,12 @@ namespace GalsaVo.Core.UI
                 Directory.CreateDirectory(conversionSubFolderPath);
             }
 
-            Logger.LogThis("INFO", string.Format("sourceQvds length: {0}", sourceQvds.Count));
+            Logger.LogThis("INFO", string.Format("sourceQvds length: {0}", selectedQvds.Count));
             float totalFileConversionCompletionCount = 0; 
             float totalFileCount = 0; 
             float currentFileConversionPercent = 0;
                
-            foreach (TreeFileSelectedObject qvdFile in sourceQvds)
+            foreach (TreeFileSelectedObject qvdFile in selectedQvds)
             {
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
@@ -190,7 +203,7 @@ namespace GalsaVo.Core.UI
                     Console.WriteLine(qvdFile.qvdFileName + "..");
                 }
 
-                totalFileCount = sourceQvds.Count();
+                totalFileCount = selectedQvds.Count();
 
                 if (!Constants.CMD_LINE_EXECUTION)
                 {

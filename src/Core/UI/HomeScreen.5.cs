@@ -825,9 +825,12 @@ namespace GalsaVo.Core.UI
                     progressBarForm.StartPosition = FormStartPosition.CenterScreen;
                     progressBarForm.Show();
                 }
-                // The conversion runs on a pool thread so the form stays responsive. The splash is
-                // shown only outside command-line runs.
-                Task task = new Task(() => convertQvdToExcel());
+                // The conversion runs on a pool thread so the form stays responsive. It takes the
+                // destination and a copy of the selection as they are now, so ticks in the tree
+                // meanwhile leave it alone. The splash is shown only outside command-line runs.
+                String destPath = label_msExcel_destinationPath.Text;
+                List<TreeFileSelectedObject> selectedQvds = sourceQvds?.ToList();
+                Task task = new Task(() => convertQvdToExcel(destPath, selectedQvds));
 
                 task.Start();
             }
@@ -838,35 +841,46 @@ namespace GalsaVo.Core.UI
             }
         }
 
-        private void convertQvdToExcel()
+        private void convertQvdToExcel(String destPath, List<TreeFileSelectedObject> selectedQvds)
         {
-            // A true result here means no source file is selected.
-            if (checkIfSourceQvdsSelected())
+            try
             {
-                Logger.DisplayLogInfo("Please Select a source QVD", "Oops!");
+                // No copy, or an empty one, means no source file is selected.
+                if (selectedQvds == null || selectedQvds.Count == 0)
+                {
+                    Logger.DisplayLogInfo("Please Select a source QVD", "Oops!");
+                }
+                else if (destPath == "" || destPath == "No destination folder selected")
+                {
+                    Logger.DisplayLogInfo("No folder selected, Please select a valid folder!");
+                }
+                else
+                {
+                    convertQVDtoExcelTask(destPath, selectedQvds);
+                    // This is reached only after every file has been processed, since
+                    // convertQVDtoExcelTask runs synchronously inside this task.
+                    Logger.DisplayLogInfo("Conversion Successful.");
+                }
             }
-            else if (label_msExcel_destinationPath.Text == "" || label_msExcel_destinationPath.Text == "No destination folder selected")
+            catch (Exception ex)
             {
-                Logger.DisplayLogInfo("No folder selected, Please select a valid folder!");
-            }
-            else
-            {
-                convertQVDtoExcelTask(label_msExcel_destinationPath.Text);
-                // This is reached only after every file has been processed, since
-                // convertQVDtoExcelTask runs synchronously inside this task.
-                Logger.DisplayLogInfo("Conversion Successful.");
+                Logger.LogError(ex);
+                if (!Constants.CMD_LINE_EXECUTION)
+                {
+                    progressBarForm.Close();
+                }
             }
         }
 
       
 
         /// <summary>
-        /// Because this method is static, sourceQvds and progressBarForm are static fields shared
-        /// by all instances. Output goes to
+        /// Because this method is static, progressBarForm is a static field shared by all
+        /// instances. Output goes to
         /// destPath\QVD_ROOT_EXPORT_FOLDER\QVD_EXCEL_EXPORT_FOLDER, and both folders are created as
         /// needed.
         /// </summary>
-        private static void convertQVDtoExcelTask(String destPath)
+        private static void convertQVDtoExcelTask(String destPath, List<TreeFileSelectedObject> selectedQvds)
         {
 
             // Creating Excel File
@@ -886,7 +900,7 @@ namespace GalsaVo.Core.UI
 
             float currentCounter = 0; float maxCount = 0; float tempCount = 0;
 
-            foreach (TreeFileSelectedObject file in sourceQvds)
+            foreach (TreeFileSelectedObject file in selectedQvds)
             {
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
@@ -896,7 +910,7 @@ namespace GalsaVo.Core.UI
                 // maxCount counts every selected file, but currentCounter counts only those that
                 // pass the extension check. The bar therefore reaches 100 only when all of them
                 // pass. Example: with 4 files, the bar shows 75 after the third.
-                maxCount = sourceQvds.Count();
+                maxCount = selectedQvds.Count();
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
                     progressBarForm.UpdateTotalFileCount((int)maxCount);

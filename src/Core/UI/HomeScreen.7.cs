@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
@@ -379,10 +380,12 @@ namespace GalsaVo.Core.UI
                     progressBarForm.StartPosition = FormStartPosition.Manual;
                     progressBarForm.Show();
                 }
-                // Fire and forget: the click returns at once and the work runs on a pool thread.
-                // secureQVDData catches its own errors, so the catch below only sees failures in
-                // the setup steps above.
-                var t = new Task(() => secureQVDData());
+                // Fire and forget: the click returns at once and the work runs on a pool thread,
+                // on a copy of the selection as it is now, so ticks in the tree meanwhile leave it
+                // alone. secureQVDData catches its own errors, so the catch below only sees
+                // failures in the setup steps above.
+                List<TreeFileSelectedObject> selectedQvds = sourceQvds?.ToList();
+                var t = new Task(() => secureQVDData(selectedQvds));
                 t.Start();
             }
             catch (Exception ex)
@@ -391,7 +394,7 @@ namespace GalsaVo.Core.UI
             }
         }
 
-        private void secureQVDData()
+        private void secureQVDData(List<TreeFileSelectedObject> selectedQvds)
         {
             try
             {
@@ -399,7 +402,7 @@ namespace GalsaVo.Core.UI
                 {
                     // The destination comes from the label text, not Constants.ENCRYPTED_QVD_DEST.
                     // This is read on the worker thread started by the convert click.
-                    QVDCryptoTask(label_qvdEncryption_browseDest.Text);
+                    QVDCryptoTask(label_qvdEncryption_browseDest.Text, selectedQvds);
                     Logger.DisplayLogInfo("Conversion Successful.");
                 }
             }
@@ -432,16 +435,16 @@ namespace GalsaVo.Core.UI
                 return true;
         }
 
-        private static void QVDCryptoTask(string destination)
+        private static void QVDCryptoTask(string destination, List<TreeFileSelectedObject> selectedQvds)
         {
             string newDestPath = getCurrentEncryptedWorkspace(destination);
-            Logger.LogThis("INFO", string.Format("sourceQvds length: {0}", sourceQvds.Count));
+            Logger.LogThis("INFO", string.Format("sourceQvds length: {0}", selectedQvds.Count));
             float currentCount = 0;
             float totalCount = 0;
             float progress = 0;
             // With no source QVDs the loop never runs, so there is no division by zero and the
             // label goes straight to "Done.".
-            foreach (var currentQvdObject in sourceQvds)
+            foreach (var currentQvdObject in selectedQvds)
             {
                 if(!Constants.CMD_LINE_EXECUTION)
                 {
@@ -449,7 +452,7 @@ namespace GalsaVo.Core.UI
                     // created.
                     progressBarForm.UpdateProgressCurrentFolder(currentQvdObject.qvdFileName + "..");
                 }
-                totalCount = sourceQvds.Count();
+                totalCount = selectedQvds.Count();
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
 

@@ -285,17 +285,17 @@ namespace GalsaVo.Core.UI
                         // methods it calls read the rest of the settings from there.
                         Constants.ENCRYPTED_FILE_DESTINATION_OBJECT = JsonConvert.DeserializeObject<QVDEncryptionDestination>(destinationConfig);
                         Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encryption_key;
-                        QVDCryptoTask(Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.destination_path);
+                        QVDCryptoTask(Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.destination_path, sourceQvds);
                         result = true;
                         break;
                     case "delimited_file":
                         Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT = JsonConvert.DeserializeObject<GenericDelimitedFileDestination>(destinationConfig);
-                        convertToDelimitedFileTask(Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.destination_path, Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.delimiter, Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.file_extension);
+                        convertToDelimitedFileTask(Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.destination_path, Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.delimiter, Constants.GENERIC_DELIMITED_FILE_DESTINATION_OBJECT.file_extension, sourceQvds);
                         result = true;
                         break;
                     case "microsoft_excel":
                         Constants.MSEXCEL_FILE_DESTINATION_OBJECT = JsonConvert.DeserializeObject<MSExcelDestination>(destinationConfig);
-                        convertQVDtoExcelTask(Constants.MSEXCEL_FILE_DESTINATION_OBJECT.destination_path);
+                        convertQVDtoExcelTask(Constants.MSEXCEL_FILE_DESTINATION_OBJECT.destination_path, sourceQvds);
                         result = true;
                         break;
                     case "microsoft_sql_server":
