@@ -63,8 +63,9 @@ namespace GalsaVo.Tests
         }
 
         /// <summary>Clicks a page's button whose job runs on a worker with its progress window, as in the window. This thread runs
-        /// the window and closes each message box as the user does until done(the messages shown) holds; returns the messages.</summary>
-        internal static List<string> RunJob(HomeScreen form, string handler, Func<List<string>, bool> done)
+        /// the window and closes each message box as the user does until done(the messages shown) holds; returns the messages.
+        /// running, if given, acts in the window once the job is under way.</summary>
+        internal static List<string> RunJob(HomeScreen form, string handler, Func<List<string>, bool> done, Action running = null)
         {
             var shown = new List<string>();
             var closed = new List<Form>();
@@ -74,6 +75,7 @@ namespace GalsaVo.Tests
                 Handler(form, handler);
                 // Mono crashes when two threads paint at once, and the job's message boxes paint on the worker: the progress window is hidden.
                 HomeScreen.progressBarForm.Hide();
+                running?.Invoke();
                 for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && !(shown.Count > 0 && done(shown)); System.Threading.Thread.Sleep(10))
                 {
                     Application.DoEvents();
@@ -176,7 +178,8 @@ namespace GalsaVo.Tests
                 // a folder typed into the path box and browsed, then ticked
                 Field<TextBox>(form, "textBox_mainScreen_treeViewBrowsePath").Text = dir;
                 Handler(form, "button_treeView_browse_Click");
-                Field<TreeView>(form, "treeFileView_mainScreen_qvdDataSource").Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == dir).Checked = true;
+                TreeNode folder = Field<TreeView>(form, "treeFileView_mainScreen_qvdDataSource").Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == dir);
+                folder.Checked = true;
                 // a file dropped on the list
                 Handler(form, "listBox_mainScreen_sourceQvdList_DragDrop",
                     new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { qvds[2] }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
@@ -184,6 +187,15 @@ namespace GalsaVo.Tests
                 Assert.Equal(qvds, HomeScreen.sourceQvds.Select(q => q.qvdPath));
                 Assert.Equal(qvds.Select((q, i) => $"{i + 1}. {Path.GetFileName(q)} {Math.Round(new FileInfo(q).Length / 1024m, 2)} KB"),
                     list.Items.Cast<ListViewItem>().Select(item => string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+
+                // collapsed and expanded again, the folder keeps its files ticked
+                folder.Collapse();
+                folder.Expand();
+                Assert.Equal(qvds.Take(2), folder.Nodes.Cast<TreeNode>().Where(n => n.Checked).Select(n => (string)n.Tag));
+                // unticking the folder unticks its files; the dropped file stays
+                folder.Checked = false;
+                Assert.Equal(qvds.Skip(2), HomeScreen.sourceQvds.Select(q => q.qvdPath));
+                Assert.Equal(new[] { "Stock.qvd" }, list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
 
                 Handler(form, "button_homeScreen_clearSourceQVDSelctions_Click");
                 Assert.Empty(HomeScreen.sourceQvds);
@@ -230,6 +242,21 @@ namespace GalsaVo.Tests
                     Control control = Field<Control>(form, name);
                     Assert.Equal(new[] { nightSky.backColor, nightSky.foreColor }, new[] { control.BackColor, control.ForeColor });
                 }
+
+                // the default settings take the given value under the given name; the rest stays
+                string cwd = Environment.CurrentDirectory;
+                try
+                {
+                    Environment.CurrentDirectory = dir;
+                    File.WriteAllText("settings.json", "{\"Bots\":[{\"Password\":\"kept\"}]}");
+                    typeof(HomeScreen).GetMethod("updateGalsaVoDefaultSettingsConfig", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "SQL_SERVER_CONN_STRING", "Server=db" });
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cwd;
+                }
+                var settings = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(dir, "settings.json")));
+                Assert.Equal("kept Server=db", settings["Bots"][0]["Password"] + " " + settings["SQL_SERVER_CONN_STRING"]);
             });
         }
 

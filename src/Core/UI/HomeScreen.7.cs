@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
@@ -23,7 +24,7 @@ namespace GalsaVo.Core.UI
             string json = File.ReadAllText("settings.json");
 
             dynamic jsonObj = JsonConvert.DeserializeObject(json);
-            jsonObj["Bots"][0]["Password"] = "new password";
+            jsonObj[v] = sQL_SERVER_CONN_STRING;
 
             string output = JsonConvert.SerializeObject(jsonObj, Newtonsoft.Json.Formatting.Indented);
             System.IO.File.WriteAllText("settings.json", output);
@@ -82,13 +83,12 @@ namespace GalsaVo.Core.UI
                 {
                     foreach (Control child in c.Controls)
                     {
-                        this.applyTheme(child, theme);
+                        this.applyThemeSpecific(child, theme);
                     }
                 }
             }
 
-            // These four controls are themed again after the generic pass, at every level of the
-            // recursion.
+            // These four controls are themed again after the generic pass.
             this.applyThemeSpecific(comboBox_mainScreen_dataDestinationSelector, theme);
             this.applyThemeSpecific(listBox_mainScreen_sourceQvdList, theme);
             this.applyThemeSpecific(treeFileView_mainScreen_qvdDataSource, theme);
@@ -105,7 +105,7 @@ namespace GalsaVo.Core.UI
             c.BackColor = theme.backColor;
             c.ForeColor = theme.backColor;
             c.ForeColor = theme.foreColor;
-            // Unlike applyTheme, this reaches every descendant of the given control.
+            // This reaches every descendant of the given control.
             if (c.HasChildren)
             {
                 foreach (Control child in c.Controls)
@@ -363,10 +363,9 @@ namespace GalsaVo.Core.UI
                     // shown.
                     if (textBox_qvdEncryption_conversionKey.Text != null && textBox_qvdEncryption_conversionKey.Text.Length > 0)
                     {
-                        // Decryption uses the typed key by replacing the in-memory provider key,
-                        // so the stored encryption key is no longer in Constants.EXTERNAL_CONFIG
-                        // after a decrypt run.
-                        Constants.EXTERNAL_CONFIG.QVD_ENCRYPTION_PROVIDER_KEY_STRING = textBox_qvdEncryption_conversionKey.Text;
+                        // Decryption uses the typed key through the destination object, so the
+                        // stored encryption key in Constants.EXTERNAL_CONFIG stays as it was.
+                        Constants.ENCRYPTED_FILE_DESTINATION_OBJECT.encryption_key = textBox_qvdEncryption_conversionKey.Text;
                     }
                     else
                     {
@@ -381,10 +380,12 @@ namespace GalsaVo.Core.UI
                     progressBarForm.StartPosition = FormStartPosition.Manual;
                     progressBarForm.Show();
                 }
-                // Fire and forget: the click returns at once and the work runs on a pool thread.
-                // secureQVDData catches its own errors, so the catch below only sees failures in
-                // the setup steps above.
-                var t = new Task(() => secureQVDData());
+                // Fire and forget: the click returns at once and the work runs on a pool thread,
+                // on a copy of the selection as it is now, so ticks in the tree meanwhile leave it
+                // alone. secureQVDData catches its own errors, so the catch below only sees
+                // failures in the setup steps above.
+                List<TreeFileSelectedObject> selectedQvds = sourceQvds?.ToList();
+                var t = new Task(() => secureQVDData(selectedQvds));
                 t.Start();
             }
             catch (Exception ex)
@@ -393,7 +394,7 @@ namespace GalsaVo.Core.UI
             }
         }
 
-        private void secureQVDData()
+        private void secureQVDData(List<TreeFileSelectedObject> selectedQvds)
         {
             try
             {
@@ -401,7 +402,7 @@ namespace GalsaVo.Core.UI
                 {
                     // The destination comes from the label text, not Constants.ENCRYPTED_QVD_DEST.
                     // This is read on the worker thread started by the convert click.
-                    QVDCryptoTask(label_qvdEncryption_browseDest.Text);
+                    QVDCryptoTask(label_qvdEncryption_browseDest.Text, selectedQvds);
                     Logger.DisplayLogInfo("Conversion Successful.");
                 }
             }
@@ -434,16 +435,16 @@ namespace GalsaVo.Core.UI
                 return true;
         }
 
-        private static void QVDCryptoTask(string destination)
+        private static void QVDCryptoTask(string destination, List<TreeFileSelectedObject> selectedQvds)
         {
             string newDestPath = getCurrentEncryptedWorkspace(destination);
-            Logger.LogThis("INFO", string.Format("sourceQvds length: {0}", sourceQvds.Count));
+            Logger.LogThis("INFO", string.Format("sourceQvds length: {0}", selectedQvds.Count));
             float currentCount = 0;
             float totalCount = 0;
             float progress = 0;
             // With no source QVDs the loop never runs, so there is no division by zero and the
             // label goes straight to "Done.".
-            foreach (var currentQvdObject in sourceQvds)
+            foreach (var currentQvdObject in selectedQvds)
             {
                 if(!Constants.CMD_LINE_EXECUTION)
                 {
@@ -451,7 +452,7 @@ namespace GalsaVo.Core.UI
                     // created.
                     progressBarForm.UpdateProgressCurrentFolder(currentQvdObject.qvdFileName + "..");
                 }
-                totalCount = sourceQvds.Count();
+                totalCount = selectedQvds.Count();
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
 
