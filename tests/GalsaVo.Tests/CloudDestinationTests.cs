@@ -63,10 +63,23 @@ namespace GalsaVo.Tests
         }
 
         /// <summary>Clicks a page's Load Data button. The upload ends on a failure's message, or on the success's message once the
-        /// progress window is closed.</summary>
+        /// progress window is closed. From the success's message on, a window may be used only on its own thread, as on Windows
+        /// under a debugger (not sooner: Mono's message box on the worker uses the other windows).</summary>
         private List<string> LoadData(string handler)
         {
-            return HomeScreenTests.RunJob(form, handler, shown => shown.Last() != "Conversion Successful." || HomeScreen.progressBarForm.IsDisposed);
+            bool ended = false, check = Control.CheckForIllegalCrossThreadCalls;
+            List<string> messages;
+            try
+            {
+                messages = HomeScreenTests.RunJob(form, handler, shown => ended = shown.Last() != "Conversion Successful."
+                    || (Control.CheckForIllegalCrossThreadCalls = true) && HomeScreen.progressBarForm.IsDisposed);
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+            }
+            Assert.True(ended, "the progress window stayed open");
+            return messages;
         }
 
         [Fact]
@@ -120,7 +133,9 @@ namespace GalsaVo.Tests
             using (var login = new LookerLoginScreen())
             {
                 HomeScreenTests.Field<TextBox>(login, "textbox_clientId").Text = server.Services.OfType<LookerService>().Single().ClientId;
-                HomeScreenTests.Field<TextBox>(login, "textbox_clientSecret").Text = secret;
+                var secretBox = HomeScreenTests.Field<TextBox>(login, "textbox_clientSecret");
+                secretBox.Text = secret;
+                Assert.NotEqual('\0', secretBox.PasswordChar);
                 HomeScreenTests.Handler(login, "button_lookerLogin_login_Click");
             }
         }

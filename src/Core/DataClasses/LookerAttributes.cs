@@ -52,9 +52,10 @@ namespace GalsaVo.Core.DataClasses
             public string query_timezone { get; set; }
 
             /// <summary>
-            /// The underscore keeps the name legal, since readonly is a C# keyword; by name alone
-            /// Newtonsoft binds it only to a key spelled _readonly.
+            /// The underscore keeps the name legal, since readonly is a C# keyword; the attribute
+            /// binds it to the service's key, readonly.
             /// </summary>
+            [Newtonsoft.Json.JsonProperty("readonly")]
             public Nullable<bool> _readonly { get; set; }
             public string refresh_interval { get; set; }
             public string refresh_interval_to_i { get; set; }

@@ -229,7 +229,7 @@ namespace GalsaVo.Core.UI
                 progressBarForm.UpdateProgressBar(2, (float)100);
                 progressBarForm.UpdateProgressBar(1, (float)100);
                 progressBarForm.UpdateProgressBarLabel(1, "Done.");
-                progressBarForm.Close();
+                progressBarForm.Invoke(new MethodInvoker(progressBarForm.Close));
             }
         }
 
@@ -813,7 +813,7 @@ namespace GalsaVo.Core.UI
                 progressBarForm.UpdateProgressBar(2, (float)100);
                 progressBarForm.UpdateProgressBar(1, (float)100);
                 progressBarForm.UpdateProgressBarLabel(1, "Done.");
-                progressBarForm.Close();
+                progressBarForm.Invoke(new MethodInvoker(progressBarForm.Close));
             }
         }
 

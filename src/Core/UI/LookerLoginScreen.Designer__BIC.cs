@@ -128,6 +128,7 @@ namespace GalsaVo.Core.UI {
             this.textbox_clientSecret.ForeColor = System.Drawing.Color.Black;
             this.textbox_clientSecret.Location = new System.Drawing.Point(100, 84);
             this.textbox_clientSecret.Name = "textbox_clientSecret";
+            this.textbox_clientSecret.PasswordChar = '*';
             this.textbox_clientSecret.Size = new System.Drawing.Size(236, 21);
             this.textbox_clientSecret.TabIndex = 41;
             // 

@@ -95,8 +95,8 @@ namespace GalsaVo.Core.UI
             {
                 try
                 {
-                    // This local hides the field, so the field keeps its old instance. The new
-                    // login reaches other code only through CURRENT_LOOKER_INSTANCE.
+                    // This local hides the field until the new login is published below, to the
+                    // field and to CURRENT_LOOKER_INSTANCE alike.
                     Looker _looker = new Looker(EXTERNAL_CONFIG.LOOKER_CLIENT_ID, EXTERNAL_CONFIG.LOOKER_CLIENT_SECRET);
                     if (_looker.TOKEN != null)
                     {
@@ -139,7 +139,7 @@ namespace GalsaVo.Core.UI
 
                         // Published only after a token was obtained and both lists were read. An
                         // exception above leaves the previous instance in place.
-                        CURRENT_LOOKER_INSTANCE = _looker;
+                        CURRENT_LOOKER_INSTANCE = this._looker = _looker;
                     }
                     else
                     {
