@@ -64,7 +64,8 @@ namespace GalsaVo.Tests
 
         /// <summary>Clicks a page's Load Data button. The upload ends on a failure's message, or on the success's message once the
         /// progress window is closed. From the success's message on, a window may be used only on its own thread, as on Windows
-        /// under a debugger (not sooner: Mono's message box on the worker uses the other windows).</summary>
+        /// under a debugger (not sooner: Mono's message box on the worker uses the other windows). A file ticked in the tree
+        /// meanwhile leaves the upload alone.</summary>
         private List<string> LoadData(string handler)
         {
             bool ended = false, check = Control.CheckForIllegalCrossThreadCalls;
@@ -72,7 +73,8 @@ namespace GalsaVo.Tests
             try
             {
                 messages = HomeScreenTests.RunJob(form, handler, shown => ended = shown.Last() != "Conversion Successful."
-                    || (Control.CheckForIllegalCrossThreadCalls = true) && HomeScreen.progressBarForm.IsDisposed);
+                    || (Control.CheckForIllegalCrossThreadCalls = true) && HomeScreen.progressBarForm.IsDisposed,
+                    () => HomeScreenTests.TickInTree(form, HomeScreen.sourceQvds[0].qvdPath));
             }
             finally
             {

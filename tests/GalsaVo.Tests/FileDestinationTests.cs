@@ -60,14 +60,7 @@ namespace GalsaVo.Tests
             return HomeScreenTests.RunJob(form, handler, shown => shown.Last() == ok[0], running);
         }
 
-        /// <summary>Ticks a file in the tree while a job runs: the job waits on its progress window, which this thread runs.</summary>
-        private void TickInTreeWhileRunning()
-        {
-            System.Threading.Thread.Sleep(300);
-            TreeNode ticked = new TreeNode("Regions.qvd") { Tag = regions };
-            HomeScreenTests.Field<TreeView>(form, "treeFileView_mainScreen_qvdDataSource").Nodes.Add(ticked);
-            ticked.Checked = true;
-        }
+        private void TickInTreeWhileRunning() => HomeScreenTests.TickInTree(form, regions);
 
         /// <summary>With a file as the destination folder, the job shows why it failed and closes its progress window.</summary>
         private void ClickFails(string handler, string destinationBox)

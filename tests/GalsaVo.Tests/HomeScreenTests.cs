@@ -97,6 +97,15 @@ namespace GalsaVo.Tests
             return shown;
         }
 
+        /// <summary>Ticks a file in the tree while a job runs: the job waits on its progress window, which this thread runs.</summary>
+        internal static void TickInTree(HomeScreen form, string qvd)
+        {
+            System.Threading.Thread.Sleep(300);
+            TreeNode ticked = new TreeNode(Path.GetFileName(qvd)) { Tag = qvd };
+            Field<TreeView>(form, "treeFileView_mainScreen_qvdDataSource").Nodes.Add(ticked);
+            ticked.Checked = true;
+        }
+
         /// <summary>Runs a test with the settings in a folder of its own, restoring the shared settings afterwards.</summary>
         private static void WithSettings(Action<string> test)
         {

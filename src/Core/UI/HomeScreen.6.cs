@@ -51,8 +51,10 @@ namespace GalsaVo.Core.UI
 
 
                 // The upload runs off the UI thread so the splash can repaint. The splash is
-                // created before the task starts because the task writes to it.
-                Task uploadTask = new Task(uploadQvdToGoogleBigQuery);
+                // created before the task starts because the task writes to it. The task takes a
+                // copy of the selection as it is now, so ticks in the tree meanwhile leave it alone.
+                List<TreeFileSelectedObject> selectedQvds = sourceQvds.ToList();
+                Task uploadTask = new Task(() => uploadQvdToGoogleBigQuery(selectedQvds));
                 uploadTask.Start();
             }
             catch (Exception ex)
@@ -70,19 +72,19 @@ namespace GalsaVo.Core.UI
         /// after the QVD file. A failed name check or a failed load returns at once, which skips
         /// the remaining files and leaves the splash open.
         /// </summary>
-        private void uploadQvdToGoogleBigQuery()
+        private void uploadQvdToGoogleBigQuery(List<TreeFileSelectedObject> selectedQvds)
         {
             float completionCount = 0;
             float progressCount = 0;
             float progressPercentage = 0;
-            foreach (var file in sourceQvds)
+            foreach (var file in selectedQvds)
             {
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
                     progressBarForm.UpdateProgressCurrentFolder(file.qvdFileName + "..");
                 }
 
-                progressCount = sourceQvds.Count();
+                progressCount = selectedQvds.Count();
                 if (checkValidFileExtension(file.qvdPath))
                 {
                     completionCount++;
@@ -651,7 +653,9 @@ namespace GalsaVo.Core.UI
                     progressBarForm.Show();
                     progressBarForm.UpdateTotalFileCount(Math.Max(1, sourceQvds.Count));
                 }
-                Task uploadTask = new Task(uploadQvdToSalesforce);
+                // As for BigQuery, the task works on a copy of the selection taken now.
+                List<TreeFileSelectedObject> selectedQvds = sourceQvds.ToList();
+                Task uploadTask = new Task(() => uploadQvdToSalesforce(selectedQvds));
                 uploadTask.Start();
             }
             catch (Exception ex)
@@ -668,12 +672,12 @@ namespace GalsaVo.Core.UI
         /// dataset named after the QVD file. Early returns likewise skip the remaining files and
         /// leave the splash open.
         /// </summary>
-        private void uploadQvdToSalesforce()
+        private void uploadQvdToSalesforce(List<TreeFileSelectedObject> selectedQvds)
         {
             float completionCount = 0;
             float progressCount = 0;
             float progressPercentage = 0;
-            foreach (var file in sourceQvds)
+            foreach (var file in selectedQvds)
             {
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
@@ -681,7 +685,7 @@ namespace GalsaVo.Core.UI
                 }
 
 
-                progressCount = sourceQvds.Count();
+                progressCount = selectedQvds.Count();
                 if (checkValidFileExtension(file.qvdPath))
                 {
                     completionCount++;
