@@ -67,49 +67,41 @@ namespace GalsaVo.Tests
             return SampleRows().Select(r => r.Select((v, c) => v == null ? "" : c == 4 ? stampText[v] : v.Split('\0')[0]).ToArray()).ToList();
         }
 
+        /// <summary>Every record a reader gives, read to its end; the reader is closed.</summary>
+        static List<string[]> ReadAll(Func<bool> hasRecord, Func<string[]> getRecord, Action close)
+        {
+            var rows = new List<string[]>();
+            while (hasRecord())
+                rows.Add(getRecord());
+            close();
+            return rows;
+        }
+
         [Fact]
         public void QVDReader_ReadsEveryRowAndValue()
         {
-            string path = WriteSample();
             QVDReader reader = new QVDReader();
-            reader.RetrieveQvdData(path);
-            var rows = new List<string[]>();
-            while (reader.hasRecord())
-                rows.Add(reader.getRecord());
-            reader.close();
+            reader.RetrieveQvdData(WriteSample());
+            var rows = ReadAll(reader.hasRecord, reader.getRecord, reader.close);
 
             Assert.Equal(12, reader.getNoOfRecords());
             Assert.Equal(Expected(), rows);
 
             reader = new QVDReader();
             reader.RetrieveQvdData(WriteWide());
-            rows.Clear();
-            while (reader.hasRecord())
-                rows.Add(reader.getRecord());
-            reader.close();
-            Assert.Equal(WideRows(), rows);
+            Assert.Equal(WideRows(), ReadAll(reader.hasRecord, reader.getRecord, reader.close));
         }
 
         [Fact]
         public void QVDPreProcessor_ReadsEveryRowAndValue()
         {
-            string path = WriteSample();
             QVDPreProcessor reader = new QVDPreProcessor();
-            reader.RetrieveQvdData(path);
-            var rows = new List<string[]>();
-            while (reader.hasRecord())
-                rows.Add(reader.getRecord());
-            reader.close();
-
-            Assert.Equal(Expected(), rows);
+            reader.RetrieveQvdData(WriteSample());
+            Assert.Equal(Expected(), ReadAll(reader.hasRecord, reader.getRecord, reader.close));
 
             reader = new QVDPreProcessor();
             reader.RetrieveQvdData(WriteWide());
-            rows.Clear();
-            while (reader.hasRecord())
-                rows.Add(reader.getRecord());
-            reader.close();
-            Assert.Equal(WideRows(), rows);
+            Assert.Equal(WideRows(), ReadAll(reader.hasRecord, reader.getRecord, reader.close));
         }
 
         [Fact]
