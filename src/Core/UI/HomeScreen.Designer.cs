@@ -395,10 +395,12 @@ namespace GalsaVo.Core.UI
 
 
                 foreach (string file_name in files)
-                if (!Constants.LIST_OF_DRAG_AND_DROPPED_FILES.Contains(file_name))
                 {
-                    Constants.LIST_OF_DRAG_AND_DROPPED_FILES.Add(file_name);
-                    AddFileToSourceQVDList(file_name);
+                    if (!Constants.LIST_OF_DRAG_AND_DROPPED_FILES.Contains(file_name))
+                    {
+                        Constants.LIST_OF_DRAG_AND_DROPPED_FILES.Add(file_name);
+                        AddFileToSourceQVDList(file_name);
+                    }
                 }
 
             }
