@@ -82,7 +82,7 @@ namespace GalsaVo
             }
         }
 
-        private void BIConnectSplashScreen_Load(object sender, EventArgs e)
+        private void WaitScreenPopup_Load(object sender, EventArgs e)
         {
 
         }
@@ -259,7 +259,7 @@ namespace GalsaVo
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "BIConnectSplashScreen";
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.BIConnectSplashScreen_Load);
+            this.Load += new System.EventHandler(this.WaitScreenPopup_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
