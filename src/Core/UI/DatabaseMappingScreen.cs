@@ -653,7 +653,7 @@ namespace GalsaVo.Core.UI
         }
         private TextBox getTableNameText(string tableName)
         {
-            var comboBox = new TextBox()
+            var textBox = new TextBox()
             {
                 Location = new Point(locDestTableX, locDestTableY),
                 Name = "textBox_msSqlServer_destTable",
@@ -662,14 +662,14 @@ namespace GalsaVo.Core.UI
                 Text = tableName,
                 Anchor = AnchorStyles.Top|AnchorStyles.Left
             };
-            comboBox.Visible = true;
-            comboBox.BringToFront();
-            comboBox.TextChanged += textBox_msSqlServer_destTable_TextChanged;
-            return comboBox;
+            textBox.Visible = true;
+            textBox.BringToFront();
+            textBox.TextChanged += textBox_msSqlServer_destTable_TextChanged;
+            return textBox;
         }
         private Label getTableNameLabel()
         {
-            var comboBox = new Label()
+            var label = new Label()
             {
                 AutoSize = true,
                 Location = new Point(loclDestTableX, loclDestTableY),
@@ -678,10 +678,10 @@ namespace GalsaVo.Core.UI
                 TabIndex = 42,
                 Anchor = AnchorStyles.Top|AnchorStyles.Left
             };
-            comboBox.BringToFront();
-            comboBox.Text = "Target Table : ";
-            comboBox.Visible = true;
-            return comboBox;
+            label.BringToFront();
+            label.Text = "Target Table : ";
+            label.Visible = true;
+            return label;
         }
 
         private void textBox_msSqlServer_destTable_TextChanged(object sender, EventArgs e)
