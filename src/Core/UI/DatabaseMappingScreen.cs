@@ -711,36 +711,36 @@ namespace GalsaVo.Core.UI
             Logger.LogThis("INFO", e.ToString());
         }
 
-        private Control AddQVDHeaderDisplayTable(SQLTable treeFileSelectedObject, QVDMetaData qlikMetaData)
+        private Control AddQVDHeaderDisplayTable(SQLTable sqlTable, QVDMetaData qlikMetaData)
         {
-            TableLayoutPanel tableLayoutPanel_sqlMapper = new TableLayoutPanel() { AutoScroll = true, Dock = DockStyle.Left, Padding = new Padding(5), ColumnCount = 4, Size = new Size(sizeQvdDetailW, sizeQvdDetailH), BackColor = ThemeManager.getThemeColors(EXTERNAL_CONFIG.CURRENT_THEME).backColor };
+            TableLayoutPanel tableLayoutPanel_qvdHeader = new TableLayoutPanel() { AutoScroll = true, Dock = DockStyle.Left, Padding = new Padding(5), ColumnCount = 4, Size = new Size(sizeQvdDetailW, sizeQvdDetailH), BackColor = ThemeManager.getThemeColors(EXTERNAL_CONFIG.CURRENT_THEME).backColor };
 
 
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("QVD Filename : "), 0, 0);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("QVD Filepath : "), 0, 1);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("No of Columns : "), 0, 2);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("No of Records : "), 0, 3);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("QVD Filename : "), 0, 0);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("QVD Filepath : "), 0, 1);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("No of Columns : "), 0, 2);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("No of Records : "), 0, 3);
 
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Data Size : "), 2, 0);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Source File Size : "), 2, 1);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Create Time : "), 2, 2);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Author : "), 2, 3);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("Data Size : "), 2, 0);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("Source File Size : "), 2, 1);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("Create Time : "), 2, 2);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("Author : "), 2, 3);
 
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular(treeFileSelectedObject.sourceQVDName), 1, 0);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular(treeFileSelectedObject.sourceQVDPath), 1, 1);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.QvdNoOfFields).ToString()), 1, 2);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.QvdNoOfRecords).ToString("N0")), 1, 3);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular(sqlTable.sourceQVDName), 1, 0);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular(sqlTable.sourceQVDPath), 1, 1);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.QvdNoOfFields).ToString()), 1, 2);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.QvdNoOfRecords).ToString("N0")), 1, 3);
 
 
             // The size is read from the file on disk. A missing file throws here, the exception
             // ends the whole Load, and later tabs are not built.
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular(getFileSize(new FileInfo(treeFileSelectedObject.sourceQVDPath).Length)), 3, 0);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular(getFileSize(new FileInfo(sqlTable.sourceQVDPath).Length)), 3, 0);
             // A sourceFileSize of -1 is shown as N/A.
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.sourceFileSize).ToString() == "-1" ? "N/A" : qlikMetaData.sourceFileSize.ToString()), 3, 1);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.QvdCreateTime).ToString()), 3, 2);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.CreatorDoc)), 3, 3);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.sourceFileSize).ToString() == "-1" ? "N/A" : qlikMetaData.sourceFileSize.ToString()), 3, 1);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.QvdCreateTime).ToString()), 3, 2);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.CreatorDoc)), 3, 3);
 
-            return tableLayoutPanel_sqlMapper;
+            return tableLayoutPanel_qvdHeader;
         }
 
         private string getFileSize(long size)
