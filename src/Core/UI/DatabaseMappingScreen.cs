@@ -602,7 +602,7 @@ namespace GalsaVo.Core.UI
 
         private GroupBox GetFileHeaderDetailsGroupBox()
         {
-            GroupBox headerDetails = new GroupBox()
+            return new GroupBox()
             {
                 Location = new System.Drawing.Point(headerX, headerY),
                 Name = "groupBox_fileHeaderDetails",
@@ -614,12 +614,11 @@ namespace GalsaVo.Core.UI
                 BackColor = currentTheme.backColor,
                 ForeColor = currentTheme.foreColor
             };
-            return headerDetails;
         }
 
         private GroupBox GetQvdSQLColumnConversionGroupBox()
         {
-            GroupBox groupBox_qvdSQLColumnConversion = new GroupBox()
+            return new GroupBox()
             {
                 Location = new System.Drawing.Point(colMappingX, colMappingY),
                 Name = "groupBox_qvdSQLColumnConversion",
@@ -631,7 +630,6 @@ namespace GalsaVo.Core.UI
                 BackColor = currentTheme.backColor,
                 ForeColor = currentTheme.foreColor
             };
-            return groupBox_qvdSQLColumnConversion;
         }
 
         private ComboBox GetLoadTypeComboBox()
@@ -755,36 +753,33 @@ namespace GalsaVo.Core.UI
 
         private Control GetLabel_Bold(string columnName)
         {
-            var label = new Label()
+            return new Label()
             {
                 Text = columnName,
                 Font = new Font("Century Gothic", 8.25F, FontStyle.Regular)
 
             };
-            return label;
         }
 
         private Control GetRowLabelRegular(string columnName)
         {
-            var label = new Label()
+            return new Label()
             {
                 Text = columnName,
                 Width = 30,
                 Font = new Font("Century Gothic", 8.25F, FontStyle.Regular)
 
             };
-            return label;
         }
         private Control GetLabelRegular(string columnName)
         {
-            var label = new Label()
+            return new Label()
             {
                 Text = columnName,
                 Width = columnName.Length * 10,
                 Font = new Font("Century Gothic", 8.25F, FontStyle.Regular)
 
             };
-            return label;
         }
 
 
