@@ -226,8 +226,7 @@ namespace GalsaVo
             try
             {
                 // The token is created already cancelled, so the confirmation always appears.
-                System.Threading.CancellationToken eventDetails = new System.Threading.CancellationToken(true);
-                cancelCurrentConversionOperation(eventDetails);
+                cancelCurrentConversionOperation(new System.Threading.CancellationToken(true));
             }
             catch (TaskCanceledException tce)
             {
