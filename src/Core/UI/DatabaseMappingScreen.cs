@@ -602,7 +602,7 @@ namespace GalsaVo.Core.UI
 
         private GroupBox GetFileHeaderDetailsGroupBox()
         {
-            GroupBox headerDetails = new GroupBox()
+            return new GroupBox()
             {
                 Location = new System.Drawing.Point(headerX, headerY),
                 Name = "groupBox_fileHeaderDetails",
@@ -614,12 +614,11 @@ namespace GalsaVo.Core.UI
                 BackColor = currentTheme.backColor,
                 ForeColor = currentTheme.foreColor
             };
-            return headerDetails;
         }
 
         private GroupBox GetQvdSQLColumnConversionGroupBox()
         {
-            GroupBox groupBox_qvdSQLColumnConversion = new GroupBox()
+            return new GroupBox()
             {
                 Location = new System.Drawing.Point(colMappingX, colMappingY),
                 Name = "groupBox_qvdSQLColumnConversion",
@@ -631,7 +630,6 @@ namespace GalsaVo.Core.UI
                 BackColor = currentTheme.backColor,
                 ForeColor = currentTheme.foreColor
             };
-            return groupBox_qvdSQLColumnConversion;
         }
 
         private ComboBox GetLoadTypeComboBox()
@@ -653,7 +651,7 @@ namespace GalsaVo.Core.UI
         }
         private TextBox getTableNameText(string tableName)
         {
-            var comboBox = new TextBox()
+            var textBox = new TextBox()
             {
                 Location = new Point(locDestTableX, locDestTableY),
                 Name = "textBox_msSqlServer_destTable",
@@ -662,14 +660,14 @@ namespace GalsaVo.Core.UI
                 Text = tableName,
                 Anchor = AnchorStyles.Top|AnchorStyles.Left
             };
-            comboBox.Visible = true;
-            comboBox.BringToFront();
-            comboBox.TextChanged += textBox_msSqlServer_destTable_TextChanged;
-            return comboBox;
+            textBox.Visible = true;
+            textBox.BringToFront();
+            textBox.TextChanged += textBox_msSqlServer_destTable_TextChanged;
+            return textBox;
         }
         private Label getTableNameLabel()
         {
-            var comboBox = new Label()
+            var label = new Label()
             {
                 AutoSize = true,
                 Location = new Point(loclDestTableX, loclDestTableY),
@@ -678,10 +676,10 @@ namespace GalsaVo.Core.UI
                 TabIndex = 42,
                 Anchor = AnchorStyles.Top|AnchorStyles.Left
             };
-            comboBox.BringToFront();
-            comboBox.Text = "Target Table : ";
-            comboBox.Visible = true;
-            return comboBox;
+            label.BringToFront();
+            label.Text = "Target Table : ";
+            label.Visible = true;
+            return label;
         }
 
         private void textBox_msSqlServer_destTable_TextChanged(object sender, EventArgs e)
@@ -711,36 +709,36 @@ namespace GalsaVo.Core.UI
             Logger.LogThis("INFO", e.ToString());
         }
 
-        private Control AddQVDHeaderDisplayTable(SQLTable treeFileSelectedObject, QVDMetaData qlikMetaData)
+        private Control AddQVDHeaderDisplayTable(SQLTable sqlTable, QVDMetaData qlikMetaData)
         {
-            TableLayoutPanel tableLayoutPanel_sqlMapper = new TableLayoutPanel() { AutoScroll = true, Dock = DockStyle.Left, Padding = new Padding(5), ColumnCount = 4, Size = new Size(sizeQvdDetailW, sizeQvdDetailH), BackColor = ThemeManager.getThemeColors(EXTERNAL_CONFIG.CURRENT_THEME).backColor };
+            TableLayoutPanel tableLayoutPanel_qvdHeader = new TableLayoutPanel() { AutoScroll = true, Dock = DockStyle.Left, Padding = new Padding(5), ColumnCount = 4, Size = new Size(sizeQvdDetailW, sizeQvdDetailH), BackColor = ThemeManager.getThemeColors(EXTERNAL_CONFIG.CURRENT_THEME).backColor };
 
 
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("QVD Filename : "), 0, 0);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("QVD Filepath : "), 0, 1);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("No of Columns : "), 0, 2);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("No of Records : "), 0, 3);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("QVD Filename : "), 0, 0);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("QVD Filepath : "), 0, 1);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("No of Columns : "), 0, 2);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("No of Records : "), 0, 3);
 
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Data Size : "), 2, 0);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Source File Size : "), 2, 1);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Create Time : "), 2, 2);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabel_Bold("Author : "), 2, 3);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("Data Size : "), 2, 0);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("Source File Size : "), 2, 1);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("Create Time : "), 2, 2);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabel_Bold("Author : "), 2, 3);
 
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular(treeFileSelectedObject.sourceQVDName), 1, 0);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular(treeFileSelectedObject.sourceQVDPath), 1, 1);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.QvdNoOfFields).ToString()), 1, 2);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.QvdNoOfRecords).ToString("N0")), 1, 3);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular(sqlTable.sourceQVDName), 1, 0);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular(sqlTable.sourceQVDPath), 1, 1);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.QvdNoOfFields).ToString()), 1, 2);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.QvdNoOfRecords).ToString("N0")), 1, 3);
 
 
             // The size is read from the file on disk. A missing file throws here, the exception
             // ends the whole Load, and later tabs are not built.
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular(getFileSize(new FileInfo(treeFileSelectedObject.sourceQVDPath).Length)), 3, 0);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular(getFileSize(new FileInfo(sqlTable.sourceQVDPath).Length)), 3, 0);
             // A sourceFileSize of -1 is shown as N/A.
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.sourceFileSize).ToString() == "-1" ? "N/A" : qlikMetaData.sourceFileSize.ToString()), 3, 1);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.QvdCreateTime).ToString()), 3, 2);
-            tableLayoutPanel_sqlMapper.Controls.Add(GetLabelRegular((qlikMetaData.CreatorDoc)), 3, 3);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.sourceFileSize).ToString() == "-1" ? "N/A" : qlikMetaData.sourceFileSize.ToString()), 3, 1);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.QvdCreateTime).ToString()), 3, 2);
+            tableLayoutPanel_qvdHeader.Controls.Add(GetLabelRegular((qlikMetaData.CreatorDoc)), 3, 3);
 
-            return tableLayoutPanel_sqlMapper;
+            return tableLayoutPanel_qvdHeader;
         }
 
         private string getFileSize(long size)
@@ -755,36 +753,33 @@ namespace GalsaVo.Core.UI
 
         private Control GetLabel_Bold(string columnName)
         {
-            var label = new Label()
+            return new Label()
             {
                 Text = columnName,
                 Font = new Font("Century Gothic", 8.25F, FontStyle.Regular)
 
             };
-            return label;
         }
 
         private Control GetRowLabelRegular(string columnName)
         {
-            var label = new Label()
+            return new Label()
             {
                 Text = columnName,
                 Width = 30,
                 Font = new Font("Century Gothic", 8.25F, FontStyle.Regular)
 
             };
-            return label;
         }
         private Control GetLabelRegular(string columnName)
         {
-            var label = new Label()
+            return new Label()
             {
                 Text = columnName,
                 Width = columnName.Length * 10,
                 Font = new Font("Century Gothic", 8.25F, FontStyle.Regular)
 
             };
-            return label;
         }
 
 
