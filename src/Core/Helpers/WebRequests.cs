@@ -10,7 +10,7 @@ namespace GalsaVo.Core.Helpers
         /// Sends a request without a body, authorized by the bearer token, and returns the response
         /// text. An error status throws WebException.
         /// </summary>
-        public static string SendApIRequest(string url, string method, string bearerToken)
+        public static string SendApiRequest(string url, string method, string bearerToken)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Method = method;

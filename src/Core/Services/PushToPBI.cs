@@ -145,7 +145,7 @@ namespace GalsaVo.Core.Services
             string token = await getTokenAsync();
 
             //Set PBI endpoint for REST API
-            var reports = WebRequests.SendApIRequest(string.Format(Constants.API_POWERBI_GET_REPORTS, Constants.API_POWERBI_ROOT, groupID), "GET", token);
+            var reports = WebRequests.SendApiRequest(string.Format(Constants.API_POWERBI_GET_REPORTS, Constants.API_POWERBI_ROOT, groupID), "GET", token);
             ReportObject pbiReports = JsonConvert.DeserializeObject<ReportObject>(reports);
 
             string filename = string.Empty;
@@ -607,7 +607,7 @@ namespace GalsaVo.Core.Services
         /// </summary>
         public static string truncateTable(string workspaceId, string datasetId, string tableName, string token)
         {
-            return WebRequests.SendApIRequest(string.Format(Constants.API_POWERBI_ADD_ROWS_IN_GROUP, Constants.API_POWERBI_ROOT, workspaceId, datasetId, tableName), "DELETE", token);
+            return WebRequests.SendApiRequest(string.Format(Constants.API_POWERBI_ADD_ROWS_IN_GROUP, Constants.API_POWERBI_ROOT, workspaceId, datasetId, tableName), "DELETE", token);
         }
 
         private static void AddRows_deprecated(string workspaceId, string datasetId, string table, string token, string rowsJson)

@@ -214,7 +214,7 @@ namespace GalsaVo.Core.UI
                 #region Get Workspace Ids
                 if (token != null)
                 {
-                    string listOfGroups = WebRequests.SendApIRequest(String.Format(Constants.API_POWERBI_GET_GROUPS_SUB_URL, Constants.API_POWERBI_ROOT), "GET", token);
+                    string listOfGroups = WebRequests.SendApiRequest(String.Format(Constants.API_POWERBI_GET_GROUPS_SUB_URL, Constants.API_POWERBI_ROOT), "GET", token);
 
                     WorkspaceInfo pbiWorkspaceResponse = JsonConvert.DeserializeObject<WorkspaceInfo>(listOfGroups);
 
@@ -233,12 +233,12 @@ namespace GalsaVo.Core.UI
 
                     foreach (PBI_Workspace pbi in _pbiUser.listOfWorkspaces)
                     {
-                        string completeListOfReports = WebRequests.SendApIRequest(string.Format(Constants.API_POWERBI_GET_REPORTS, Constants.API_POWERBI_ROOT, pbi.id), "GET", token);
+                        string completeListOfReports = WebRequests.SendApiRequest(string.Format(Constants.API_POWERBI_GET_REPORTS, Constants.API_POWERBI_ROOT, pbi.id), "GET", token);
                         ReportObject pbiReportsResponse = JsonConvert.DeserializeObject<ReportObject>(completeListOfReports);
                         pbi.reportCount = pbiReportsResponse.value.Length;
                         pbi.listOfPBIReports = pbiReportsResponse.value;
 
-                        string completeListOfDatasets = WebRequests.SendApIRequest(string.Format(Constants.API_POWERBI_GET_DATASETs, Constants.API_POWERBI_ROOT, pbi.id), "GET", token);
+                        string completeListOfDatasets = WebRequests.SendApiRequest(string.Format(Constants.API_POWERBI_GET_DATASETs, Constants.API_POWERBI_ROOT, pbi.id), "GET", token);
                         DataSetResponseObject pbiDataSetResponse = JsonConvert.DeserializeObject<DataSetResponseObject>(completeListOfDatasets);
                         pbi.datasetCount = pbiDataSetResponse.value.Length;
                         pbi.listOfDataSets = pbiDataSetResponse.value;
