@@ -19,7 +19,7 @@ namespace GalsaVo.Core.Helpers
         /// one row counter. Only one file can be read at a time.
         /// </summary>
         static bool use_cache = false;
-        static FileStream inputFileName;
+        static FileStream inputStream;
         public static QVDMetaData qvdTableHeader = null;
         static long valueCounter = 0;     // count the number of bytes that have been read from the file.
         static long qvdHeaderRecordCount = 0;       // counts the number of records contained in the file.
@@ -35,10 +35,10 @@ namespace GalsaVo.Core.Helpers
         static string[] field_list = null;    // holds the user entered field list containings the specific fields they want.
         static int[] fieldHeaderInt = null; // used to read "user-wanted" fields from binary input file.
         static Dictionary<Int64, String>[] sortedMap = null; // if the "use-cache" parameter is set to "true", this field holds entry
-        static List<String>[] customList = null; // holds the symbol values of each field.
+        static List<String>[] fieldSymbols = null; // holds the symbol values of each field.
 
 
-        char[] AemptyArray = { '0', '0', '0', '0', '0', '0', '0', '0' };
+        char[] zeroPadding = { '0', '0', '0', '0', '0', '0', '0', '0' };
         string null_tag;
 
         /// <summary>
@@ -62,13 +62,13 @@ namespace GalsaVo.Core.Helpers
             Console.WriteLine("QVDPreProcessor processing file: " + qvdPath);
 
             // There is no field list and no cache, so every header field is returned in header
-            // order and symbols go into customList.
+            // order and symbols go into fieldSymbols.
             field_list = null;
             // A negative symbol index in a record becomes this tag, so null cells come out as
             // empty strings.
             null_tag = "";
             use_cache = false;
-            inputFileName = new FileStream(qvdPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+            inputStream = new FileStream(qvdPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
             int retValue = 0; // hold the byte value of the input byte stream right after a read.
             valueCounter = 0;
@@ -77,7 +77,7 @@ namespace GalsaVo.Core.Helpers
                 // Skips the text header, which ends at the first byte of value 0 or 1, or at end
                 // of file. The terminating byte is consumed, so the next read starts on symbol
                 // data.
-                while ((retValue = inputFileName.ReadByte()) > 1)
+                while ((retValue = inputStream.ReadByte()) > 1)
                 {
                     valueCounter++; // observant that the has byte already been read, before the loop checks.
 
@@ -143,7 +143,7 @@ namespace GalsaVo.Core.Helpers
             }
             // Both arrays are indexed by header field position, not by output column.
             sortedMap = new Dictionary<long, string>[fieldHeaderString.Length];
-            customList = new List<string>[fieldHeaderString.Length];
+            fieldSymbols = new List<string>[fieldHeaderString.Length];
             dataRetrieve();
         }
 
@@ -199,7 +199,7 @@ namespace GalsaVo.Core.Helpers
                         try
                         {
                             byte[] byteArray = new byte[(int)Length[s]]; // skip BYTE_OFFSET fields - not a wanted field. 
-                            inputFileName.Read(byteArray, 0, byteArray.Length);
+                            inputStream.Read(byteArray, 0, byteArray.Length);
                         }
                         catch (IOException ex)
                         {
@@ -222,7 +222,7 @@ namespace GalsaVo.Core.Helpers
                                 int inputValue;
                                 // End of file stops this field's table, and its remaining symbols
                                 // are not stored.
-                                if ((inputValue = inputFileName.ReadByte()) >= 0)
+                                if ((inputValue = inputStream.ReadByte()) >= 0)
                                 {
                                     valueCounter++;
                                     switch (inputValue)
@@ -230,7 +230,7 @@ namespace GalsaVo.Core.Helpers
                                         case 1: // TYPE 1 - next four bytes are dual integer
                                             // BitConverter reads these bytes in the machine's byte
                                             // order, which is little-endian on Windows.
-                                            inputFileName.Read(byte4, 0, byte4.Length);
+                                            inputStream.Read(byte4, 0, byte4.Length);
                                             tmpByte32Output.Write(byte4, 0, byte4.Length);
                                             tmpByte32Output.Position = 0;
                                             // For DATE and TIMESTAMP fields the integer is an OLE
@@ -247,7 +247,7 @@ namespace GalsaVo.Core.Helpers
                                             valueCounter += 4;
                                             break;
                                         case 2: // TYPE 2 - next 8 bytes are double
-                                            inputFileName.Read(byte8, 0, byte8.Length);
+                                            inputStream.Read(byte8, 0, byte8.Length);
                                             tmpByte64Output.Write(byte8, 0, byte8.Length);
                                             tmpByte64Output.Position = 0;
                                             // For TIMESTAMP fields the whole part is days and the
@@ -265,7 +265,7 @@ namespace GalsaVo.Core.Helpers
                                             valueCounter += 8;
                                             break;
                                         case 4: // TYPE 4 - zero-terminating string
-                                            while ((inputValue = inputFileName.ReadByte()) >= 0)
+                                            while ((inputValue = inputStream.ReadByte()) >= 0)
                                             {
                                                 valueCounter++;
                                                 if (inputValue == (int)0)
@@ -279,9 +279,9 @@ namespace GalsaVo.Core.Helpers
                                         case 5: // next 4 bytes are integer, followed by zero-terminating string
                                             // The numeric prefix is read past and dropped, and
                                             // only the text is kept as the symbol value.
-                                            int numberOfBytesToRead4 = inputFileName.Read(byte4, 0, byte4.Length);
+                                            int numberOfBytesToRead4 = inputStream.Read(byte4, 0, byte4.Length);
                                             valueCounter += numberOfBytesToRead4;
-                                            while ((inputValue = inputFileName.ReadByte()) >= 0)
+                                            while ((inputValue = inputStream.ReadByte()) >= 0)
                                             {
                                                 valueCounter++;
                                                 if (inputValue == (int)0)
@@ -295,9 +295,9 @@ namespace GalsaVo.Core.Helpers
                                         case 6: // next 8 bytes are double, followed by zero-terminating string
                                             // The numeric prefix is read past and dropped, and
                                             // only the text is kept.
-                                            int numberOfBytesToRead8 = inputFileName.Read(byte8, 0, byte8.Length);
+                                            int numberOfBytesToRead8 = inputStream.Read(byte8, 0, byte8.Length);
                                             valueCounter += numberOfBytesToRead8;
-                                            while ((inputValue = inputFileName.ReadByte()) >= 0)
+                                            while ((inputValue = inputStream.ReadByte()) >= 0)
                                             {
                                                 valueCounter++;
                                                 if (inputValue == (int)0)
@@ -453,7 +453,7 @@ namespace GalsaVo.Core.Helpers
             int i = 0;
             byte[] arrayOfByte = new byte[paramInt];
             StringBuilder localStringBuilder = new StringBuilder(paramInt * 8);
-            if (inputFileName.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
+            if (inputStream.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
             {
                 for (int ii = 0; ii < paramInt; ii++)
                 {
@@ -489,7 +489,7 @@ namespace GalsaVo.Core.Helpers
         private string ReverseByteString(string paramString)
         {
             string initialString = new string(paramString.Reverse().ToArray());
-            return string.Concat(initialString, AemptyArray.ToString().Substring(paramString.Length, 8 - paramString.Length));
+            return string.Concat(initialString, zeroPadding.ToString().Substring(paramString.Length, 8 - paramString.Length));
         }
 
         /// <summary>
@@ -497,7 +497,7 @@ namespace GalsaVo.Core.Helpers
         /// </summary>
         private string getValueFromCache(int paramInt, long paramLong)
         {
-            return customList[paramInt].ElementAt((int)paramLong);
+            return fieldSymbols[paramInt].ElementAt((int)paramLong);
         }
 
         /// <summary>
@@ -512,11 +512,11 @@ namespace GalsaVo.Core.Helpers
             }
             else 
             {
-                if (customList[paramInt] != null) customList[paramInt].Add(paramString);
+                if (fieldSymbols[paramInt] != null) fieldSymbols[paramInt].Add(paramString);
                 else
                 {
-                    customList[paramInt] = new List<string>();
-                    customList[paramInt].Add(paramString);
+                    fieldSymbols[paramInt] = new List<string>();
+                    fieldSymbols[paramInt].Add(paramString);
                 }
             }
         }
@@ -540,7 +540,7 @@ namespace GalsaVo.Core.Helpers
         /// </summary>
         public void close()
         {
-            inputFileName.Close();
+            inputStream.Close();
         }
 
         public bool hasRecord() { return FILE_NOT_EMPTY; }
@@ -575,13 +575,13 @@ namespace GalsaVo.Core.Helpers
 
             byteArray = null;
             sortedMap = null;
-            inputFileName?.Close();
-            inputFileName = null;
+            inputStream?.Close();
+            inputStream = null;
             fieldListLength = 0;
             qvdFieldHeaderSize = 0;
             qvdHeaderRecordByteSize = 0;
             fieldHeaderString = null;
-            customList = null;
+            fieldSymbols = null;
             qvdHeaderRecordCount = 0;
             recordNumber = 0;
             symbolCacheEntry = 0;

@@ -15,7 +15,7 @@ namespace GalsaVo.Core.Helpers
     {
 
         static bool use_cache;
-        static FileStream inputFileName; //the current QVD file stream
+        static FileStream inputStream; //the current QVD file stream
         public static QVDMetaData qvdTableHeader; //XML meta data
         static Int64 valueCounter = 0;
         static Int64 qvdHeaderRecordCount; //Integer
@@ -31,10 +31,10 @@ namespace GalsaVo.Core.Helpers
         static string[] field_list;
         static int[] fieldHeaderInt; //maps  the qvdheader fields and the requested fields
         static Dictionary<long, string>[] sortedMap;
-        static List<string>[] customList;
+        static List<string>[] fieldSymbols;
         String null_tag;
 
-        char[] AemptyArray = new char[] { '0', '0', '0', '0', '0', '0', '0', '0' };
+        char[] zeroPadding = new char[] { '0', '0', '0', '0', '0', '0', '0', '0' };
 
         public QVDReader()
         {
@@ -56,14 +56,14 @@ namespace GalsaVo.Core.Helpers
             field_list = null;
             null_tag = "";
             use_cache = false;
-            inputFileName = new FileStream(qvdPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+            inputStream = new FileStream(qvdPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
 
             int myValue = 0;
             valueCounter = 0;
             try
             {
-                while ((myValue = inputFileName.ReadByte()) > 1)
+                while ((myValue = inputStream.ReadByte()) > 1)
                 {
                     valueCounter++;
                     myByteArray.Add((byte)myValue);
@@ -120,7 +120,7 @@ namespace GalsaVo.Core.Helpers
             }
 
             sortedMap = new Dictionary<long, string>[fieldHeaderString.Length];
-            customList = new List<string>[fieldHeaderString.Length];
+            fieldSymbols = new List<string>[fieldHeaderString.Length];
             dataRetrieve();
         }
 
@@ -168,7 +168,7 @@ namespace GalsaVo.Core.Helpers
                         try
                         {
                             byte[] tmp_array = new byte[lenSymbolArr[z]];
-                            inputFileName.Read(tmp_array, 0, tmp_array.Length);
+                            inputStream.Read(tmp_array, 0, tmp_array.Length);
                         }
                         catch (IOException ex)
                         {
@@ -190,14 +190,14 @@ namespace GalsaVo.Core.Helpers
                         try
                         {
                             int myFlag;
-                            if ((myFlag = inputFileName.ReadByte()) >= 0)
+                            if ((myFlag = inputStream.ReadByte()) >= 0)
                             {
                                 valueCounter++;
                                 switch (myFlag)
                                 {
                                     case 1:
                                         // 4 byte signed integer
-                                        inputFileName.Read(int4, 0, int4.Length);
+                                        inputStream.Read(int4, 0, int4.Length);
                                         buffer_int4.Write(int4, 0, int4.Length);
                                         buffer_int4.Position = 0;
 
@@ -215,7 +215,7 @@ namespace GalsaVo.Core.Helpers
                                         break;
                                     case 2:
                                         // 8 byte double
-                                        inputFileName.Read(double8, 0, double8.Length);
+                                        inputStream.Read(double8, 0, double8.Length);
                                         buffer_double8.Write(double8, 0, double8.Length);
                                         buffer_double8.Position = 0;
                                         if (myTimeStamp)
@@ -231,7 +231,7 @@ namespace GalsaVo.Core.Helpers
                                         break;
                                     case 4:
                                         // string terminating with null byte
-                                        while ((myFlag = inputFileName.ReadByte()) >= 0)
+                                        while ((myFlag = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter += 1;
                                             if (myFlag == 0)
@@ -247,9 +247,9 @@ namespace GalsaVo.Core.Helpers
                                         break;
                                     case 5:
                                         // double prefixed by a 4 byte signed integer and a string terminating with a null byte
-                                        int readBytes = inputFileName.Read(int4, 0, int4.Length);
+                                        int readBytes = inputStream.Read(int4, 0, int4.Length);
                                         valueCounter += readBytes;
-                                        while ((myFlag = inputFileName.ReadByte()) >= 0)
+                                        while ((myFlag = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter++;
                                             if (myFlag == 0)
@@ -263,9 +263,9 @@ namespace GalsaVo.Core.Helpers
                                         break;
                                     case 6:
                                         // double precedeed by double and string terminated by null byte
-                                        readBytes = inputFileName.Read(double8, 0, double8.Length);
+                                        readBytes = inputStream.Read(double8, 0, double8.Length);
                                         valueCounter += readBytes;
-                                        while ((myFlag = inputFileName.ReadByte()) >= 0)
+                                        while ((myFlag = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter++;
                                             if (myFlag == 0)
@@ -402,7 +402,7 @@ namespace GalsaVo.Core.Helpers
             int i = 0;
             byte[] arrayOfByte = new byte[paramInt];
             StringBuilder localStringBuilder = new StringBuilder(paramInt * 8);
-            if (inputFileName.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
+            if (inputStream.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
             {
                 for (int j = 0; j < paramInt; j++)
                 {
@@ -429,13 +429,13 @@ namespace GalsaVo.Core.Helpers
         private string reverseByteString(string paramString)
         {
             string transformStr = new string(paramString.Reverse().ToArray());
-            return transformStr + AemptyArray.ToString().Substring(paramString.Length, 8 - paramString.Length);
+            return transformStr + zeroPadding.ToString().Substring(paramString.Length, 8 - paramString.Length);
         }
 
         private string getSymbol(int paramInt, long paramLong)
         {
             //consume stuff from the buffer
-            return customList[paramInt].ElementAt((int)paramLong);
+            return fieldSymbols[paramInt].ElementAt((int)paramLong);
         }
 
         private void add(int paramInt, long paramLong, string paramString)
@@ -447,12 +447,12 @@ namespace GalsaVo.Core.Helpers
             }
             else
             {
-                if (customList[paramInt] != null)
-                    customList[paramInt].Add(paramString);
+                if (fieldSymbols[paramInt] != null)
+                    fieldSymbols[paramInt].Add(paramString);
                 else
                 {
-                    customList[paramInt] = new List<string>();
-                    customList[paramInt].Add(paramString);
+                    fieldSymbols[paramInt] = new List<string>();
+                    fieldSymbols[paramInt].Add(paramString);
                 }
             }
         }
@@ -477,7 +477,7 @@ namespace GalsaVo.Core.Helpers
 
         public void close()
         {
-            inputFileName.Close();
+            inputStream.Close();
         }
 
         public bool hasRecord()
@@ -530,13 +530,13 @@ namespace GalsaVo.Core.Helpers
             use_cache = false;
             byteArray = null;
             sortedMap = null;
-            inputFileName?.Close();
-            inputFileName = null;
+            inputStream?.Close();
+            inputStream = null;
             fieldListLength = 0;
             qvdFieldHeaderSize = 0;
             qvdHeaderRecordByteSize = 0;
             fieldHeaderString = null;
-            customList = null;
+            fieldSymbols = null;
             qvdHeaderRecordCount = 0;
             recordNumber = 0;
             symbolCacheEntry = 0;
