@@ -43,7 +43,7 @@ namespace GalsaVo.Core.Helpers
 
         public void RetrieveQvdData(string qvdPath)
         {
-            ArrayList myByteArray = new ArrayList();
+            ArrayList headerBytes = new ArrayList();
 
 
             qvdTableHeader = new QVDMetaData(qvdPath);
@@ -59,14 +59,14 @@ namespace GalsaVo.Core.Helpers
             inputStream = new FileStream(qvdPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
 
-            int myValue = 0;
+            int headerByte = 0;
             valueCounter = 0;
             try
             {
-                while ((myValue = inputStream.ReadByte()) > 1)
+                while ((headerByte = inputStream.ReadByte()) > 1)
                 {
                     valueCounter++;
-                    myByteArray.Add((byte)myValue);
+                    headerBytes.Add((byte)headerByte);
                 }
                 valueCounter++;
             }
@@ -74,7 +74,7 @@ namespace GalsaVo.Core.Helpers
             {
                 Logger.LogError(e);
             }
-            byteArray = new byte[myByteArray.Count].ToArray();
+            byteArray = new byte[headerBytes.Count].ToArray();
             qvdHeaderOrg();
         }
 
@@ -129,8 +129,8 @@ namespace GalsaVo.Core.Helpers
             byte[] int4 = new byte[4];
             byte[] double8 = new byte[8];
 
-            bool myDate = false;
-            bool myTimeStamp = false;
+            bool isDate = false;
+            bool isTimeStamp = false;
 
             //Initializing
             MemoryStream buffer_int4 = new MemoryStream(4);
@@ -139,20 +139,20 @@ namespace GalsaVo.Core.Helpers
             // enter data magic
             if (qvdTableHeader != null && symbolCacheEntry == 0)
             {
-                long[] noFieldsSymbolArr = new long[qvdFieldHeaderSize];
+                long[] noOfSymbolsArr = new long[qvdFieldHeaderSize];
                 long[] offsetSymbolArr = new long[qvdFieldHeaderSize];
                 long[] lenSymbolArr = new long[qvdFieldHeaderSize];
                 string[] typeSymbolArr = new string[qvdFieldHeaderSize];
                 int z = 0;
                 for (; z < qvdFieldHeaderSize; z++)
                 {
-                    QvdField header1 = qvdTableHeader.QvdFields.ElementAt(z);
-                    noFieldsSymbolArr[z] = header1.NoOfSymbols;
-                    offsetSymbolArr[z] = header1.Offset;
-                    lenSymbolArr[z] = header1.Length;
-                    if (header1.NumberFormat != null)
+                    QvdField fieldHeader = qvdTableHeader.QvdFields.ElementAt(z);
+                    noOfSymbolsArr[z] = fieldHeader.NoOfSymbols;
+                    offsetSymbolArr[z] = fieldHeader.Offset;
+                    lenSymbolArr[z] = fieldHeader.Length;
+                    if (fieldHeader.NumberFormat != null)
                     {
-                        typeSymbolArr[z] = header1.fieldAttrType.ToString();
+                        typeSymbolArr[z] = fieldHeader.fieldAttrType.ToString();
                     }
                     else
                     {
@@ -179,21 +179,21 @@ namespace GalsaVo.Core.Helpers
                     }
 
 
-                    myDate = typeSymbolArr[z].Equals("DATE");
-                    myTimeStamp = typeSymbolArr[z].Equals("TIMESTAMP");
+                    isDate = typeSymbolArr[z].Equals("DATE");
+                    isTimeStamp = typeSymbolArr[z].Equals("TIMESTAMP");
 
                     long j = 0;
-                    while (j < noFieldsSymbolArr[z])
+                    while (j < noOfSymbolsArr[z])
                     {
-                        ArrayList bufferStringArray = new ArrayList();
+                        ArrayList bufferBytes = new ArrayList();
                         string bufferString = "";
                         try
                         {
-                            int myFlag;
-                            if ((myFlag = inputStream.ReadByte()) >= 0)
+                            int inputValue;
+                            if ((inputValue = inputStream.ReadByte()) >= 0)
                             {
                                 valueCounter++;
-                                switch (myFlag)
+                                switch (inputValue)
                                 {
                                     case 1:
                                         // 4 byte signed integer
@@ -201,7 +201,7 @@ namespace GalsaVo.Core.Helpers
                                         buffer_int4.Write(int4, 0, int4.Length);
                                         buffer_int4.Position = 0;
 
-                                        if (myTimeStamp || myDate)
+                                        if (isTimeStamp || isDate)
                                         {
                                             bufferString = toDateString((double)BitConverter.ToInt32(int4, 0));
                                         }
@@ -218,7 +218,7 @@ namespace GalsaVo.Core.Helpers
                                         inputStream.Read(double8, 0, double8.Length);
                                         buffer_double8.Write(double8, 0, double8.Length);
                                         buffer_double8.Position = 0;
-                                        if (myTimeStamp)
+                                        if (isTimeStamp)
                                         {
                                             bufferString = toDateTimeString(BitConverter.ToDouble(double8, 0));
                                         }
@@ -231,51 +231,51 @@ namespace GalsaVo.Core.Helpers
                                         break;
                                     case 4:
                                         // string terminating with null byte
-                                        while ((myFlag = inputStream.ReadByte()) >= 0)
+                                        while ((inputValue = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter += 1;
-                                            if (myFlag == 0)
+                                            if (inputValue == 0)
                                             {
                                                 break;
                                             }
-                                            bufferStringArray.Add((byte)myFlag);
+                                            bufferBytes.Add((byte)inputValue);
                                         }
 
 
                                         
-                                        bufferString = convertListToString(bufferStringArray);
+                                        bufferString = convertListToString(bufferBytes);
                                         break;
                                     case 5:
                                         // double prefixed by a 4 byte signed integer and a string terminating with a null byte
                                         int readBytes = inputStream.Read(int4, 0, int4.Length);
                                         valueCounter += readBytes;
-                                        while ((myFlag = inputStream.ReadByte()) >= 0)
+                                        while ((inputValue = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter++;
-                                            if (myFlag == 0)
+                                            if (inputValue == 0)
                                             {
                                                 break;
                                             }
-                                            bufferStringArray.Add((byte)myFlag);
+                                            bufferBytes.Add((byte)inputValue);
                                         }
 
-                                        bufferString = convertListToString(bufferStringArray);
+                                        bufferString = convertListToString(bufferBytes);
                                         break;
                                     case 6:
                                         // double precedeed by double and string terminated by null byte
                                         readBytes = inputStream.Read(double8, 0, double8.Length);
                                         valueCounter += readBytes;
-                                        while ((myFlag = inputStream.ReadByte()) >= 0)
+                                        while ((inputValue = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter++;
-                                            if (myFlag == 0)
+                                            if (inputValue == 0)
                                             {
                                                 break;
                                             }
-                                            bufferStringArray.Add((byte)myFlag);
+                                            bufferBytes.Add((byte)inputValue);
                                         }
 
-                                        bufferString = convertListToString(bufferStringArray);
+                                        bufferString = convertListToString(bufferBytes);
                                         break;
                                 }
                                 add(z, j, bufferString);
@@ -299,24 +299,24 @@ namespace GalsaVo.Core.Helpers
             }
         }
 
-        string convertListToString(ArrayList paramArrayList)
+        string convertListToString(ArrayList byteList)
         {
-            byte[] arrayOfByte = new byte[paramArrayList.Count];
+            byte[] bytes = new byte[byteList.Count];
             int i = 0;
-            foreach (byte item in paramArrayList)
+            foreach (byte item in byteList)
             {
-                arrayOfByte[i++] = item;
+                bytes[i++] = item;
             }
-            return System.Text.Encoding.UTF8.GetString(arrayOfByte, 0, arrayOfByte.Length);
+            return System.Text.Encoding.UTF8.GetString(bytes, 0, bytes.Length);
         }
 
         public string[] getRecord()
         {
-            string[] str = new string[1];
-            string[] my_tmp_var = new string[fieldListLength];
-            string[] tmpGetRecord = new string[qvdFieldHeaderSize];
-            long[] portRn = new long[qvdFieldHeaderSize];
-            for (int i = 0; i < qvdFieldHeaderSize; i++) portRn[i] = -1;
+            string[] recordBits = new string[1];
+            string[] qvdFieldValues = new string[fieldListLength];
+            string[] lastIndexValues = new string[qvdFieldHeaderSize];
+            long[] lastIndex = new long[qvdFieldHeaderSize];
+            for (int i = 0; i < qvdFieldHeaderSize; i++) lastIndex[i] = -1;
 
             if (qvdTableHeader == null)
             {
@@ -333,13 +333,13 @@ namespace GalsaVo.Core.Helpers
             if (FILE_NOT_EMPTY)
             {
                 recordNumber++;
-                my_tmp_var = new string[fieldListLength];
-                str[0] = "";
+                qvdFieldValues = new string[fieldListLength];
+                recordBits[0] = "";
                 int num_read = 0;
 
                 try
                 {
-                    num_read = readRecordBits(str, qvdHeaderRecordByteSize);
+                    num_read = readRecordBits(recordBits, qvdHeaderRecordByteSize);
                 }
                 catch (IOException ex)
                 {
@@ -354,34 +354,34 @@ namespace GalsaVo.Core.Helpers
                         {
                             continue;
                         }
-                        long rNo = 0L;
+                        long symbolIndex = 0L;
                         int bitOffset = qvdTableHeader.QvdFields.ElementAt(i).BitOffset;
                         int bitWidth = qvdTableHeader.QvdFields.ElementAt(i).BitWidth;
                         short bias = (short)qvdTableHeader.QvdFields.ElementAt(i).Bias;
                         if (bitWidth == 0)
                         {
-                            rNo = 0L;
+                            symbolIndex = 0L;
                         }
                         else
                         {
-                            rNo = System.Convert.ToInt64(reverseString(str[0].Substring(bitOffset, bitWidth)), 2);
-                            rNo += bias;
+                            symbolIndex = System.Convert.ToInt64(reverseString(recordBits[0].Substring(bitOffset, bitWidth)), 2);
+                            symbolIndex += bias;
                         }
 
-                        if (rNo < 0L)
+                        if (symbolIndex < 0L)
                         {
-                            my_tmp_var[fieldHeaderInt[i]] = null_tag;
+                            qvdFieldValues[fieldHeaderInt[i]] = null_tag;
                             continue;
                         }
-                        else if (rNo == portRn[i])
+                        else if (symbolIndex == lastIndex[i])
                         {
-                            my_tmp_var[fieldHeaderInt[i]] = tmpGetRecord[i];
+                            qvdFieldValues[fieldHeaderInt[i]] = lastIndexValues[i];
                         }
                         else
                         {
-                            my_tmp_var[fieldHeaderInt[i]] = getSymbol(i, rNo);
-                            tmpGetRecord[i] = my_tmp_var[fieldHeaderInt[i]];
-                            portRn[i] = rNo;
+                            qvdFieldValues[fieldHeaderInt[i]] = getSymbol(i, symbolIndex);
+                            lastIndexValues[i] = qvdFieldValues[fieldHeaderInt[i]];
+                            lastIndex[i] = symbolIndex;
                         }
 
                     }
@@ -394,23 +394,23 @@ namespace GalsaVo.Core.Helpers
                 }
 
             }
-            return my_tmp_var;
+            return qvdFieldValues;
         }
 
-        private int readRecordBits(string[] paramArrayOfString, int paramInt)
+        private int readRecordBits(string[] recordBits, int byteCount)
         {
             int i = 0;
-            byte[] arrayOfByte = new byte[paramInt];
-            StringBuilder localStringBuilder = new StringBuilder(paramInt * 8);
-            if (inputStream.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
+            byte[] recordBytes = new byte[byteCount];
+            StringBuilder bitString = new StringBuilder(byteCount * 8);
+            if (inputStream.Read(recordBytes, 0, recordBytes.Length) == byteCount)
             {
-                for (int j = 0; j < paramInt; j++)
+                for (int j = 0; j < byteCount; j++)
                 {
-                    var k = (byte)(arrayOfByte[j] & 0xFF);
+                    var k = (byte)(recordBytes[j] & 0xFF);
                     i++;
-                    localStringBuilder.Append(reverseByteString(System.Convert.ToString(k, 2).PadLeft(8, '0')));
+                    bitString.Append(reverseByteString(System.Convert.ToString(k, 2).PadLeft(8, '0')));
                 }
-                paramArrayOfString[0] = localStringBuilder.ToString();
+                recordBits[0] = bitString.ToString();
             }
             else
             {
@@ -420,59 +420,59 @@ namespace GalsaVo.Core.Helpers
             return i;
         }
 
-        private string reverseString(string paramString)
+        private string reverseString(string bits)
         {
-            string transformStr = new string(paramString.Reverse().ToArray());
+            string transformStr = new string(bits.Reverse().ToArray());
             return transformStr;
         }
 
-        private string reverseByteString(string paramString)
+        private string reverseByteString(string bits)
         {
-            string transformStr = new string(paramString.Reverse().ToArray());
-            return transformStr + zeroPadding.ToString().Substring(paramString.Length, 8 - paramString.Length);
+            string transformStr = new string(bits.Reverse().ToArray());
+            return transformStr + zeroPadding.ToString().Substring(bits.Length, 8 - bits.Length);
         }
 
-        private string getSymbol(int paramInt, long paramLong)
+        private string getSymbol(int fieldIndex, long symbolIndex)
         {
             //consume stuff from the buffer
-            return fieldSymbols[paramInt].ElementAt((int)paramLong);
+            return fieldSymbols[fieldIndex].ElementAt((int)symbolIndex);
         }
 
-        private void add(int paramInt, long paramLong, string paramString)
+        private void add(int fieldIndex, long symbolIndex, string symbol)
         {
             //add value to the collection
             if (use_cache)
             {
-                sortedMap[paramInt].Add(paramLong, paramString);
+                sortedMap[fieldIndex].Add(symbolIndex, symbol);
             }
             else
             {
-                if (fieldSymbols[paramInt] != null)
-                    fieldSymbols[paramInt].Add(paramString);
+                if (fieldSymbols[fieldIndex] != null)
+                    fieldSymbols[fieldIndex].Add(symbol);
                 else
                 {
-                    fieldSymbols[paramInt] = new List<string>();
-                    fieldSymbols[paramInt].Add(paramString);
+                    fieldSymbols[fieldIndex] = new List<string>();
+                    fieldSymbols[fieldIndex].Add(symbol);
                 }
             }
         }
 
-        private string toDateString(double paramDouble)
+        private string toDateString(double oaDate)
         {
-            DateTime pTmsRaw = toDateTime(paramDouble);
+            DateTime pTmsRaw = toDateTime(oaDate);
             return pTmsRaw.ToShortDateString();
         }
 
-        private string toDateTimeString(double paramDouble)
+        private string toDateTimeString(double oaDate)
         {
-            DateTime pTmsRaw = toDateTime(paramDouble);
+            DateTime pTmsRaw = toDateTime(oaDate);
             return pTmsRaw.ToString();
 
         }
 
-        private DateTime toDateTime(double paramDouble)
+        private DateTime toDateTime(double oaDate)
         {
-            return DateTime.FromOADate(paramDouble);
+            return DateTime.FromOADate(oaDate);
         }
 
         public void close()
