@@ -213,7 +213,7 @@ namespace GalsaVo.Core.Helpers
 
                         // Symbol order matters: a symbol's position in its table is the index that
                         // records refer to.
-                        for (long xx = 0; xx < NoOfSymbols[s]; xx++)
+                        for (long symbolIndex = 0; symbolIndex < NoOfSymbols[s]; symbolIndex++)
                         { // read each offset in each symbol table.
                             ArrayList byteArrayList = new ArrayList();
                             string writevalue = "";
@@ -237,7 +237,7 @@ namespace GalsaVo.Core.Helpers
                                             // Automation day count and is shown as a short date.
                                             if (timestampFormat || dateFormat)
                                             {
-                                                writevalue = DATE_BYTE_CONVERSION(BitConverter.ToInt32(byte4, 0));
+                                                writevalue = toDateString(BitConverter.ToInt32(byte4, 0));
                                             }
                                             else
                                             {
@@ -255,7 +255,7 @@ namespace GalsaVo.Core.Helpers
                                             // noon.
                                             if (timestampFormat)
                                             {
-                                                writevalue = TIMESTAMP_BYTE_CONVERSION(BitConverter.ToDouble(byte8, 0));
+                                                writevalue = toDateTimeString(BitConverter.ToDouble(byte8, 0));
                                             }
                                             else
                                             {
@@ -279,8 +279,8 @@ namespace GalsaVo.Core.Helpers
                                         case 5: // next 4 bytes are integer, followed by zero-terminating string
                                             // The numeric prefix is read past and dropped, and
                                             // only the text is kept as the symbol value.
-                                            int numberOfBytesToRead4 = inputStream.Read(byte4, 0, byte4.Length);
-                                            valueCounter += numberOfBytesToRead4;
+                                            int readBytes4 = inputStream.Read(byte4, 0, byte4.Length);
+                                            valueCounter += readBytes4;
                                             while ((inputValue = inputStream.ReadByte()) >= 0)
                                             {
                                                 valueCounter++;
@@ -295,8 +295,8 @@ namespace GalsaVo.Core.Helpers
                                         case 6: // next 8 bytes are double, followed by zero-terminating string
                                             // The numeric prefix is read past and dropped, and
                                             // only the text is kept.
-                                            int numberOfBytesToRead8 = inputStream.Read(byte8, 0, byte8.Length);
-                                            valueCounter += numberOfBytesToRead8;
+                                            int readBytes8 = inputStream.Read(byte8, 0, byte8.Length);
+                                            valueCounter += readBytes8;
                                             while ((inputValue = inputStream.ReadByte()) >= 0)
                                             {
                                                 valueCounter++;
@@ -311,7 +311,7 @@ namespace GalsaVo.Core.Helpers
                                     }
                                     // Runs even for an unknown type byte, storing "". This keeps
                                     // each value's list position equal to its symbol index.
-                                    storeValueToCache(s, xx, writevalue);
+                                    storeValueToCache(s, symbolIndex, writevalue);
                                     symbolCacheEntry++;
                                 }
                                 else
@@ -335,11 +335,11 @@ namespace GalsaVo.Core.Helpers
         /// <summary>
         /// Symbol strings are decoded as UTF-8. An empty list gives an empty string.
         /// </summary>
-        string convertListToString(ArrayList paramArrayList)
+        string convertListToString(ArrayList byteList)
         {
-            byte[] bytes = new byte[paramArrayList.Count];
+            byte[] bytes = new byte[byteList.Count];
             int idx = 0;
-            foreach (byte b in paramArrayList)
+            foreach (byte b in byteList)
             {
                 bytes[idx++] = b;
             }
@@ -351,7 +351,7 @@ namespace GalsaVo.Core.Helpers
         /// </summary>
         public string[] getRecord()
         {
-            string[] stringArray = new string[1];
+            string[] recordBits = new string[1];
             string[] qvdFieldValues = new string[fieldListLength];
             string[] lastIndexValues = new string[qvdFieldHeaderSize];
             long[] lastIndex = new long[qvdFieldHeaderSize];
@@ -375,13 +375,13 @@ namespace GalsaVo.Core.Helpers
                 recordNumber++;
                 qvdFieldValues = new string[fieldListLength];
 
-                stringArray[0] = "";
+                recordBits[0] = "";
                 int i = 0;
                 try
                 {
-                    // stringArray[0] receives the row as a bit string, with the least significant
+                    // recordBits[0] receives the row as a bit string, with the least significant
                     // bit of each byte first.
-                    i = inputStreamRead(stringArray, qvdHeaderRecordByteSize);
+                    i = inputStreamRead(recordBits, qvdHeaderRecordByteSize);
                 }
                 catch (IOException ex)
                 {
@@ -390,14 +390,14 @@ namespace GalsaVo.Core.Helpers
                 // A short read ends the file, and the row is not decoded.
                 if (i == qvdHeaderRecordByteSize)
                 {
-                    for (int byteSequence = 0; byteSequence < qvdFieldHeaderSize; byteSequence++)
+                    for (int fieldIndex = 0; fieldIndex < qvdFieldHeaderSize; fieldIndex++)
                     {
-                        if (fieldHeaderInt[byteSequence] >= 0)
+                        if (fieldHeaderInt[fieldIndex] >= 0)
                         {
                             long currentIndexSource = 0;
-                            int bitOffset = qvdTableHeader.QvdFields.ElementAt(byteSequence).BitOffset;
-                            int bitWidth = qvdTableHeader.QvdFields.ElementAt(byteSequence).BitWidth;
-                            short bias = (short)qvdTableHeader.QvdFields.ElementAt(byteSequence).Bias;
+                            int bitOffset = qvdTableHeader.QvdFields.ElementAt(fieldIndex).BitOffset;
+                            int bitWidth = qvdTableHeader.QvdFields.ElementAt(fieldIndex).BitWidth;
+                            short bias = (short)qvdTableHeader.QvdFields.ElementAt(fieldIndex).Bias;
                             // A width of 0 means the field's index is always 0, and no bias is
                             // added.
                             if (bitWidth == 0)
@@ -409,24 +409,24 @@ namespace GalsaVo.Core.Helpers
                                 // Example: record byte 0x0D gives bits "10110000". BitOffset 1
                                 // with BitWidth 3 takes "011", which reversed is "110" = 6; the
                                 // bias is then added.
-                                currentIndexSource = Convert.ToInt64(SanitizeString(stringArray[0].Substring(bitOffset, bitWidth)), 2);
+                                currentIndexSource = Convert.ToInt64(ReverseString(recordBits[0].Substring(bitOffset, bitWidth)), 2);
                                 currentIndexSource += bias;
                             }
 
                             // A negative index after the bias marks a null value.
                             if (currentIndexSource < 0)
-                                qvdFieldValues[fieldHeaderInt[byteSequence]] = null_tag;
-                            else if (currentIndexSource == lastIndex[byteSequence])
+                                qvdFieldValues[fieldHeaderInt[fieldIndex]] = null_tag;
+                            else if (currentIndexSource == lastIndex[fieldIndex])
                             {
-                                qvdFieldValues[fieldHeaderInt[byteSequence]] = lastIndexValues[byteSequence];
+                                qvdFieldValues[fieldHeaderInt[fieldIndex]] = lastIndexValues[fieldIndex];
                             }
                             else
                             {
                                 // The output column comes from fieldHeaderInt, so columns follow
                                 // field_list order when a list was given.
-                                qvdFieldValues[fieldHeaderInt[byteSequence]] = getValueFromCache(byteSequence, currentIndexSource);
-                                lastIndexValues[byteSequence] = qvdFieldValues[fieldHeaderInt[byteSequence]];
-                                lastIndex[byteSequence] = currentIndexSource;
+                                qvdFieldValues[fieldHeaderInt[fieldIndex]] = getValueFromCache(fieldIndex, currentIndexSource);
+                                lastIndexValues[fieldIndex] = qvdFieldValues[fieldHeaderInt[fieldIndex]];
+                                lastIndex[fieldIndex] = currentIndexSource;
                             }
                         }
                     }
@@ -444,26 +444,26 @@ namespace GalsaVo.Core.Helpers
 
 
         /// <summary>
-        /// Reads paramInt bytes and writes them to paramArrayOfString[0] as 8 bit characters per
+        /// Reads byteCount bytes and writes them to recordBits[0] as 8 bit characters per
         /// byte. Returns the number of bytes converted, or 0 on a short read, which also ends the
         /// file.
         /// </summary>
-        private int inputStreamRead(string[] paramArrayOfString, int paramInt)
+        private int inputStreamRead(string[] recordBits, int byteCount)
         {
             int i = 0;
-            byte[] arrayOfByte = new byte[paramInt];
-            StringBuilder localStringBuilder = new StringBuilder(paramInt * 8);
-            if (inputStream.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
+            byte[] recordBytes = new byte[byteCount];
+            StringBuilder bitString = new StringBuilder(byteCount * 8);
+            if (inputStream.Read(recordBytes, 0, recordBytes.Length) == byteCount)
             {
-                for (int ii = 0; ii < paramInt; ii++)
+                for (int ii = 0; ii < byteCount; ii++)
                 {
-                    byte unsignedByteValue = (byte)((int)arrayOfByte[ii] & 0xFF);
+                    byte unsignedByteValue = (byte)((int)recordBytes[ii] & 0xFF);
                     i++;
                     // PadLeft keeps 8 digits per byte, so bit n of the row is character n. For
                     // example, 0x0D becomes "00001101", then "10110000".
-                    localStringBuilder.Append(ReverseByteString((Convert.ToString(unsignedByteValue, 2)).PadLeft(8, '0')));
+                    bitString.Append(ReverseByteString((Convert.ToString(unsignedByteValue, 2)).PadLeft(8, '0')));
                 }
-                paramArrayOfString[0] = localStringBuilder.ToString();
+                recordBits[0] = bitString.ToString();
             }
             else
             {
@@ -476,9 +476,9 @@ namespace GalsaVo.Core.Helpers
         /// Only reverses the string, turning the least-significant-first bit slice back into normal
         /// binary for Convert.ToInt64(..., 2).
         /// </summary>
-        private string SanitizeString(string paramString)
+        private string ReverseString(string bits)
         {
-            string initialString = new string(paramString.Reverse().ToArray());
+            string initialString = new string(bits.Reverse().ToArray());
             return initialString;
         }
 
@@ -486,53 +486,53 @@ namespace GalsaVo.Core.Helpers
         /// Callers pass exactly 8 characters, so the appended substring has length 0 and only the
         /// reversal takes effect.
         /// </summary>
-        private string ReverseByteString(string paramString)
+        private string ReverseByteString(string bits)
         {
-            string initialString = new string(paramString.Reverse().ToArray());
-            return string.Concat(initialString, zeroPadding.ToString().Substring(paramString.Length, 8 - paramString.Length));
+            string initialString = new string(bits.Reverse().ToArray());
+            return string.Concat(initialString, zeroPadding.ToString().Substring(bits.Length, 8 - bits.Length));
         }
 
         /// <summary>
         /// The list position matches the symbol index because symbols are appended in file order.
         /// </summary>
-        private string getValueFromCache(int paramInt, long paramLong)
+        private string getValueFromCache(int fieldIndex, long symbolIndex)
         {
-            return fieldSymbols[paramInt].ElementAt((int)paramLong);
+            return fieldSymbols[fieldIndex].ElementAt((int)symbolIndex);
         }
 
         /// <summary>
         /// With use_cache off, as RetrieveQvdData sets it, values are appended in order and
-        /// paramLong is not used.
+        /// symbolIndex is not used.
         /// </summary>
-        private void storeValueToCache(int paramInt,long paramLong, string paramString)
+        private void storeValueToCache(int fieldIndex,long symbolIndex, string symbol)
         {
             if (use_cache)
             {
-                sortedMap[paramInt].Add(paramLong, paramString);
+                sortedMap[fieldIndex].Add(symbolIndex, symbol);
             }
             else 
             {
-                if (fieldSymbols[paramInt] != null) fieldSymbols[paramInt].Add(paramString);
+                if (fieldSymbols[fieldIndex] != null) fieldSymbols[fieldIndex].Add(symbol);
                 else
                 {
-                    fieldSymbols[paramInt] = new List<string>();
-                    fieldSymbols[paramInt].Add(paramString);
+                    fieldSymbols[fieldIndex] = new List<string>();
+                    fieldSymbols[fieldIndex].Add(symbol);
                 }
             }
         }
 
-        private string DATE_BYTE_CONVERSION(double paramDouble)
+        private string toDateString(double oaDate)
         {
-            return convertOADateToLongDate(paramDouble).ToShortDateString();
+            return toDateTime(oaDate).ToShortDateString();
         }
 
-        private string TIMESTAMP_BYTE_CONVERSION(double paramDouble)
+        private string toDateTimeString(double oaDate)
         {
-            return convertOADateToLongDate(paramDouble).ToString();
+            return toDateTime(oaDate).ToString();
         }
-        DateTime convertOADateToLongDate(double paramDouble)
+        DateTime toDateTime(double oaDate)
         {
-            return DateTime.FromOADate(paramDouble);
+            return DateTime.FromOADate(oaDate);
         }
 
         /// <summary>
