@@ -90,7 +90,7 @@ namespace GalsaVo.Core.Helpers
                 Logger.LogError(ex);
             }
 
-            byteArray = new byte[fileByteList.Count].ToArray();
+            byteArray = new byte[fileByteList.Count];
             qvdHeaderOrg();
         }
 
@@ -268,7 +268,7 @@ namespace GalsaVo.Core.Helpers
                                             while ((inputValue = inputStream.ReadByte()) >= 0)
                                             {
                                                 valueCounter++;
-                                                if (inputValue == (int)0)
+                                                if (inputValue == 0)
                                                 {
                                                     break;
                                                 }
@@ -284,7 +284,7 @@ namespace GalsaVo.Core.Helpers
                                             while ((inputValue = inputStream.ReadByte()) >= 0)
                                             {
                                                 valueCounter++;
-                                                if (inputValue == (int)0)
+                                                if (inputValue == 0)
                                                 {
                                                     break;
                                                 }
@@ -300,7 +300,7 @@ namespace GalsaVo.Core.Helpers
                                             while ((inputValue = inputStream.ReadByte()) >= 0)
                                             {
                                                 valueCounter++;
-                                                if (inputValue == (int)0)
+                                                if (inputValue == 0)
                                                 {
                                                     break;
                                                 }
@@ -457,7 +457,7 @@ namespace GalsaVo.Core.Helpers
             {
                 for (int ii = 0; ii < byteCount; ii++)
                 {
-                    byte unsignedByteValue = (byte)((int)recordBytes[ii] & 0xFF);
+                    byte unsignedByteValue = (byte)(recordBytes[ii] & 0xFF);
                     i++;
                     // PadLeft keeps 8 digits per byte, so bit n of the row is character n. For
                     // example, 0x0D becomes "00001101", then "10110000".
@@ -478,8 +478,7 @@ namespace GalsaVo.Core.Helpers
         /// </summary>
         private string ReverseString(string bits)
         {
-            string initialString = new string(bits.Reverse().ToArray());
-            return initialString;
+            return new string(bits.Reverse().ToArray());
         }
 
         /// <summary>

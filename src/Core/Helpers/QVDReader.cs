@@ -74,7 +74,7 @@ namespace GalsaVo.Core.Helpers
             {
                 Logger.LogError(e);
             }
-            byteArray = new byte[headerBytes.Count].ToArray();
+            byteArray = new byte[headerBytes.Count];
             qvdHeaderOrg();
         }
 
@@ -83,7 +83,7 @@ namespace GalsaVo.Core.Helpers
             qvdFieldHeaderSize = qvdTableHeader.QvdFields.Count;
             qvdHeaderRecordCount = qvdTableHeader.QvdNoOfRecords;
             qvdHeaderRecordByteSize = (int)(qvdTableHeader.RecordByteSize);
-            FILE_NOT_EMPTY = qvdHeaderRecordCount > 0 ? true : false;
+            FILE_NOT_EMPTY = qvdHeaderRecordCount > 0;
 
 
 
@@ -203,7 +203,7 @@ namespace GalsaVo.Core.Helpers
 
                                         if (isTimeStamp || isDate)
                                         {
-                                            bufferString = toDateString((double)BitConverter.ToInt32(int4, 0));
+                                            bufferString = toDateString(BitConverter.ToInt32(int4, 0));
                                         }
                                         else
                                         {
@@ -422,8 +422,7 @@ namespace GalsaVo.Core.Helpers
 
         private string reverseString(string bits)
         {
-            string transformStr = new string(bits.Reverse().ToArray());
-            return transformStr;
+            return new string(bits.Reverse().ToArray());
         }
 
         private string reverseByteString(string bits)
@@ -459,14 +458,12 @@ namespace GalsaVo.Core.Helpers
 
         private string toDateString(double oaDate)
         {
-            DateTime pTmsRaw = toDateTime(oaDate);
-            return pTmsRaw.ToShortDateString();
+            return toDateTime(oaDate).ToShortDateString();
         }
 
         private string toDateTimeString(double oaDate)
         {
-            DateTime pTmsRaw = toDateTime(oaDate);
-            return pTmsRaw.ToString();
+            return toDateTime(oaDate).ToString();
 
         }
 
@@ -552,20 +549,18 @@ namespace GalsaVo.Core.Helpers
         public static object CreateNewObject(List<QvdField> qvdFields)
         {
             var myType = CompileResultType(qvdFields);
-            var myObject = Activator.CreateInstance(myType);
-            return myObject;
+            return Activator.CreateInstance(myType);
         }
 
         public static Type CompileResultType(List<QvdField> qvdFields)
         {
             TypeBuilder tb = GetTypeBuilder();
-            ConstructorBuilder constructor = tb.DefineDefaultConstructor(MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.RTSpecialName);
+            tb.DefineDefaultConstructor(MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.RTSpecialName);
 
             foreach (var field in qvdFields)
                 CreateProperty(tb, field.FieldName, field.Tags.GetType());
 
-            Type objectType = tb.CreateType();
-            return objectType;
+            return tb.CreateType();
         }
 
         private static TypeBuilder GetTypeBuilder()
@@ -574,7 +569,7 @@ namespace GalsaVo.Core.Helpers
             var an = new AssemblyName(typeSignature);
             AssemblyBuilder assemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(an, AssemblyBuilderAccess.Run);
             ModuleBuilder moduleBuilder = assemblyBuilder.DefineDynamicModule("MainModule");
-            TypeBuilder tb = moduleBuilder.DefineType(typeSignature,
+            return moduleBuilder.DefineType(typeSignature,
                     TypeAttributes.Public |
                     TypeAttributes.Class |
                     TypeAttributes.AutoClass |
@@ -582,7 +577,6 @@ namespace GalsaVo.Core.Helpers
                     TypeAttributes.BeforeFieldInit |
                     TypeAttributes.AutoLayout,
                     null);
-            return tb;
         }
 
         private static void CreateProperty(TypeBuilder tb, string propertyName, Type propertyType)
