@@ -59,8 +59,7 @@ namespace GalsaVo.Core.Helpers
         {
             // Lowercasing and the space-to-underscore step run before removal, so uppercase
             // letters or a space in charsToRemove never match.
-            char[] tmpcharArray =  str.ToLower().Trim().Replace(" ", "_").ToCharArray();
-            List<char> charList = tmpcharArray.ToList<char>();
+            List<char> charList = str.ToLower().Trim().Replace(" ", "_").ToCharArray().ToList<char>();
             foreach(char item in charsToRemove)
             {
                 charList.RemoveAll(c => c == item);
@@ -71,8 +70,7 @@ namespace GalsaVo.Core.Helpers
 
         public static string generateStandardMSSQLColumnName(String originalColumnName)
         {
-            string resultingName = LexicalFunctions.stripSpecificSpecialChars(originalColumnName, Constants.INVALID_MSSQL_CHARACTERS);
-            return resultingName;
+            return LexicalFunctions.stripSpecificSpecialChars(originalColumnName, Constants.INVALID_MSSQL_CHARACTERS);
         }
 
         public static string getPureName(string originalColumnName, bool strictClean)

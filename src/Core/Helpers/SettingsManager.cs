@@ -118,8 +118,7 @@ namespace GalsaVo.Core.Helpers
             if (Directory.Exists(Constants.SETTINGS_DIRECTORY_PATH) &&
                 File.Exists(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.SQL_MAP_CONFIG_FILE_NAME)))
             {
-                string encryptedJson = File.ReadAllText(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.SQL_MAP_CONFIG_FILE_NAME));
-                return encryptedJson;
+                return File.ReadAllText(Path.Combine(Constants.SETTINGS_DIRECTORY_PATH, Constants.SQL_MAP_CONFIG_FILE_NAME));
             }
             else return null;
         }
@@ -155,8 +154,7 @@ namespace GalsaVo.Core.Helpers
             try
             {
                 dynamic dynamicSettingObjects = JsonConvert.DeserializeObject(readConfigSettings(CONFIG_FILE_PATH));
-                String val = dynamicSettingObjects[key];
-                return val;
+                return dynamicSettingObjects[key];
             }
             catch (Exception ex)
             {
