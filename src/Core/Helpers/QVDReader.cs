@@ -15,7 +15,7 @@ namespace GalsaVo.Core.Helpers
     {
 
         static bool use_cache;
-        static FileStream inputFileName; //the current QVD file stream
+        static FileStream inputStream; //the current QVD file stream
         public static QVDMetaData qvdTableHeader; //XML meta data
         static Int64 valueCounter = 0;
         static Int64 qvdHeaderRecordCount; //Integer
@@ -31,10 +31,10 @@ namespace GalsaVo.Core.Helpers
         static string[] field_list;
         static int[] fieldHeaderInt; //maps  the qvdheader fields and the requested fields
         static Dictionary<long, string>[] sortedMap;
-        static List<string>[] customList;
+        static List<string>[] fieldSymbols;
         String null_tag;
 
-        char[] AemptyArray = new char[] { '0', '0', '0', '0', '0', '0', '0', '0' };
+        char[] zeroPadding = new char[] { '0', '0', '0', '0', '0', '0', '0', '0' };
 
         public QVDReader()
         {
@@ -43,7 +43,7 @@ namespace GalsaVo.Core.Helpers
 
         public void RetrieveQvdData(string qvdPath)
         {
-            ArrayList myByteArray = new ArrayList();
+            ArrayList headerBytes = new ArrayList();
 
 
             qvdTableHeader = new QVDMetaData(qvdPath);
@@ -56,17 +56,17 @@ namespace GalsaVo.Core.Helpers
             field_list = null;
             null_tag = "";
             use_cache = false;
-            inputFileName = new FileStream(qvdPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+            inputStream = new FileStream(qvdPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
 
-            int myValue = 0;
+            int headerByte = 0;
             valueCounter = 0;
             try
             {
-                while ((myValue = inputFileName.ReadByte()) > 1)
+                while ((headerByte = inputStream.ReadByte()) > 1)
                 {
                     valueCounter++;
-                    myByteArray.Add((byte)myValue);
+                    headerBytes.Add((byte)headerByte);
                 }
                 valueCounter++;
             }
@@ -74,7 +74,7 @@ namespace GalsaVo.Core.Helpers
             {
                 Logger.LogError(e);
             }
-            byteArray = new byte[myByteArray.Count].ToArray();
+            byteArray = new byte[headerBytes.Count];
             qvdHeaderOrg();
         }
 
@@ -83,7 +83,7 @@ namespace GalsaVo.Core.Helpers
             qvdFieldHeaderSize = qvdTableHeader.QvdFields.Count;
             qvdHeaderRecordCount = qvdTableHeader.QvdNoOfRecords;
             qvdHeaderRecordByteSize = (int)(qvdTableHeader.RecordByteSize);
-            FILE_NOT_EMPTY = qvdHeaderRecordCount > 0 ? true : false;
+            FILE_NOT_EMPTY = qvdHeaderRecordCount > 0;
 
 
 
@@ -120,7 +120,7 @@ namespace GalsaVo.Core.Helpers
             }
 
             sortedMap = new Dictionary<long, string>[fieldHeaderString.Length];
-            customList = new List<string>[fieldHeaderString.Length];
+            fieldSymbols = new List<string>[fieldHeaderString.Length];
             dataRetrieve();
         }
 
@@ -129,8 +129,8 @@ namespace GalsaVo.Core.Helpers
             byte[] int4 = new byte[4];
             byte[] double8 = new byte[8];
 
-            bool myDate = false;
-            bool myTimeStamp = false;
+            bool isDate = false;
+            bool isTimeStamp = false;
 
             //Initializing
             MemoryStream buffer_int4 = new MemoryStream(4);
@@ -139,20 +139,20 @@ namespace GalsaVo.Core.Helpers
             // enter data magic
             if (qvdTableHeader != null && symbolCacheEntry == 0)
             {
-                long[] noFieldsSymbolArr = new long[qvdFieldHeaderSize];
+                long[] noOfSymbolsArr = new long[qvdFieldHeaderSize];
                 long[] offsetSymbolArr = new long[qvdFieldHeaderSize];
                 long[] lenSymbolArr = new long[qvdFieldHeaderSize];
                 string[] typeSymbolArr = new string[qvdFieldHeaderSize];
                 int z = 0;
                 for (; z < qvdFieldHeaderSize; z++)
                 {
-                    QvdField header1 = qvdTableHeader.QvdFields.ElementAt(z);
-                    noFieldsSymbolArr[z] = header1.NoOfSymbols;
-                    offsetSymbolArr[z] = header1.Offset;
-                    lenSymbolArr[z] = header1.Length;
-                    if (header1.NumberFormat != null)
+                    QvdField fieldHeader = qvdTableHeader.QvdFields.ElementAt(z);
+                    noOfSymbolsArr[z] = fieldHeader.NoOfSymbols;
+                    offsetSymbolArr[z] = fieldHeader.Offset;
+                    lenSymbolArr[z] = fieldHeader.Length;
+                    if (fieldHeader.NumberFormat != null)
                     {
-                        typeSymbolArr[z] = header1.fieldAttrType.ToString();
+                        typeSymbolArr[z] = fieldHeader.fieldAttrType.ToString();
                     }
                     else
                     {
@@ -168,7 +168,7 @@ namespace GalsaVo.Core.Helpers
                         try
                         {
                             byte[] tmp_array = new byte[lenSymbolArr[z]];
-                            inputFileName.Read(tmp_array, 0, tmp_array.Length);
+                            inputStream.Read(tmp_array, 0, tmp_array.Length);
                         }
                         catch (IOException ex)
                         {
@@ -179,31 +179,31 @@ namespace GalsaVo.Core.Helpers
                     }
 
 
-                    myDate = typeSymbolArr[z].Equals("DATE");
-                    myTimeStamp = typeSymbolArr[z].Equals("TIMESTAMP");
+                    isDate = typeSymbolArr[z].Equals("DATE");
+                    isTimeStamp = typeSymbolArr[z].Equals("TIMESTAMP");
 
                     long j = 0;
-                    while (j < noFieldsSymbolArr[z])
+                    while (j < noOfSymbolsArr[z])
                     {
-                        ArrayList bufferStringArray = new ArrayList();
+                        ArrayList bufferBytes = new ArrayList();
                         string bufferString = "";
                         try
                         {
-                            int myFlag;
-                            if ((myFlag = inputFileName.ReadByte()) >= 0)
+                            int inputValue;
+                            if ((inputValue = inputStream.ReadByte()) >= 0)
                             {
                                 valueCounter++;
-                                switch (myFlag)
+                                switch (inputValue)
                                 {
                                     case 1:
                                         // 4 byte signed integer
-                                        inputFileName.Read(int4, 0, int4.Length);
+                                        inputStream.Read(int4, 0, int4.Length);
                                         buffer_int4.Write(int4, 0, int4.Length);
                                         buffer_int4.Position = 0;
 
-                                        if (myTimeStamp || myDate)
+                                        if (isTimeStamp || isDate)
                                         {
-                                            bufferString = toDateString((double)BitConverter.ToInt32(int4, 0));
+                                            bufferString = toDateString(BitConverter.ToInt32(int4, 0));
                                         }
                                         else
                                         {
@@ -215,10 +215,10 @@ namespace GalsaVo.Core.Helpers
                                         break;
                                     case 2:
                                         // 8 byte double
-                                        inputFileName.Read(double8, 0, double8.Length);
+                                        inputStream.Read(double8, 0, double8.Length);
                                         buffer_double8.Write(double8, 0, double8.Length);
                                         buffer_double8.Position = 0;
-                                        if (myTimeStamp)
+                                        if (isTimeStamp)
                                         {
                                             bufferString = toDateTimeString(BitConverter.ToDouble(double8, 0));
                                         }
@@ -231,51 +231,51 @@ namespace GalsaVo.Core.Helpers
                                         break;
                                     case 4:
                                         // string terminating with null byte
-                                        while ((myFlag = inputFileName.ReadByte()) >= 0)
+                                        while ((inputValue = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter += 1;
-                                            if (myFlag == 0)
+                                            if (inputValue == 0)
                                             {
                                                 break;
                                             }
-                                            bufferStringArray.Add((byte)myFlag);
+                                            bufferBytes.Add((byte)inputValue);
                                         }
 
 
                                         
-                                        bufferString = convertListToString(bufferStringArray);
+                                        bufferString = convertListToString(bufferBytes);
                                         break;
                                     case 5:
                                         // double prefixed by a 4 byte signed integer and a string terminating with a null byte
-                                        int readBytes = inputFileName.Read(int4, 0, int4.Length);
+                                        int readBytes = inputStream.Read(int4, 0, int4.Length);
                                         valueCounter += readBytes;
-                                        while ((myFlag = inputFileName.ReadByte()) >= 0)
+                                        while ((inputValue = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter++;
-                                            if (myFlag == 0)
+                                            if (inputValue == 0)
                                             {
                                                 break;
                                             }
-                                            bufferStringArray.Add((byte)myFlag);
+                                            bufferBytes.Add((byte)inputValue);
                                         }
 
-                                        bufferString = convertListToString(bufferStringArray);
+                                        bufferString = convertListToString(bufferBytes);
                                         break;
                                     case 6:
                                         // double precedeed by double and string terminated by null byte
-                                        readBytes = inputFileName.Read(double8, 0, double8.Length);
+                                        readBytes = inputStream.Read(double8, 0, double8.Length);
                                         valueCounter += readBytes;
-                                        while ((myFlag = inputFileName.ReadByte()) >= 0)
+                                        while ((inputValue = inputStream.ReadByte()) >= 0)
                                         {
                                             valueCounter++;
-                                            if (myFlag == 0)
+                                            if (inputValue == 0)
                                             {
                                                 break;
                                             }
-                                            bufferStringArray.Add((byte)myFlag);
+                                            bufferBytes.Add((byte)inputValue);
                                         }
 
-                                        bufferString = convertListToString(bufferStringArray);
+                                        bufferString = convertListToString(bufferBytes);
                                         break;
                                 }
                                 add(z, j, bufferString);
@@ -299,24 +299,24 @@ namespace GalsaVo.Core.Helpers
             }
         }
 
-        string convertListToString(ArrayList paramArrayList)
+        string convertListToString(ArrayList byteList)
         {
-            byte[] arrayOfByte = new byte[paramArrayList.Count];
+            byte[] bytes = new byte[byteList.Count];
             int i = 0;
-            foreach (byte item in paramArrayList)
+            foreach (byte item in byteList)
             {
-                arrayOfByte[i++] = item;
+                bytes[i++] = item;
             }
-            return System.Text.Encoding.UTF8.GetString(arrayOfByte, 0, arrayOfByte.Length);
+            return System.Text.Encoding.UTF8.GetString(bytes, 0, bytes.Length);
         }
 
         public string[] getRecord()
         {
-            string[] str = new string[1];
-            string[] my_tmp_var = new string[fieldListLength];
-            string[] tmpGetRecord = new string[qvdFieldHeaderSize];
-            long[] portRn = new long[qvdFieldHeaderSize];
-            for (int i = 0; i < qvdFieldHeaderSize; i++) portRn[i] = -1;
+            string[] recordBits = new string[1];
+            string[] qvdFieldValues = new string[fieldListLength];
+            string[] lastIndexValues = new string[qvdFieldHeaderSize];
+            long[] lastIndex = new long[qvdFieldHeaderSize];
+            for (int i = 0; i < qvdFieldHeaderSize; i++) lastIndex[i] = -1;
 
             if (qvdTableHeader == null)
             {
@@ -333,13 +333,13 @@ namespace GalsaVo.Core.Helpers
             if (FILE_NOT_EMPTY)
             {
                 recordNumber++;
-                my_tmp_var = new string[fieldListLength];
-                str[0] = "";
+                qvdFieldValues = new string[fieldListLength];
+                recordBits[0] = "";
                 int num_read = 0;
 
                 try
                 {
-                    num_read = readRecordBits(str, qvdHeaderRecordByteSize);
+                    num_read = readRecordBits(recordBits, qvdHeaderRecordByteSize);
                 }
                 catch (IOException ex)
                 {
@@ -354,34 +354,34 @@ namespace GalsaVo.Core.Helpers
                         {
                             continue;
                         }
-                        long rNo = 0L;
+                        long symbolIndex = 0L;
                         int bitOffset = qvdTableHeader.QvdFields.ElementAt(i).BitOffset;
                         int bitWidth = qvdTableHeader.QvdFields.ElementAt(i).BitWidth;
                         short bias = (short)qvdTableHeader.QvdFields.ElementAt(i).Bias;
                         if (bitWidth == 0)
                         {
-                            rNo = 0L;
+                            symbolIndex = 0L;
                         }
                         else
                         {
-                            rNo = System.Convert.ToInt64(reverseString(str[0].Substring(bitOffset, bitWidth)), 2);
-                            rNo += bias;
+                            symbolIndex = System.Convert.ToInt64(reverseString(recordBits[0].Substring(bitOffset, bitWidth)), 2);
+                            symbolIndex += bias;
                         }
 
-                        if (rNo < 0L)
+                        if (symbolIndex < 0L)
                         {
-                            my_tmp_var[fieldHeaderInt[i]] = null_tag;
+                            qvdFieldValues[fieldHeaderInt[i]] = null_tag;
                             continue;
                         }
-                        else if (rNo == portRn[i])
+                        else if (symbolIndex == lastIndex[i])
                         {
-                            my_tmp_var[fieldHeaderInt[i]] = tmpGetRecord[i];
+                            qvdFieldValues[fieldHeaderInt[i]] = lastIndexValues[i];
                         }
                         else
                         {
-                            my_tmp_var[fieldHeaderInt[i]] = getSymbol(i, rNo);
-                            tmpGetRecord[i] = my_tmp_var[fieldHeaderInt[i]];
-                            portRn[i] = rNo;
+                            qvdFieldValues[fieldHeaderInt[i]] = getSymbol(i, symbolIndex);
+                            lastIndexValues[i] = qvdFieldValues[fieldHeaderInt[i]];
+                            lastIndex[i] = symbolIndex;
                         }
 
                     }
@@ -394,23 +394,23 @@ namespace GalsaVo.Core.Helpers
                 }
 
             }
-            return my_tmp_var;
+            return qvdFieldValues;
         }
 
-        private int readRecordBits(string[] paramArrayOfString, int paramInt)
+        private int readRecordBits(string[] recordBits, int byteCount)
         {
             int i = 0;
-            byte[] arrayOfByte = new byte[paramInt];
-            StringBuilder localStringBuilder = new StringBuilder(paramInt * 8);
-            if (inputFileName.Read(arrayOfByte, 0, arrayOfByte.Length) == paramInt)
+            byte[] recordBytes = new byte[byteCount];
+            StringBuilder bitString = new StringBuilder(byteCount * 8);
+            if (inputStream.Read(recordBytes, 0, recordBytes.Length) == byteCount)
             {
-                for (int j = 0; j < paramInt; j++)
+                for (int j = 0; j < byteCount; j++)
                 {
-                    var k = (byte)(arrayOfByte[j] & 0xFF);
+                    var k = (byte)(recordBytes[j] & 0xFF);
                     i++;
-                    localStringBuilder.Append(reverseByteString(System.Convert.ToString(k, 2).PadLeft(8, '0')));
+                    bitString.Append(reverseByteString(System.Convert.ToString(k, 2).PadLeft(8, '0')));
                 }
-                paramArrayOfString[0] = localStringBuilder.ToString();
+                recordBits[0] = bitString.ToString();
             }
             else
             {
@@ -420,64 +420,61 @@ namespace GalsaVo.Core.Helpers
             return i;
         }
 
-        private string reverseString(string paramString)
+        private string reverseString(string bits)
         {
-            string transformStr = new string(paramString.Reverse().ToArray());
-            return transformStr;
+            return new string(bits.Reverse().ToArray());
         }
 
-        private string reverseByteString(string paramString)
+        private string reverseByteString(string bits)
         {
-            string transformStr = new string(paramString.Reverse().ToArray());
-            return transformStr + AemptyArray.ToString().Substring(paramString.Length, 8 - paramString.Length);
+            string transformStr = new string(bits.Reverse().ToArray());
+            return transformStr + zeroPadding.ToString().Substring(bits.Length, 8 - bits.Length);
         }
 
-        private string getSymbol(int paramInt, long paramLong)
+        private string getSymbol(int fieldIndex, long symbolIndex)
         {
             //consume stuff from the buffer
-            return customList[paramInt].ElementAt((int)paramLong);
+            return fieldSymbols[fieldIndex].ElementAt((int)symbolIndex);
         }
 
-        private void add(int paramInt, long paramLong, string paramString)
+        private void add(int fieldIndex, long symbolIndex, string symbol)
         {
             //add value to the collection
             if (use_cache)
             {
-                sortedMap[paramInt].Add(paramLong, paramString);
+                sortedMap[fieldIndex].Add(symbolIndex, symbol);
             }
             else
             {
-                if (customList[paramInt] != null)
-                    customList[paramInt].Add(paramString);
+                if (fieldSymbols[fieldIndex] != null)
+                    fieldSymbols[fieldIndex].Add(symbol);
                 else
                 {
-                    customList[paramInt] = new List<string>();
-                    customList[paramInt].Add(paramString);
+                    fieldSymbols[fieldIndex] = new List<string>();
+                    fieldSymbols[fieldIndex].Add(symbol);
                 }
             }
         }
 
-        private string toDateString(double paramDouble)
+        private string toDateString(double oaDate)
         {
-            DateTime pTmsRaw = toDateTime(paramDouble);
-            return pTmsRaw.ToShortDateString();
+            return toDateTime(oaDate).ToShortDateString();
         }
 
-        private string toDateTimeString(double paramDouble)
+        private string toDateTimeString(double oaDate)
         {
-            DateTime pTmsRaw = toDateTime(paramDouble);
-            return pTmsRaw.ToString();
+            return toDateTime(oaDate).ToString();
 
         }
 
-        private DateTime toDateTime(double paramDouble)
+        private DateTime toDateTime(double oaDate)
         {
-            return DateTime.FromOADate(paramDouble);
+            return DateTime.FromOADate(oaDate);
         }
 
         public void close()
         {
-            inputFileName.Close();
+            inputStream.Close();
         }
 
         public bool hasRecord()
@@ -530,13 +527,13 @@ namespace GalsaVo.Core.Helpers
             use_cache = false;
             byteArray = null;
             sortedMap = null;
-            inputFileName?.Close();
-            inputFileName = null;
+            inputStream?.Close();
+            inputStream = null;
             fieldListLength = 0;
             qvdFieldHeaderSize = 0;
             qvdHeaderRecordByteSize = 0;
             fieldHeaderString = null;
-            customList = null;
+            fieldSymbols = null;
             qvdHeaderRecordCount = 0;
             recordNumber = 0;
             symbolCacheEntry = 0;
@@ -552,20 +549,18 @@ namespace GalsaVo.Core.Helpers
         public static object CreateNewObject(List<QvdField> qvdFields)
         {
             var myType = CompileResultType(qvdFields);
-            var myObject = Activator.CreateInstance(myType);
-            return myObject;
+            return Activator.CreateInstance(myType);
         }
 
         public static Type CompileResultType(List<QvdField> qvdFields)
         {
             TypeBuilder tb = GetTypeBuilder();
-            ConstructorBuilder constructor = tb.DefineDefaultConstructor(MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.RTSpecialName);
+            tb.DefineDefaultConstructor(MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.RTSpecialName);
 
             foreach (var field in qvdFields)
                 CreateProperty(tb, field.FieldName, field.Tags.GetType());
 
-            Type objectType = tb.CreateType();
-            return objectType;
+            return tb.CreateType();
         }
 
         private static TypeBuilder GetTypeBuilder()
@@ -574,7 +569,7 @@ namespace GalsaVo.Core.Helpers
             var an = new AssemblyName(typeSignature);
             AssemblyBuilder assemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(an, AssemblyBuilderAccess.Run);
             ModuleBuilder moduleBuilder = assemblyBuilder.DefineDynamicModule("MainModule");
-            TypeBuilder tb = moduleBuilder.DefineType(typeSignature,
+            return moduleBuilder.DefineType(typeSignature,
                     TypeAttributes.Public |
                     TypeAttributes.Class |
                     TypeAttributes.AutoClass |
@@ -582,7 +577,6 @@ namespace GalsaVo.Core.Helpers
                     TypeAttributes.BeforeFieldInit |
                     TypeAttributes.AutoLayout,
                     null);
-            return tb;
         }
 
         private static void CreateProperty(TypeBuilder tb, string propertyName, Type propertyType)
