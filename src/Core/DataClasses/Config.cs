@@ -163,18 +163,14 @@ namespace GalsaVo.Core.DataClasses
         /// </summary>
         public static Config loadConstantsIntoConfig()
         {
-            Config config = new Config();
-            config = Constants.EXTERNAL_CONFIG;
-            return config;
+            return Constants.EXTERNAL_CONFIG;
         }
 
         public static void loadConfigIntoConstants(String configFilePath)
         {
-            Config startConfig = new Config();
             // The shared settings are replaced wholesale by what loadConfigSettings returns, not
             // merged with the current values.
-            startConfig = SettingsManager.loadConfigSettings(configFilePath);
-            Constants.EXTERNAL_CONFIG = startConfig;
+            Constants.EXTERNAL_CONFIG = SettingsManager.loadConfigSettings(configFilePath);
         }    
     }
 
