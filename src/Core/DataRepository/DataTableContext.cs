@@ -155,7 +155,7 @@ namespace GalsaVo.Core.DataRepository
             using (var connection = getTargetDatabaseConnection())
             {
                 string query = string.Format(DataInterfaceQueries.QUERY_TRUNCATE_DESTINATION, getQualifiedTableName(schemaName, tableName));
-                int x = connection.Execute(query);
+                connection.Execute(query);
 
             }
         }
@@ -183,7 +183,7 @@ namespace GalsaVo.Core.DataRepository
             {
                 string destTableName = getQualifiedTableName(schemaName, tableName);
                 string query = MySQLDBContext.BulkInsert(ref dataTable, destTableName);
-                int x = dbConnection.Execute(query);
+                dbConnection.Execute(query);
 
             }
         }
@@ -193,7 +193,7 @@ namespace GalsaVo.Core.DataRepository
             {
                 string destTableName = tableName;
                 string query = MySQLDBContext.BulkInsert(ref dataTable, destTableName);
-                int x = dbConnection.Execute(query);
+                dbConnection.Execute(query);
 
             }
         }
@@ -220,7 +220,6 @@ namespace GalsaVo.Core.DataRepository
         }
         internal SQLTable getTableByName(string tableName)
         {
-            SQLTable table = new SQLTable();
             return getTableSchemaByName(Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "MYSQL" || Constants.EXTERNAL_CONFIG.DATABASE_TYPE == "POSTGRESQL" ? DataInterfaceQueries.QUERY_GET_TABLE_DEFINITION_BY_SCHEMA : DataInterfaceQueries.QUERY_GET_TABLE_DEFINITION, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, tableName);
         }
 
@@ -253,7 +252,7 @@ namespace GalsaVo.Core.DataRepository
                 using (var connection = getTargetDatabaseConnection())
                 {
                     //create the table
-                    int x = connection.Execute(createTableQuery);
+                    connection.Execute(createTableQuery);
                 }
 
 
@@ -316,7 +315,7 @@ namespace GalsaVo.Core.DataRepository
                 using (var connection = getTargetDatabaseConnection())
                 {
                     String query = string.Format(DataInterfaceQueries.QUERY_DROP_TABLE, getQualifiedTableName(schemaName, tableName));
-                    int x = connection.Execute(query);
+                    connection.Execute(query);
                 }
             }
 
@@ -331,7 +330,7 @@ namespace GalsaVo.Core.DataRepository
                     using (var connection = getTargetDatabaseConnection())
                     {
                         String query = string.Format(DataInterfaceQueries.QUERY_ALTER_TABLE_DATA_TYPE, string.Format("[{0}].[{1}]", schemaName, tableName), columnName, dataType);
-                        int x = connection.Execute(query);
+                        connection.Execute(query);
                     }
                 }
                 catch (Exception ex)
@@ -353,7 +352,7 @@ namespace GalsaVo.Core.DataRepository
                 using (var connObj = getTargetDatabaseConnection())
                 {
                     //create the table
-                    int x = connObj.Execute(queryCreateTable);
+                    connObj.Execute(queryCreateTable);
                 }
 
                 return true;
@@ -372,7 +371,7 @@ namespace GalsaVo.Core.DataRepository
                 using (var connection = getTargetDatabaseConnection())
                 {
                     string query = CreateSchemaQuery(resourceName);
-                    int x = connection.Execute(query);
+                    connection.Execute(query);
                 }
             }
         }
@@ -398,7 +397,7 @@ namespace GalsaVo.Core.DataRepository
                     Helpers.Logger.LogInfo("Incrementally loading the table based on the keys - " + listOfColumnsInSource);
                     Helpers.Logger.LogInfo("Creating the table  " + string.Format("[{0}]", tempTable) + "");
                     string createTempTable = CreateTABLE(string.Format("[{0}]", tempTable), dataTable);
-                    int createTempTableRslt = targetConnection.Execute(createTempTable);
+                    targetConnection.Execute(createTempTable);
                     Helpers.Logger.LogInfo(string.Format("[{0}]", tempTable) + " created.  Loading data..");
                     using (SqlBulkCopy sqlBulkCopy = new SqlBulkCopy((SqlConnection)targetConnection))
                     {
@@ -430,7 +429,7 @@ namespace GalsaVo.Core.DataRepository
                         tempTable
                         );
                     Helpers.Logger.LogInfo("Merge Query : " + queryInsertUpdate);
-                    object result = targetConnection.ExecuteScalar(queryInsertUpdate);
+                    targetConnection.ExecuteScalar(queryInsertUpdate);
                     Helpers.Logger.LogInfo("Merge Success!");
                 }
                 catch (Exception ex)
@@ -1092,8 +1091,7 @@ namespace GalsaVo.Core.DataRepository
         {
             using (var connection = getTargetDatabaseConnection())
             {
-                obj = connection.Query<object>(string.Format(searchQuery, searchFilter?.Replace("'", "''")), new { brdCd = searchFilter }).SingleOrDefault();
-                return obj;
+                return connection.Query<object>(string.Format(searchQuery, searchFilter?.Replace("'", "''")), new { brdCd = searchFilter }).SingleOrDefault();
             }
         }
 
@@ -1145,8 +1143,7 @@ namespace GalsaVo.Core.DataRepository
                     sqlParameters.Add("@" + methods[i].Name);
                 }
             }
-            String insertQuery = string.Format(DataInterfaceQueries.QUERY_INSERT, tableName, string.Join(",", columns.ToArray()), string.Join(",", sqlParameters.ToArray()));
-            return insertQuery;
+            return string.Format(DataInterfaceQueries.QUERY_INSERT, tableName, string.Join(",", columns.ToArray()), string.Join(",", sqlParameters.ToArray()));
         }
     }
 
