@@ -756,13 +756,13 @@ namespace GalsaVo.Core.DataRepository
         {
             switch (dataLoadType)
             {
-                case 0:
+                case SQLTable.ETLDataLoadType.TLD:
                     truncateAndLoad(connection, tablename, dataTable);
                     break;
-                case 1:
+                case SQLTable.ETLDataLoadType.APND:
                     appendLoad(connection, tablename, dataTable);
                     break;
-                case 2:
+                case SQLTable.ETLDataLoadType.INC:
                     //Implementing a work around for incremental insert and update
                     appendLoad(connection, tablename, dataTable);
                     break;
