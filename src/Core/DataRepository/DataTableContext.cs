@@ -575,12 +575,12 @@ namespace GalsaVo.Core.DataRepository
 
         internal DateTime getMaxDateFromTable(IDbConnection connection, string tablename, string incDateColumn)
         {
-            var connection1 = getTargetDatabaseConnection();
+            var targetConnection = getTargetDatabaseConnection();
             {
                 try
                 {
                     String query = string.Format(DataInterfaceQueries.QUERY_GET_MAX_TABLE_INC_DATE, incDateColumn, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, tablename);
-                    var result = connection1.ExecuteScalar(query);
+                    var result = targetConnection.ExecuteScalar(query);
                     if (result != null)
                     { return (DateTime)result; }
                     else
@@ -588,7 +588,7 @@ namespace GalsaVo.Core.DataRepository
                 }
                 finally
                 {
-                    connection1?.Dispose();
+                    targetConnection?.Dispose();
                 }
             }
         }

@@ -62,7 +62,7 @@ namespace GalsaVo.Core.DataRepository
                 foreach (SQLTable item in Constants.QVD_SQL_DATA_MAPPING)
                 {
                     string incrementalDateCol = "N/A";
-                    List<string> keyColumns1 = new List<string>();
+                    List<string> keyColumnNames = new List<string>();
                     switch (item.dataLoadType)
                     {
                         case SQLTable.ETLDataLoadType.TLD:
@@ -79,15 +79,15 @@ namespace GalsaVo.Core.DataRepository
                                 ETLConfig etlConf = new ETLConfig(item.sourceQVDName, "", "", "", "", DateTime.Now, "");
                                 if (dataTableContext.getETLConfig(etlConf) == null)
                                 {
-                                    foreach (SQLColumn sqlColumn1 in item.columns)
+                                    foreach (SQLColumn sqlColumn in item.columns)
                                     {
-                                        if (sqlColumn1.isIncrementalDateColumn)
+                                        if (sqlColumn.isIncrementalDateColumn)
                                         {
-                                            incrementalDateCol = sqlColumn1.destColumnName;
+                                            incrementalDateCol = sqlColumn.destColumnName;
                                         }
-                                        if (sqlColumn1.isKeyColumn)
+                                        if (sqlColumn.isKeyColumn)
                                         {
-                                            keyColumns1.Add(sqlColumn1.destColumnName);
+                                            keyColumnNames.Add(sqlColumn.destColumnName);
                                         }
                                     }
                                     // An INC source without an incremental date column stops the
@@ -109,12 +109,12 @@ namespace GalsaVo.Core.DataRepository
                             break;
                     }
 
-                    ETLConfig cetlConfig = new ETLConfig(
+                    ETLConfig etlConfig = new ETLConfig(
                         item.sourceQVDName, item.tableName, loadType,
-                        string.Join(",", keyColumns1), incrementalDateCol,
+                        string.Join(",", keyColumnNames), incrementalDateCol,
                         DateTime.Parse("1900-01-01"), "Y"
                     );
-                    etlConfigTable.rows.Add(cetlConfig);
+                    etlConfigTable.rows.Add(etlConfig);
                 }
 
                 foreach (ETLConfig etlRow in etlConfigTable.rows)
@@ -218,7 +218,7 @@ namespace GalsaVo.Core.DataRepository
             {
                 double recordCount = 0;
                 List<SQLColumn> keyColumns = new List<SQLColumn>();
-                List<string> keyColumns1 = new List<string>();
+                List<string> keyColumnNames = new List<string>();
                 List<string[]> data = new List<string[]>();
                 string incrementalDateColumn = string.Empty;
 
@@ -315,7 +315,7 @@ namespace GalsaVo.Core.DataRepository
                     if (sqlColumn.isKeyColumn)
                     {
                         keyColumns.Add(sqlColumn);
-                        keyColumns1.Add(sqlColumn.destColumnName);
+                        keyColumnNames.Add(sqlColumn.destColumnName);
                     }
                     column.AllowDBNull = sqlColumn.isNullable;
 
@@ -481,10 +481,10 @@ namespace GalsaVo.Core.DataRepository
                                                 // "1200". Only a value with no digits at all
                                                 // becomes "0".
                                                 string[] tmpArray = Regex.Split(qvdValueRow[tmpCntr], @"\D+");
-                                                string tmpstr1 = string.Join("", tmpArray);
-                                                if(tmpstr1.Length > 0)
+                                                string tmpDigits = string.Join("", tmpArray);
+                                                if(tmpDigits.Length > 0)
                                                 {
-                                                    qvdValueRow[tmpCntr] = tmpstr1;
+                                                    qvdValueRow[tmpCntr] = tmpDigits;
                                                 }
                                                 else
                                                 {
