@@ -178,15 +178,13 @@ namespace GalsaVo.Core.DataRepository
             string worksheet = Path.GetFileName(filename);
             worksheet = worksheet.Substring(0, Math.Min(worksheet.Length, 31));
             bool headers = false;
-            object missing = Type.Missing;
-            string destinationPath = file;
             ExcelTextFormat excelTextFormat = new ExcelTextFormat();
             excelTextFormat.Delimiter = ',';
             excelTextFormat.EOL = Environment.NewLine;
             excelTextFormat.TextQualifier = '"';
             excelTextFormat.Encoding = System.Text.Encoding.UTF8;
 
-            using (ExcelPackage pck = new ExcelPackage(new FileInfo(destinationPath)))
+            using (ExcelPackage pck = new ExcelPackage(new FileInfo(file)))
             {
                 var ws = pck.Workbook.Worksheets.Add(pck.Workbook.Worksheets[worksheet] == null ? worksheet : worksheet.Substring(0, Math.Min(worksheet.Length, 20)) + "_" + DateTime.Now.ToString("MMddhhmmss"));
                 ws.Cells["A1"].LoadFromText(new FileInfo(fileCSV), excelTextFormat, OfficeOpenXml.Table.TableStyles.Medium27, headers);
@@ -604,7 +602,7 @@ namespace GalsaVo.Core.DataRepository
             // The running total against the header count: 20,000 of 25,000 gives 80. A header
             // count of zero yields NaN or infinity rather than an exception, since this is double
             // division.
-            precentComplate = Math.Round((double)((double)recordCount / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+            precentComplate = Math.Round((recordCount / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
             dataTable.Rows.Clear();
 
             if (!Constants.CMD_LINE_EXECUTION)
@@ -725,7 +723,7 @@ namespace GalsaVo.Core.DataRepository
                     // Percent is computed before this batch's rows are counted, so progress lags
                     // one batch. With 25,000 records and batches of 10,000 it shows 0 and then 40,
                     // and the final 100 is computed after the remainder.
-                    precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                    precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                     using (var txt = File.AppendText(filename + extension))
                     {
@@ -774,7 +772,7 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
                 }
@@ -873,7 +871,7 @@ namespace GalsaVo.Core.DataRepository
                         if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                             continue;
 
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                         // For CSV
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
@@ -925,7 +923,7 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
 
@@ -1027,7 +1025,7 @@ namespace GalsaVo.Core.DataRepository
                         if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                             continue;
 
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
                         using (StreamWriter writer = new StreamWriter(fs))
@@ -1064,7 +1062,7 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
 
@@ -1139,7 +1137,7 @@ namespace GalsaVo.Core.DataRepository
                     if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                         continue;
 
-                    precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                    precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                     using (var txt = File.AppendText(filename + extension))
                     {
