@@ -408,7 +408,7 @@ namespace GalsaVo.Core.DataRepository
         /// </summary>
         private static void uploadQVDChunk(IEnumerable<string[]> qvdValues, string incDateColumn, DataTable dataTable, string[] columnDatatypes, DataTableContext dataTableContext, SQLTable sqlTable, List<SQLColumn> keyColumns, QVDMetaData qvdTableHeader, double recordCount)
         {
-            double precentComplate = 0;
+            double percentComplete = 0;
             foreach (string[] qvdValueRow in qvdValues)
             {
                 try
@@ -602,20 +602,20 @@ namespace GalsaVo.Core.DataRepository
             // The running total against the header count: 20,000 of 25,000 gives 80. A header
             // count of zero yields NaN or infinity rather than an exception, since this is double
             // division.
-            precentComplate = Math.Round((recordCount / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+            percentComplete = Math.Round((recordCount / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
             dataTable.Rows.Clear();
 
             if (!Constants.CMD_LINE_EXECUTION)
             {
-                HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
+                HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
                 // The label switches to "Completed." once the value reaches 100.
-                HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                 HomeScreen.progressBarForm.UpdateCurrentLoadedRowCount((int)recordCount);
             }
             else
             {
-                Console.WriteLine((float)precentComplate);
-                Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                Console.WriteLine((float)percentComplete);
+                Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
             }
         }
 
@@ -656,7 +656,7 @@ namespace GalsaVo.Core.DataRepository
         /// </summary>
         public static bool converQVDToDelimitedFile(string filename, string delimiter, string extension /*format type*/, string destination)
         {
-            double precentComplate = 0;
+            double percentComplete = 0;
 
             if (!Constants.CMD_LINE_EXECUTION)
             {
@@ -723,7 +723,7 @@ namespace GalsaVo.Core.DataRepository
                     // Percent is computed before this batch's rows are counted, so progress lags
                     // one batch. With 25,000 records and batches of 10,000 it shows 0 and then 40,
                     // and the final 100 is computed after the remainder.
-                    precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                    percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                     using (var txt = File.AppendText(filename + extension))
                     {
@@ -740,17 +740,17 @@ namespace GalsaVo.Core.DataRepository
                         }
                         records = records + data.Count;
 
-                        Console.WriteLine("Processing {0}% .. ", precentComplate);
+                        Console.WriteLine("Processing {0}% .. ", percentComplete);
 
                         if (!Constants.CMD_LINE_EXECUTION)
                         {
-                            HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
-                            HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                            HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
+                            HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                         }
                         else
                         {
-                            Console.WriteLine((float)precentComplate);
-                            Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                            Console.WriteLine((float)percentComplete);
+                            Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
                         }
                     }
                     data.Clear();
@@ -772,7 +772,7 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
                 }
@@ -781,14 +781,14 @@ namespace GalsaVo.Core.DataRepository
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
                     HomeScreen.progressBarForm.UpdateProgressStatus("\n [" + System.IO.Path.GetFileName(filename) + "] - Processed " + records.ToString() + " record(s).");
-                    HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
-                    HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                    HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
+                    HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                 }
                 else
                 {
                     Console.WriteLine("\n [" + System.IO.Path.GetFileName(filename) + "] - Processed " + records.ToString() + " record(s).");
-                    Console.WriteLine((float)precentComplate);
-                    Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                    Console.WriteLine((float)percentComplete);
+                    Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
                 }
                 qvd_reader.resetQVDReader();
                 return true;
@@ -805,7 +805,7 @@ namespace GalsaVo.Core.DataRepository
         {
             try
             {
-                double precentComplate = 0;
+                double percentComplete = 0;
 
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
@@ -871,7 +871,7 @@ namespace GalsaVo.Core.DataRepository
                         if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                             continue;
 
-                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                         // For CSV
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
@@ -890,17 +890,17 @@ namespace GalsaVo.Core.DataRepository
                             }
                             records = records + data.Count;
 
-                            Console.WriteLine("Processing {0}% .. ", precentComplate);
+                            Console.WriteLine("Processing {0}% .. ", percentComplete);
 
                             if (!Constants.CMD_LINE_EXECUTION)
                             {
-                                HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
-                                HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                                HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
+                                HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                             }
                             else
                             {
-                                Console.WriteLine((float)precentComplate);
-                                Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                                Console.WriteLine((float)percentComplete);
+                                Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
                             }
                         }
                         data.Clear();
@@ -923,24 +923,24 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
 
                     Console.WriteLine("Processed {0} records : ", records);
                     if (!Constants.CMD_LINE_EXECUTION)
                     {
-                        HomeScreen.progressBarForm.addProgressText("Processing " + precentComplate.ToString() + "% .. ");
+                        HomeScreen.progressBarForm.addProgressText("Processing " + percentComplete.ToString() + "% .. ");
                         HomeScreen.progressBarForm.UpdateProgressStatus("\n [" + System.IO.Path.GetFileName(filename) + "] - Processed " + records.ToString() + " record(s).");
-                        HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
-                        HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                        HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
+                        HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                     }
                     else
                     {
-                        Console.WriteLine("Processing " + precentComplate.ToString() + "% .. ");
+                        Console.WriteLine("Processing " + percentComplete.ToString() + "% .. ");
                         Console.WriteLine("\n [" + System.IO.Path.GetFileName(filename) + "] - Processed " + records.ToString() + " record(s).");
-                        Console.WriteLine((float)precentComplate);
-                        Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                        Console.WriteLine((float)percentComplete);
+                        Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
                     }
                     qvd_reader.resetQVDReader();
                     return true;
@@ -962,7 +962,7 @@ namespace GalsaVo.Core.DataRepository
         {
             try
             {
-                double precentComplate = 0;
+                double percentComplete = 0;
 
                 List<string> columns = new List<string>();
 
@@ -1025,7 +1025,7 @@ namespace GalsaVo.Core.DataRepository
                         if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                             continue;
 
-                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
                         using (StreamWriter writer = new StreamWriter(fs))
@@ -1040,7 +1040,7 @@ namespace GalsaVo.Core.DataRepository
                                 csvWriter.NextRecord();
                             }
                             records = records + data.Count;
-                            Console.WriteLine("Processing {0}% .. ", precentComplate);
+                            Console.WriteLine("Processing {0}% .. ", percentComplete);
                         }
                         data.Clear();
                     }
@@ -1062,7 +1062,7 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
 
@@ -1084,7 +1084,7 @@ namespace GalsaVo.Core.DataRepository
         /// </summary>
         public static bool ConverQVDToDelimitedFileWithoutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
         {
-            double precentComplate = 0;
+            double percentComplete = 0;
 
 
             List<string> columns = new List<string>();
@@ -1137,7 +1137,7 @@ namespace GalsaVo.Core.DataRepository
                     if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                         continue;
 
-                    precentComplate = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                    percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                     using (var txt = File.AppendText(filename + extension))
                     {
@@ -1146,7 +1146,7 @@ namespace GalsaVo.Core.DataRepository
                             txt.WriteLine(string.Join(delimiter, line));
                         }
                         records = records + data.Count;
-                        Console.WriteLine("Processing {0}% .. ", precentComplate);
+                        Console.WriteLine("Processing {0}% .. ", percentComplete);
                     }
                     data.Clear();
                 }
