@@ -132,7 +132,7 @@ namespace GalsaVo.Core.DataRepository
         }
 
         /// <summary>
-        /// Writes a CSV with converQVDToDelimitedFile, loads it into a new worksheet with EPPlus,
+        /// Writes a CSV with convertQVDToDelimitedFile, loads it into a new worksheet with EPPlus,
         /// saves the .xlsx in destination and deletes the CSV. It returns true or throws; there is
         /// no catch.
         /// </summary>
@@ -146,7 +146,7 @@ namespace GalsaVo.Core.DataRepository
                 Console.WriteLine("Converting " + filename + "..");
             }
 
-            converQVDToDelimitedFile(filename, ",", "csv", destination);
+            convertQVDToDelimitedFile(filename, ",", "csv", destination);
 
             if (!Constants.CMD_LINE_EXECUTION)
             {
@@ -654,7 +654,7 @@ namespace GalsaVo.Core.DataRepository
         /// Writes the QVD as delimited text in destination. It returns false without writing
         /// anything unless the name ends in ".qvd", in any case.
         /// </summary>
-        public static bool converQVDToDelimitedFile(string filename, string delimiter, string extension /*format type*/, string destination)
+        public static bool convertQVDToDelimitedFile(string filename, string delimiter, string extension /*format type*/, string destination)
         {
             double percentComplete = 0;
 
@@ -801,7 +801,7 @@ namespace GalsaVo.Core.DataRepository
         /// Same conversion through CsvHelper, which quotes fields as needed. Errors are logged and
         /// give false.
         /// </summary>
-        public static bool converQVDToDelimitedFileCsvHelper(string filename, string delimiter, string extension /*format type*/, string destination)
+        public static bool convertQVDToDelimitedFileCsvHelper(string filename, string delimiter, string extension /*format type*/, string destination)
         {
             try
             {
@@ -958,7 +958,7 @@ namespace GalsaVo.Core.DataRepository
         /// non-QVD name or on any error. An existing output file gets a timestamp suffix instead of
         /// being replaced.
         /// </summary>
-        public static string converQVDToDelimitedFileCsvHelperWithOutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
+        public static string convertQVDToDelimitedFileCsvHelperWithOutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
         {
             try
             {
@@ -1082,7 +1082,7 @@ namespace GalsaVo.Core.DataRepository
         /// Plain-text conversion without UI output. Field names come from QVDMetaData before the
         /// reader loads the data. There is no catch, so file or read errors reach the caller.
         /// </summary>
-        public static bool ConverQVDToDelimitedFileWithoutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
+        public static bool ConvertQVDToDelimitedFileWithoutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
         {
             double percentComplete = 0;
 

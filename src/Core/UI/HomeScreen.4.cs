@@ -236,7 +236,7 @@ namespace GalsaVo.Core.UI
                         Console.WriteLine(currentFileConversionPercent >= 100 ? "Completed." : (currentFileConversionPercent.ToString() + " %"));
 
                     }
-                    DatabaseLoader.converQVDToDelimitedFileCsvHelper(qvdFile.qvdPath,
+                    DatabaseLoader.convertQVDToDelimitedFileCsvHelper(qvdFile.qvdPath,
                                                                             delimiter,
                                                                             extension,
                                                                             conversionSubFolderPath);

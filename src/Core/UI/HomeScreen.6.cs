@@ -147,7 +147,7 @@ namespace GalsaVo.Core.UI
 
                         // A null result means the conversion failed. Any other value is taken as
                         // the written file name.
-                        string filename = DatabaseLoader.converQVDToDelimitedFileCsvHelperWithOutProgressBar(
+                        string filename = DatabaseLoader.convertQVDToDelimitedFileCsvHelperWithOutProgressBar(
                                                 file.qvdPath,
                                                 ",",
                                                 "csv",
@@ -740,7 +740,7 @@ namespace GalsaVo.Core.UI
                         if (!Directory.Exists(destinationFolder))
                             Directory.CreateDirectory(destinationFolder);
 
-                        string filename = DatabaseLoader.converQVDToDelimitedFileCsvHelperWithOutProgressBar(
+                        string filename = DatabaseLoader.convertQVDToDelimitedFileCsvHelperWithOutProgressBar(
                                                 file.qvdPath,
                                                 ",",
                                                 "csv",
