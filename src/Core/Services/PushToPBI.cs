@@ -44,10 +44,7 @@ namespace GalsaVo.Core.Services
 
                 var token = await getTokenAsync();
 
-                string dataset = CreateDataset(string.Format(Constants.API_POWERBI_POST_DATASETS, Constants.API_POWERBI_ROOT, groupID), token, jsonDataSet);
-
-
-                return dataset;
+                return CreateDataset(string.Format(Constants.API_POWERBI_POST_DATASETS, Constants.API_POWERBI_ROOT, groupID), token, jsonDataSet);
             }
             catch (Exception e)
             {
@@ -383,8 +380,7 @@ namespace GalsaVo.Core.Services
 
 
 
-            string json = JsonConvert.SerializeObject(dataSetBean);
-            return json;
+            return JsonConvert.SerializeObject(dataSetBean);
 
         }
         internal static void uploadDataBatch(string workspace, Table table, List<string[]> list, string token, string dataset)
@@ -428,8 +424,7 @@ namespace GalsaVo.Core.Services
         internal static bool uploadData(string workspace, Table table, List<string[]> list, string token, string dataset)
         {
             QVDMetaData qVDMetaData = new QVDMetaData(table.source);
-            var result = AddRows(workspace, dataset, table.destination, token, getJsonFromList(list, qVDMetaData.QvdFields, table));
-            return result;
+            return AddRows(workspace, dataset, table.destination, token, getJsonFromList(list, qVDMetaData.QvdFields, table));
         }
         /// <summary>
         /// Converts string rows to a {rows:[...]} JSON body, one dictionary per row keyed by field
@@ -586,8 +581,7 @@ namespace GalsaVo.Core.Services
                 request.AddHeader("Content-Type", "application/json");
                 request.AddHeader("Authorization", string.Format("Bearer {0}", token));
                 // A null body is sent as an empty string.
-                var rowsJsonValue = (rowsJson ?? "");
-                request.AddParameter("application/json", rowsJsonValue, ParameterType.RequestBody);
+                request.AddParameter("application/json", rowsJson ?? "", ParameterType.RequestBody);
                 IRestResponse response = restClient.Execute(request);
                 if (!response.IsSuccessful) return false;
 
@@ -632,9 +626,8 @@ namespace GalsaVo.Core.Services
 
                 using (Stream dataStream = request.GetRequestStream())
                 {
-                    object some;
                     dataStream.Write(byteArray, 0, byteArray.Length);
-                    some = (HttpWebResponse)request.GetResponse();
+                    request.GetResponse();
 
                     Console.WriteLine("Rows Added Successfully.\n");
                 }
