@@ -197,12 +197,12 @@ namespace GalsaVo.Core.Services
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 Console.WriteLine("Response Desc :" + response.StatusDescription);
 
-                using (FileStream fileStrem = File.Create(filename + ".part"))
+                using (FileStream fileStream = File.Create(filename + ".part"))
                 {
                     // Read response into buffer, writing to file as we go
                     while ((bytesRead = response.GetResponseStream().Read(buffer, 0, bufferSize)) != 0)
                     {
-                        fileStrem.Write(buffer, 0, bytesRead);
+                        fileStream.Write(buffer, 0, bytesRead);
                     }
                 }
                 File.Move(filename + ".part", filename);
