@@ -22,7 +22,7 @@ namespace GalsaVo.Core.DataUploader
                 GoogleCredential credential = GoogleCredential.FromFile(credentialsPath);
                 BigQueryClient client = BigQueryClient.Create(projectId, credential);
                 client.GetOrCreateDataset(datasetId);
-                progress.UpdateProgressBar(2, (float)25);
+                progress.UpdateProgressBar(2, 25);
 
                 TableSchemaBuilder schema = new TableSchemaBuilder();
                 using (var reader = new CsvReader(new StreamReader(csvPath), CultureInfo.InvariantCulture))
@@ -39,7 +39,7 @@ namespace GalsaVo.Core.DataUploader
                           .PollUntilCompleted()
                           .ThrowOnAnyError();
                 }
-                progress.UpdateProgressBar(2, (float)100);
+                progress.UpdateProgressBar(2, 100);
                 progress.UpdateProgressStatus("Loaded " + datasetId + "." + tableId);
                 return true;
             }

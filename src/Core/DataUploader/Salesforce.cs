@@ -61,7 +61,7 @@ namespace GalsaVo.Core.DataUploader
 
                 if (Send(objectsUrl + "InsightsExternalData/" + uploadId, Method.PATCH, accessToken, new { Action = "Process" }) == null)
                     return false;
-                progress.UpdateProgressBar(2, (float)100);
+                progress.UpdateProgressBar(2, 100);
                 progress.UpdateProgressStatus("Uploaded " + datasetName);
                 return true;
             }
