@@ -62,7 +62,7 @@ namespace GalsaVo.Core.DataRepository
                 foreach (SQLTable item in Constants.QVD_SQL_DATA_MAPPING)
                 {
                     string incrementalDateCol = "N/A";
-                    List<string> keyColumns1 = new List<string>();
+                    List<string> keyColumnNames = new List<string>();
                     switch (item.dataLoadType)
                     {
                         case SQLTable.ETLDataLoadType.TLD:
@@ -79,15 +79,15 @@ namespace GalsaVo.Core.DataRepository
                                 ETLConfig etlConf = new ETLConfig(item.sourceQVDName, "", "", "", "", DateTime.Now, "");
                                 if (dataTableContext.getETLConfig(etlConf) == null)
                                 {
-                                    foreach (SQLColumn sqlColumn1 in item.columns)
+                                    foreach (SQLColumn sqlColumn in item.columns)
                                     {
-                                        if (sqlColumn1.isIncrementalDateColumn)
+                                        if (sqlColumn.isIncrementalDateColumn)
                                         {
-                                            incrementalDateCol = sqlColumn1.destColumnName;
+                                            incrementalDateCol = sqlColumn.destColumnName;
                                         }
-                                        if (sqlColumn1.isKeyColumn)
+                                        if (sqlColumn.isKeyColumn)
                                         {
-                                            keyColumns1.Add(sqlColumn1.destColumnName);
+                                            keyColumnNames.Add(sqlColumn.destColumnName);
                                         }
                                     }
                                     // An INC source without an incremental date column stops the
@@ -109,12 +109,12 @@ namespace GalsaVo.Core.DataRepository
                             break;
                     }
 
-                    ETLConfig cetlConfig = new ETLConfig(
+                    ETLConfig etlConfig = new ETLConfig(
                         item.sourceQVDName, item.tableName, loadType,
-                        string.Join(",", keyColumns1), incrementalDateCol,
+                        string.Join(",", keyColumnNames), incrementalDateCol,
                         DateTime.Parse("1900-01-01"), "Y"
                     );
-                    etlConfigTable.rows.Add(cetlConfig);
+                    etlConfigTable.rows.Add(etlConfig);
                 }
 
                 foreach (ETLConfig etlRow in etlConfigTable.rows)
@@ -132,7 +132,7 @@ namespace GalsaVo.Core.DataRepository
         }
 
         /// <summary>
-        /// Writes a CSV with converQVDToDelimitedFile, loads it into a new worksheet with EPPlus,
+        /// Writes a CSV with convertQVDToDelimitedFile, loads it into a new worksheet with EPPlus,
         /// saves the .xlsx in destination and deletes the CSV. It returns true or throws; there is
         /// no catch.
         /// </summary>
@@ -146,7 +146,7 @@ namespace GalsaVo.Core.DataRepository
                 Console.WriteLine("Converting " + filename + "..");
             }
 
-            converQVDToDelimitedFile(filename, ",", "csv", destination);
+            convertQVDToDelimitedFile(filename, ",", "csv", destination);
 
             if (!Constants.CMD_LINE_EXECUTION)
             {
@@ -178,15 +178,13 @@ namespace GalsaVo.Core.DataRepository
             string worksheet = Path.GetFileName(filename);
             worksheet = worksheet.Substring(0, Math.Min(worksheet.Length, 31));
             bool headers = false;
-            object missing = Type.Missing;
-            string destinationPath = file;
             ExcelTextFormat excelTextFormat = new ExcelTextFormat();
             excelTextFormat.Delimiter = ',';
             excelTextFormat.EOL = Environment.NewLine;
             excelTextFormat.TextQualifier = '"';
             excelTextFormat.Encoding = System.Text.Encoding.UTF8;
 
-            using (ExcelPackage pck = new ExcelPackage(new FileInfo(destinationPath)))
+            using (ExcelPackage pck = new ExcelPackage(new FileInfo(file)))
             {
                 var ws = pck.Workbook.Worksheets.Add(pck.Workbook.Worksheets[worksheet] == null ? worksheet : worksheet.Substring(0, Math.Min(worksheet.Length, 20)) + "_" + DateTime.Now.ToString("MMddhhmmss"));
                 ws.Cells["A1"].LoadFromText(new FileInfo(fileCSV), excelTextFormat, OfficeOpenXml.Table.TableStyles.Medium27, headers);
@@ -218,7 +216,7 @@ namespace GalsaVo.Core.DataRepository
             {
                 double recordCount = 0;
                 List<SQLColumn> keyColumns = new List<SQLColumn>();
-                List<string> keyColumns1 = new List<string>();
+                List<string> keyColumnNames = new List<string>();
                 List<string[]> data = new List<string[]>();
                 string incrementalDateColumn = string.Empty;
 
@@ -315,7 +313,7 @@ namespace GalsaVo.Core.DataRepository
                     if (sqlColumn.isKeyColumn)
                     {
                         keyColumns.Add(sqlColumn);
-                        keyColumns1.Add(sqlColumn.destColumnName);
+                        keyColumnNames.Add(sqlColumn.destColumnName);
                     }
                     column.AllowDBNull = sqlColumn.isNullable;
 
@@ -410,7 +408,7 @@ namespace GalsaVo.Core.DataRepository
         /// </summary>
         private static void uploadQVDChunk(IEnumerable<string[]> qvdValues, string incDateColumn, DataTable dataTable, string[] columnDatatypes, DataTableContext dataTableContext, SQLTable sqlTable, List<SQLColumn> keyColumns, QVDMetaData qvdTableHeader, double recordCount)
         {
-            double precentComplate = 0;
+            double percentComplete = 0;
             foreach (string[] qvdValueRow in qvdValues)
             {
                 try
@@ -481,10 +479,10 @@ namespace GalsaVo.Core.DataRepository
                                                 // "1200". Only a value with no digits at all
                                                 // becomes "0".
                                                 string[] tmpArray = Regex.Split(qvdValueRow[tmpCntr], @"\D+");
-                                                string tmpstr1 = string.Join("", tmpArray);
-                                                if(tmpstr1.Length > 0)
+                                                string tmpDigits = string.Join("", tmpArray);
+                                                if(tmpDigits.Length > 0)
                                                 {
-                                                    qvdValueRow[tmpCntr] = tmpstr1;
+                                                    qvdValueRow[tmpCntr] = tmpDigits;
                                                 }
                                                 else
                                                 {
@@ -604,20 +602,20 @@ namespace GalsaVo.Core.DataRepository
             // The running total against the header count: 20,000 of 25,000 gives 80. A header
             // count of zero yields NaN or infinity rather than an exception, since this is double
             // division.
-            precentComplate = Math.Round((double)((double)recordCount / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+            percentComplete = Math.Round((recordCount / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
             dataTable.Rows.Clear();
 
             if (!Constants.CMD_LINE_EXECUTION)
             {
-                HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
+                HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
                 // The label switches to "Completed." once the value reaches 100.
-                HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                 HomeScreen.progressBarForm.UpdateCurrentLoadedRowCount((int)recordCount);
             }
             else
             {
-                Console.WriteLine((float)precentComplate);
-                Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                Console.WriteLine((float)percentComplete);
+                Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
             }
         }
 
@@ -656,9 +654,9 @@ namespace GalsaVo.Core.DataRepository
         /// Writes the QVD as delimited text in destination. It returns false without writing
         /// anything unless the name ends in ".qvd", in any case.
         /// </summary>
-        public static bool converQVDToDelimitedFile(string filename, string delimiter, string extension /*format type*/, string destination)
+        public static bool convertQVDToDelimitedFile(string filename, string delimiter, string extension /*format type*/, string destination)
         {
-            double precentComplate = 0;
+            double percentComplete = 0;
 
             if (!Constants.CMD_LINE_EXECUTION)
             {
@@ -725,7 +723,7 @@ namespace GalsaVo.Core.DataRepository
                     // Percent is computed before this batch's rows are counted, so progress lags
                     // one batch. With 25,000 records and batches of 10,000 it shows 0 and then 40,
                     // and the final 100 is computed after the remainder.
-                    precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                    percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                     using (var txt = File.AppendText(filename + extension))
                     {
@@ -742,17 +740,17 @@ namespace GalsaVo.Core.DataRepository
                         }
                         records = records + data.Count;
 
-                        Console.WriteLine("Processing {0}% .. ", precentComplate);
+                        Console.WriteLine("Processing {0}% .. ", percentComplete);
 
                         if (!Constants.CMD_LINE_EXECUTION)
                         {
-                            HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
-                            HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                            HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
+                            HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                         }
                         else
                         {
-                            Console.WriteLine((float)precentComplate);
-                            Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                            Console.WriteLine((float)percentComplete);
+                            Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
                         }
                     }
                     data.Clear();
@@ -774,7 +772,7 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
                 }
@@ -783,14 +781,14 @@ namespace GalsaVo.Core.DataRepository
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
                     HomeScreen.progressBarForm.UpdateProgressStatus("\n [" + System.IO.Path.GetFileName(filename) + "] - Processed " + records.ToString() + " record(s).");
-                    HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
-                    HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                    HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
+                    HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                 }
                 else
                 {
                     Console.WriteLine("\n [" + System.IO.Path.GetFileName(filename) + "] - Processed " + records.ToString() + " record(s).");
-                    Console.WriteLine((float)precentComplate);
-                    Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                    Console.WriteLine((float)percentComplete);
+                    Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
                 }
                 qvd_reader.resetQVDReader();
                 return true;
@@ -803,11 +801,11 @@ namespace GalsaVo.Core.DataRepository
         /// Same conversion through CsvHelper, which quotes fields as needed. Errors are logged and
         /// give false.
         /// </summary>
-        public static bool converQVDToDelimitedFileCsvHelper(string filename, string delimiter, string extension /*format type*/, string destination)
+        public static bool convertQVDToDelimitedFileCsvHelper(string filename, string delimiter, string extension /*format type*/, string destination)
         {
             try
             {
-                double precentComplate = 0;
+                double percentComplete = 0;
 
                 if (!Constants.CMD_LINE_EXECUTION)
                 {
@@ -873,7 +871,7 @@ namespace GalsaVo.Core.DataRepository
                         if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                             continue;
 
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                         // For CSV
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
@@ -892,17 +890,17 @@ namespace GalsaVo.Core.DataRepository
                             }
                             records = records + data.Count;
 
-                            Console.WriteLine("Processing {0}% .. ", precentComplate);
+                            Console.WriteLine("Processing {0}% .. ", percentComplete);
 
                             if (!Constants.CMD_LINE_EXECUTION)
                             {
-                                HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
-                                HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                                HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
+                                HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                             }
                             else
                             {
-                                Console.WriteLine((float)precentComplate);
-                                Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                                Console.WriteLine((float)percentComplete);
+                                Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
                             }
                         }
                         data.Clear();
@@ -925,24 +923,24 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
 
                     Console.WriteLine("Processed {0} records : ", records);
                     if (!Constants.CMD_LINE_EXECUTION)
                     {
-                        HomeScreen.progressBarForm.addProgressText("Processing " + precentComplate.ToString() + "% .. ");
+                        HomeScreen.progressBarForm.addProgressText("Processing " + percentComplete.ToString() + "% .. ");
                         HomeScreen.progressBarForm.UpdateProgressStatus("\n [" + System.IO.Path.GetFileName(filename) + "] - Processed " + records.ToString() + " record(s).");
-                        HomeScreen.progressBarForm.UpdateProgressBar(2, (float)precentComplate);
-                        HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((precentComplate < 100) ? precentComplate.ToString() : "Completed."));
+                        HomeScreen.progressBarForm.UpdateProgressBar(2, (float)percentComplete);
+                        HomeScreen.progressBarForm.UpdateProgressBarLabel(2, ((percentComplete < 100) ? percentComplete.ToString() : "Completed."));
                     }
                     else
                     {
-                        Console.WriteLine("Processing " + precentComplate.ToString() + "% .. ");
+                        Console.WriteLine("Processing " + percentComplete.ToString() + "% .. ");
                         Console.WriteLine("\n [" + System.IO.Path.GetFileName(filename) + "] - Processed " + records.ToString() + " record(s).");
-                        Console.WriteLine((float)precentComplate);
-                        Console.WriteLine((precentComplate < 100) ? precentComplate.ToString() : "Completed.");
+                        Console.WriteLine((float)percentComplete);
+                        Console.WriteLine((percentComplete < 100) ? percentComplete.ToString() : "Completed.");
                     }
                     qvd_reader.resetQVDReader();
                     return true;
@@ -960,11 +958,11 @@ namespace GalsaVo.Core.DataRepository
         /// non-QVD name or on any error. An existing output file gets a timestamp suffix instead of
         /// being replaced.
         /// </summary>
-        public static string converQVDToDelimitedFileCsvHelperWithOutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
+        public static string convertQVDToDelimitedFileCsvHelperWithOutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
         {
             try
             {
-                double precentComplate = 0;
+                double percentComplete = 0;
 
                 List<string> columns = new List<string>();
 
@@ -1027,7 +1025,7 @@ namespace GalsaVo.Core.DataRepository
                         if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                             continue;
 
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                         using (FileStream fs = File.Open(filename + extension, FileMode.Append))
                         using (StreamWriter writer = new StreamWriter(fs))
@@ -1042,7 +1040,7 @@ namespace GalsaVo.Core.DataRepository
                                 csvWriter.NextRecord();
                             }
                             records = records + data.Count;
-                            Console.WriteLine("Processing {0}% .. ", precentComplate);
+                            Console.WriteLine("Processing {0}% .. ", percentComplete);
                         }
                         data.Clear();
                     }
@@ -1064,7 +1062,7 @@ namespace GalsaVo.Core.DataRepository
                             }
                         }
                         records = records + data.Count;
-                        precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                        percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
                         data.Clear();
                     }
 
@@ -1084,9 +1082,9 @@ namespace GalsaVo.Core.DataRepository
         /// Plain-text conversion without UI output. Field names come from QVDMetaData before the
         /// reader loads the data. There is no catch, so file or read errors reach the caller.
         /// </summary>
-        public static bool ConverQVDToDelimitedFileWithoutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
+        public static bool ConvertQVDToDelimitedFileWithoutProgressBar(string filename, string delimiter, string extension /*format type*/, string destination)
         {
-            double precentComplate = 0;
+            double percentComplete = 0;
 
 
             List<string> columns = new List<string>();
@@ -1139,7 +1137,7 @@ namespace GalsaVo.Core.DataRepository
                     if (data.Count < Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                         continue;
 
-                    precentComplate = Math.Round((double)((double)records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
+                    percentComplete = Math.Round((records / (double)qvdTableHeader.QvdNoOfRecords) * 100, 2);
 
                     using (var txt = File.AppendText(filename + extension))
                     {
@@ -1148,7 +1146,7 @@ namespace GalsaVo.Core.DataRepository
                             txt.WriteLine(string.Join(delimiter, line));
                         }
                         records = records + data.Count;
-                        Console.WriteLine("Processing {0}% .. ", precentComplate);
+                        Console.WriteLine("Processing {0}% .. ", percentComplete);
                     }
                     data.Clear();
                 }
