@@ -74,7 +74,7 @@ namespace GalsaVo.Core.DataClasses
         public static string API_POWERBI_ROOT => EXTERNAL_CONFIG.API_POWERBI_ROOT;
         public static string API_POWERBI_GET_GROUPS_SUB_URL = "{0}/groups";
         public static string API_POWERBI_GET_REPORTS = "{0}/groups/{1}/reports";
-        public static string API_POWERBI_GET_DATASETs = "{0}/groups/{1}/datasets";
+        public static string API_POWERBI_GET_DATASETS = "{0}/groups/{1}/datasets";
         public static string API_POWERBI_POST_DATASETS = "{0}/groups/{1}/datasets";
         public static string API_POWERBI_EXPORT_REPORTS = "{0}/groups/{1}/reports/{2}/Export";
         public static string API_POWERBI_ADD_ROWS_IN_GROUP = "{0}/groups/{1}/datasets/{2}/tables/{3}/rows";

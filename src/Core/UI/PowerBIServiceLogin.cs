@@ -238,7 +238,7 @@ namespace GalsaVo.Core.UI
                         pbi.reportCount = pbiReportsResponse.value.Length;
                         pbi.listOfPBIReports = pbiReportsResponse.value;
 
-                        string completeListOfDatasets = WebRequests.SendApiRequest(string.Format(Constants.API_POWERBI_GET_DATASETs, Constants.API_POWERBI_ROOT, pbi.id), "GET", token);
+                        string completeListOfDatasets = WebRequests.SendApiRequest(string.Format(Constants.API_POWERBI_GET_DATASETS, Constants.API_POWERBI_ROOT, pbi.id), "GET", token);
                         DataSetResponseObject pbiDataSetResponse = JsonConvert.DeserializeObject<DataSetResponseObject>(completeListOfDatasets);
                         pbi.datasetCount = pbiDataSetResponse.value.Length;
                         pbi.listOfDataSets = pbiDataSetResponse.value;
