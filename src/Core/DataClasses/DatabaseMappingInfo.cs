@@ -11,9 +11,9 @@ namespace GalsaVo.Core.DataClasses
         public List<SQLTable> QVD_SQL_DATA_MAPPING ;
 
         public int loadType;
-        public DatabaseMappingInfo(List<SQLTable> qVD_SQL_DATA_MAPPING, int loadType)
+        public DatabaseMappingInfo(List<SQLTable> qvdSqlDataMapping, int loadType)
         {
-            QVD_SQL_DATA_MAPPING = qVD_SQL_DATA_MAPPING;
+            QVD_SQL_DATA_MAPPING = qvdSqlDataMapping;
             this.loadType = loadType;
         }
     }

@@ -164,7 +164,7 @@ namespace GalsaVo.Core.DataRepository
             switch (Constants.EXTERNAL_CONFIG.DATABASE_TYPE)
             {
                 case "POSTGRESQL":
-                    copyDataTableToPostGRESQLServer(dbConnection, tableName, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, dataTable);
+                    copyDataTableToPostgreSQLServer(dbConnection, tableName, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, dataTable);
                     break;
                 case "MYSQL":
                     copyDataTableToMySQLServer(dbConnection, tableName, DataInterfaceQueries.QC_SQL_TABLE_SCHEMA_NAME, dataTable);
@@ -177,7 +177,7 @@ namespace GalsaVo.Core.DataRepository
                     break;
             }
         }
-        private void copyDataTableToPostGRESQLServer(IDbConnection dbConnection, string tableName, string schemaName, DataTable dataTable)
+        private void copyDataTableToPostgreSQLServer(IDbConnection dbConnection, string tableName, string schemaName, DataTable dataTable)
         {
             using (dbConnection = getTargetDatabaseConnection())
             {
