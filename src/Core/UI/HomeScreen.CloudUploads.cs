@@ -519,8 +519,6 @@ namespace GalsaVo.Core.UI
 
         private void button_msExcel_getParams_Click(object sender, EventArgs e)
         {
-            #region "L5 - MS Excel"
-
             try
             {
                 if (label_msExcel_destinationPath.Text == "" || label_msExcel_destinationPath.Text == "No destination folder selected")
@@ -547,7 +545,6 @@ namespace GalsaVo.Core.UI
             {
                 Logger.LogError(ex);
             }
-            #endregion
 
         }
 

@@ -391,8 +391,6 @@ namespace GalsaVo.Core.UI
             }
         }
 
-        #region ee
-
         /// <summary>
         /// This is a snapshot taken when the form is built. Drives attached later are not included.
         /// </summary>
@@ -459,8 +457,6 @@ namespace GalsaVo.Core.UI
                 progressBarForm.Location = Screen.PrimaryScreen.Bounds.Location;
             }
         }
-
-        #endregion ee
 
         [STAThread]
         private static void Main(string[] args)
