@@ -17,14 +17,14 @@ namespace GalsaVo.Core.UI
 {
     public partial class HomeScreen : Form, InterfaceBIConnectorUpdatable
     {
-        private void updateGalsaVoDefaultSettingsConfig(string v, string sQL_SERVER_CONN_STRING)
+        private void updateGalsaVoDefaultSettingsConfig(string settingName, string settingValue)
         {
             //Update default settings
             Config cfg = new Config();
             string json = File.ReadAllText("settings.json");
 
             dynamic jsonObj = JsonConvert.DeserializeObject(json);
-            jsonObj[v] = sQL_SERVER_CONN_STRING;
+            jsonObj[settingName] = settingValue;
 
             string output = JsonConvert.SerializeObject(jsonObj, Newtonsoft.Json.Formatting.Indented);
             System.IO.File.WriteAllText("settings.json", output);
