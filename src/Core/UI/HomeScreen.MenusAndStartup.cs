@@ -30,7 +30,7 @@ namespace GalsaVo.Core.UI
     {
         public bool SetDestinationConfigurationObject(string destinationTab, string destinationConfig)
         {
-            bool flag = false;
+            bool configApplied = false;
             // The case labels below are in standardized, lower-case form. Callers may pass the
             // display text of a destination tab, and the same standardization is applied when a
             // task is saved, so saved tasks load back into the matching case.
@@ -60,7 +60,7 @@ namespace GalsaVo.Core.UI
                         this.setDecryptionMode();
                     }
                     this.textBox_qvdEncryption_conversionKey.Text = taskEncryptionKey;
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "delimited_file":
@@ -72,7 +72,7 @@ namespace GalsaVo.Core.UI
                         this.radioButton_delimitedFile_truncateLoadFile.Checked = true;
                     else
                         this.radioButton_delimitedFile_appendLoadFile.Checked = true;
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "microsoft_excel":
@@ -84,7 +84,7 @@ namespace GalsaVo.Core.UI
                         this.radioButton_msExcel_AppendLoadWorkBook.Checked = true;
                     this.checkBox_msExcel_excelDestAlternateRowFormatting.Checked = Constants.MSEXCEL_FILE_DESTINATION_OBJECT.alternate_row_formatting;
                     this.checkBox_msExcel_AddTimeStampColumn.Checked = Constants.MSEXCEL_FILE_DESTINATION_OBJECT.load_timestamp_addition;
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "microsoft_sql_server":
@@ -92,7 +92,7 @@ namespace GalsaVo.Core.UI
                     // The global column mapping is replaced by the one stored with the task.
                     Constants.QVD_SQL_DATA_MAPPING = Constants.MSSQL_DESTINATION_OBJECT.qvd_sql_mapping;
                     this.textBox_msSqlServer_dbConnString.Text = Constants.MSSQL_DESTINATION_OBJECT.connection_string;
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "mysql_server":
@@ -102,14 +102,14 @@ namespace GalsaVo.Core.UI
                     Constants.MSSQL_DESTINATION_OBJECT = (MSSQLServerDestination)JsonConvert.DeserializeObject(destinationConfig, typeof(MSSQLServerDestination));
                     Constants.QVD_SQL_DATA_MAPPING = Constants.MSSQL_DESTINATION_OBJECT.qvd_sql_mapping;
                     this.textBox_msSqlServer_dbConnString.Text = Constants.MSSQL_DESTINATION_OBJECT.connection_string;
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "postgresql_server":
                     Constants.MSSQL_DESTINATION_OBJECT = (MSSQLServerDestination)JsonConvert.DeserializeObject(destinationConfig, typeof(MSSQLServerDestination));
                     Constants.QVD_SQL_DATA_MAPPING = Constants.MSSQL_DESTINATION_OBJECT.qvd_sql_mapping;
                     this.textBox_msSqlServer_dbConnString.Text = Constants.MSSQL_DESTINATION_OBJECT.connection_string;
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "microsoft_powerbi_service":
@@ -117,11 +117,11 @@ namespace GalsaVo.Core.UI
                     this.checkBox_msPowerbiService_autoCreatePBIModel.Checked = Constants.POWERBI_DESTINATION_OBJECT.auto_create_powerbi_model;
                     this.checkBox_msPowerbiService_reloadDataSet.Checked = Constants.POWERBI_DESTINATION_OBJECT.reload_existing_dataset;
                     this.textBox_msPowerBIService_datasetName.Text = Constants.POWERBI_DESTINATION_OBJECT.dataset_name;
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "google_bigquery":
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "salesforce":
@@ -131,7 +131,7 @@ namespace GalsaVo.Core.UI
                     break;
 
                 case "looker":
-                    flag = true;
+                    configApplied = true;
                     break;
 
                 case "email/sms_client":
@@ -168,7 +168,7 @@ namespace GalsaVo.Core.UI
             // True only for destinations whose settings were applied, plus google_bigquery and
             // looker, which return true without reading destinationConfig. Listed-but-empty cases
             // and unknown tabs return false.
-            return flag;
+            return configApplied;
         }
 
         private void saveTaskAsToolStripMenu_Click(object sender, EventArgs e)
@@ -400,11 +400,11 @@ namespace GalsaVo.Core.UI
         {
             // The splash is modal, so the main window's components are built only after the splash
             // closes.
-            using (BIConnectSplashScreen demo = new BIConnectSplashScreen())
+            using (BIConnectSplashScreen splashScreen = new BIConnectSplashScreen())
             {
-                demo.StartPosition = FormStartPosition.CenterParent;
-                demo.Location = Screen.PrimaryScreen.Bounds.Location;
-                demo.ShowDialog();
+                splashScreen.StartPosition = FormStartPosition.CenterParent;
+                splashScreen.Location = Screen.PrimaryScreen.Bounds.Location;
+                splashScreen.ShowDialog();
             }
             InitializeComponent();
             InitializeViewSettings();

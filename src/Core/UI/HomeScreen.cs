@@ -521,8 +521,8 @@ namespace GalsaVo.Core.UI
                     {
                         // Each row shows its index with a trailing dot, such as "3.", then the
                         // file name and its formatted size. The full path goes in the tooltip.
-                        string[] qvdsToAdd = { qvd.qvdIndex + ".", qvd.qvdFileName, getFileSize(qvd.fileSize) };
-                        ListViewItem qvdListItem = new ListViewItem(qvdsToAdd);
+                        string[] fileColumns = { qvd.qvdIndex + ".", qvd.qvdFileName, getFileSize(qvd.fileSize) };
+                        ListViewItem qvdListItem = new ListViewItem(fileColumns);
                         qvdListItem.ToolTipText = qvd.qvdPath;
                         listBox_mainScreen_sourceQvdList.Items.Add(qvdListItem);
                     }
