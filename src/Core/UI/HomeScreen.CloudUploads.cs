@@ -161,8 +161,7 @@ namespace GalsaVo.Core.UI
                                 progressBarForm.UpdateProgressBar(2, (float)0);
                             }
 
-                            var csvFilePath = filename;
-                            csvFilePath = Path.GetFullPath(csvFilePath);
+                            var csvFilePath = Path.GetFullPath(filename);
                             // The path is rebuilt in destinationFolder from the part of the
                             // returned file name before its first dot, and ".csv" is appended
                             // below. For example, "orders.csv" becomes
@@ -751,8 +750,7 @@ namespace GalsaVo.Core.UI
                                 progressBarForm.UpdateProgressBar(2, (float)0);
                             }
 
-                            var csvFilePath = filename;
-                            csvFilePath = Path.GetFullPath(csvFilePath);
+                            var csvFilePath = Path.GetFullPath(filename);
                             // The path is cut at the first dot of the file name and rebuilt in
                             // destinationFolder with ".csv" appended below.
                             if (filename.Contains("."))

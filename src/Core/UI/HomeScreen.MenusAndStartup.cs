@@ -616,9 +616,7 @@ namespace GalsaVo.Core.UI
             List<DatabaseDataSetBean> lstDbBean = new List<DatabaseDataSetBean>();
             DatabaseDataSetBean pbiDbBean = new DatabaseDataSetBean();
 
-            string datasetName = Path.GetDirectoryName(qvdFolder);
-
-            pbiDbBean.name = (datasetName);
+            pbiDbBean.name = Path.GetDirectoryName(qvdFolder);
 
             List<String> dimFileList = new List<String>();
             List<String> factFileList = new List<String>();
@@ -695,7 +693,7 @@ namespace GalsaVo.Core.UI
             List<DatabaseDataSetBean> lstDbBean = new List<DatabaseDataSetBean>();
             DatabaseDataSetBean pbiDbBean = new DatabaseDataSetBean();
 
-            pbiDbBean.name = (Constants.EXTERNAL_CONFIG.PBI_DATASET_NAME);
+            pbiDbBean.name = Constants.EXTERNAL_CONFIG.PBI_DATASET_NAME;
 
             List<String> dimFileList = new List<String>();
             List<String> factFileList = new List<String>();
@@ -715,7 +713,7 @@ namespace GalsaVo.Core.UI
                 if (checkValidFileExtension(s) == false) continue;
 
                 TableDataSetBean tableBean = new TableDataSetBean();
-                tableBean.name = (s);
+                tableBean.name = s;
                 tblDbBean.Add(tableBean);
                 validFileList.Add(s);
             }

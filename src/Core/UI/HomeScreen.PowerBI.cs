@@ -108,8 +108,7 @@ namespace GalsaVo.Core.UI
          CurrentEnvironment currentEnvironmentSettings = new CurrentEnvironment();
          List<DatabaseDataSetBean> listOfDatabaseBeans = new List<DatabaseDataSetBean>();
          DatabaseDataSetBean databaseSetBean = new DatabaseDataSetBean();
-         string parentDir = Path.GetDirectoryName(qvdFolder);
-         databaseSetBean.name = parentDir;
+         databaseSetBean.name = Path.GetDirectoryName(qvdFolder);
 
          TableDataSetBean tableSetBean = null;
          List<string> dimensions = new List<string>();
@@ -184,8 +183,7 @@ namespace GalsaVo.Core.UI
          {
             
             database = new Database();
-            string dbName = databaseDataSetBean.name;
-            database.name = dbName;
+            database.name = databaseDataSetBean.name;
             database.tables = new List<Table>();
             foreach (TableDataSetBean tableDataSet in databaseDataSetBean.tables)
             {
@@ -475,9 +473,7 @@ namespace GalsaVo.Core.UI
          var cookies = cookieJar.GetCookies(_qlikSenseServerUri).Cast<Cookie>();
 
          // First throws InvalidOperationException when the response set no cookie with this name.
-         var authTicket = cookies.First(x => x.Name == "X-Qlik-Session-Live");
-
-         return authTicket;
+         return cookies.First(x => x.Name == "X-Qlik-Session-Live");
       }
 
 
@@ -625,9 +621,7 @@ namespace GalsaVo.Core.UI
          }
 
 
-         string jsonBody = JsonConvert.SerializeObject(dataSetCatalog);
-
-         return jsonBody;
+         return JsonConvert.SerializeObject(dataSetCatalog);
 
       }
 
