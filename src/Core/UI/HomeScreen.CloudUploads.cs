@@ -97,7 +97,7 @@ namespace GalsaVo.Core.UI
                         progressBarForm.UpdateProgressBar(1, progressPercentage);
                         progressBarForm.UpdateProgressBarLabel(1, progressPercentage >= 100 ? "Completed." : progressPercentage + " %");
                         progressBarForm.UpdateProgressStatus("Converting File");
-                        progressBarForm.UpdateProgressBar(2, (float)0);
+                        progressBarForm.UpdateProgressBar(2, 0);
                     }
 
                     // The export folder is resolved against the working directory, not the exe's
@@ -158,7 +158,7 @@ namespace GalsaVo.Core.UI
                             if (!Constants.CMD_LINE_EXECUTION)
                             {
                                 progressBarForm.UpdateProgressStatus("File converted");
-                                progressBarForm.UpdateProgressBar(2, (float)0);
+                                progressBarForm.UpdateProgressBar(2, 0);
                             }
 
                             var csvFilePath = Path.GetFullPath(filename);
@@ -191,8 +191,8 @@ namespace GalsaVo.Core.UI
                                         csvPath,
                                         EXTERNAL_CONFIG.GOOGLE_CREDENTIALS_FILE_PATH, progressBarForm))
                                     {
-                                        progressBarForm.UpdateProgressBar(2, (float)100);
-                                        progressBarForm.UpdateProgressBar(1, (float)100);
+                                        progressBarForm.UpdateProgressBar(2, 100);
+                                        progressBarForm.UpdateProgressBar(1, 100);
                                         progressBarForm.UpdateProgressBarLabel(1, "Failure.");
                                         DisplayLogInfo("Conversion was not Successful. Check the logs");
                                         return;
@@ -227,8 +227,8 @@ namespace GalsaVo.Core.UI
             DisplayLogInfo("Conversion Successful.");
             if (!Constants.CMD_LINE_EXECUTION)
             {
-                progressBarForm.UpdateProgressBar(2, (float)100);
-                progressBarForm.UpdateProgressBar(1, (float)100);
+                progressBarForm.UpdateProgressBar(2, 100);
+                progressBarForm.UpdateProgressBar(1, 100);
                 progressBarForm.UpdateProgressBarLabel(1, "Done.");
                 progressBarForm.Invoke(new MethodInvoker(progressBarForm.Close));
             }
@@ -693,7 +693,7 @@ namespace GalsaVo.Core.UI
                         progressBarForm.UpdateProgressBar(1, progressPercentage);
                         progressBarForm.UpdateProgressBarLabel(1, progressPercentage >= 100 ? "Completed." : progressPercentage + " %");
                         progressBarForm.UpdateProgressStatus("Converting File");
-                        progressBarForm.UpdateProgressBar(2, (float)0);
+                        progressBarForm.UpdateProgressBar(2, 0);
                     }
 
 
@@ -747,7 +747,7 @@ namespace GalsaVo.Core.UI
                             if (!Constants.CMD_LINE_EXECUTION)
                             {
                                 progressBarForm.UpdateProgressStatus("File converted");
-                                progressBarForm.UpdateProgressBar(2, (float)0);
+                                progressBarForm.UpdateProgressBar(2, 0);
                             }
 
                             var csvFilePath = Path.GetFullPath(filename);
@@ -777,8 +777,8 @@ namespace GalsaVo.Core.UI
                                        Path.GetFileNameWithoutExtension(file.qvdPath),
                                        csvPath, progressBarForm))
                                     {
-                                        progressBarForm.UpdateProgressBar(2, (float)100);
-                                        progressBarForm.UpdateProgressBar(1, (float)100);
+                                        progressBarForm.UpdateProgressBar(2, 100);
+                                        progressBarForm.UpdateProgressBar(1, 100);
                                         progressBarForm.UpdateProgressBarLabel(1, "Faliure.");
                                         DisplayLogInfo("Conversion was not Successful. Check the logs");
                                         return;
@@ -811,8 +811,8 @@ namespace GalsaVo.Core.UI
 
             if (!Constants.CMD_LINE_EXECUTION)
             {
-                progressBarForm.UpdateProgressBar(2, (float)100);
-                progressBarForm.UpdateProgressBar(1, (float)100);
+                progressBarForm.UpdateProgressBar(2, 100);
+                progressBarForm.UpdateProgressBar(1, 100);
                 progressBarForm.UpdateProgressBarLabel(1, "Done.");
                 progressBarForm.Invoke(new MethodInvoker(progressBarForm.Close));
             }

@@ -463,7 +463,7 @@ namespace GalsaVo.Core.UI
                     if (qvdValues.Count >= Constants.EXTERNAL_CONFIG.LIM_BATCH_DATA_PUSH_SIZE)
                     {
                         process_count = process_count + qvdValues.Count;
-                        process_status = ((decimal)process_count * 100) / (decimal)qvdPreProcessor.getNoOfRecords();
+                        process_status = ((decimal)process_count * 100) / qvdPreProcessor.getNoOfRecords();
 
                         preProcessDataTypesByBatch(qvdFileSQLMapping, qvdValues, process_status);
                         qvdValues.Clear();
@@ -474,7 +474,7 @@ namespace GalsaVo.Core.UI
                 if (qvdValues.Count > 0)
                 {
                     process_count = process_count + qvdValues.Count;
-                    process_status = ((decimal)process_count * 100) / (decimal)qvdPreProcessor.getNoOfRecords();
+                    process_status = ((decimal)process_count * 100) / qvdPreProcessor.getNoOfRecords();
                     preProcessDataTypesByBatch(qvdFileSQLMapping, qvdValues, process_status);
                     qvdValues.Clear();
                 }
