@@ -384,10 +384,10 @@ namespace GalsaVo.Core.UI
                      Console.WriteLine("\n\n Truncating {0}", table.destination);
                   }
 
-                  string deleteReportsResponse = string.Empty;
+                  string truncateResponse = string.Empty;
                   // A failed truncate call ends the refresh as failed, so no rows are added onto
                   // the old ones.
-                  if (LanguageUtils.IgnoreErrors<string>(() => deleteReportsResponse = PushToPBI.truncateTable(workspaceId, datasetID, table.destination, token), null) == null) return false;
+                  if (LanguageUtils.IgnoreErrors<string>(() => truncateResponse = PushToPBI.truncateTable(workspaceId, datasetID, table.destination, token), null) == null) return false;
 
                   if (!Constants.CMD_LINE_EXECUTION)
                   {
@@ -465,9 +465,9 @@ namespace GalsaVo.Core.UI
          var qlikHttpsClient = new HttpClient(qlikHttpsClientHandler);
          qlikHttpsClient.DefaultRequestHeaders.Add("X-Qlik-xrfkey", "ABCDEFG123456789");
          qlikHttpsClient.DefaultRequestHeaders.Add("User-Agent", "Windows");
-         var resposeData = qlikHttpsClient.GetAsync(_qlikSenseServerUri);
+         var responseTask = qlikHttpsClient.GetAsync(_qlikSenseServerUri);
          // Blocks until the response arrives, so the cookie container is filled before it is read.
-         resposeData.Wait();
+         responseTask.Wait();
          qlikHttpsClient.Dispose();
 
          var cookies = cookieJar.GetCookies(_qlikSenseServerUri).Cast<Cookie>();
@@ -662,7 +662,7 @@ namespace GalsaVo.Core.UI
 
                   qvdReader.RetrieveQvdData(table.source);
                   QVDMetaData qvdTableHeader = new QVDMetaData(table.source);
-                  String[] sarr = null;
+                  String[] record = null;
 
                   double recordCount = 0;
                   double progress = 0;
@@ -674,17 +674,17 @@ namespace GalsaVo.Core.UI
                   if (!Constants.CMD_LINE_EXECUTION) progressBarForm.UpdateCurrentFileTotalRowCount((int)qvdReader.getNoOfRecords());
                   while (qvdReader.hasRecord())
                   {
-                     sarr = qvdReader.getRecord();
-                     l = sarr.Length;
+                     record = qvdReader.getRecord();
+                     l = record.Length;
                      i = 0;
                      for (i = 0; i < l; i++)
                      {
 
                         // NUL characters are removed from every value before upload. The array
                         // from the reader is changed in place.
-                        sarr[i] = sarr[i].Replace("\0", string.Empty);
+                        record[i] = record[i].Replace("\0", string.Empty);
                      }
-                     qvdValues.Add(sarr);
+                     qvdValues.Add(record);
                      // Rows are sent once the buffer reaches the configured batch size. Whatever
                      // is left after the last full batch is sent below.
                      if (qvdValues.Count >= Constants.EXTERNAL_CONFIG.LIM_POWERBI_ROW_DATA_PUSH_SIZE)
@@ -760,7 +760,7 @@ namespace GalsaVo.Core.UI
                   if (!Constants.CMD_LINE_EXECUTION) progressBarForm.setOverallCompletionStatus(filesLoaded);
 
 
-                  sarr = null;
+                  record = null;
                }
             }
             catch (Exception ex)
@@ -776,23 +776,23 @@ namespace GalsaVo.Core.UI
       public static List<string[]> readFromQVD(string qvd_name)
       {
          //Read
-         QVDReader qvdResults = new QVDReader();
+         QVDReader qvdReader = new QVDReader();
 
-         qvdResults.RetrieveQvdData(qvd_name);
-         String[] sarr = null;
+         qvdReader.RetrieveQvdData(qvd_name);
+         String[] record = null;
 
-         List<string[]> qvdFirstTenRecords = new List<string[]>();
+         List<string[]> qvdRecords = new List<string[]>();
 
          // All records are kept in memory. The header is captured before the reader is reset.
-         while (qvdResults.hasRecord())
+         while (qvdReader.hasRecord())
          {
-            sarr = qvdResults.getRecord();
-            qvdFirstTenRecords.Add(sarr);
+            record = qvdReader.getRecord();
+            qvdRecords.Add(record);
          }
-         Console.WriteLine("Processed {0} records : ", qvdFirstTenRecords.Count());
-         qvdHeaderInfo = qvdResults.getHeaderInfo();
-         qvdResults.resetQVDReader();
-         return qvdFirstTenRecords;
+         Console.WriteLine("Processed {0} records : ", qvdRecords.Count());
+         qvdHeaderInfo = qvdReader.getHeaderInfo();
+         qvdReader.resetQVDReader();
+         return qvdRecords;
       }
 
       private static void printHeaderValues(QVDMetaData qvdHeaderInfo)
