@@ -1292,7 +1292,7 @@ namespace GalsaVo.Core.UI
             this.MainMenuStrip = this.menuStrip_galsaVoMainMenu;
             this.Name = "HomeScreen";
             this.Text = "GalsaVo";
-            this.Load += new System.EventHandler(this.Program_Load);
+            this.Load += new System.EventHandler(this.HomeScreen_Load);
             this.menuStrip_galsaVoMainMenu.ResumeLayout(false);
             this.menuStrip_galsaVoMainMenu.PerformLayout();
             this.statusStrip_mainscreen_biConnector.ResumeLayout(false);

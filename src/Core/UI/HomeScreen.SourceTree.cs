@@ -33,9 +33,9 @@ namespace GalsaVo.Core.UI
                 // Case labels are in the standardized lower-case form of the combo text, so a new
                 // destination must be added in that form. For example, "email/sms_client" keeps
                 // its slash.
-                string _selectedItem = LexicalFunctions.standardizeSourceAndLower(selectedDestination);
+                string destinationKey = LexicalFunctions.standardizeSourceAndLower(selectedDestination);
 
-                switch (_selectedItem)
+                switch (destinationKey)
                 {
                     // This case and the MySQL and PostgreSQL cases reuse one tab. DATABASE_TYPE
                     // and the connection string box are what tell them apart, so all three must
@@ -155,16 +155,16 @@ namespace GalsaVo.Core.UI
             }
         }
 
-        private void setCurrentDestination(string CURRENT_TAB_TO_LOAD, Bitmap tab_dest_type, Bitmap dest_action_type)
+        private void setCurrentDestination(string tabToLoad, Bitmap tab_dest_type, Bitmap dest_action_type)
         {
             pictureBox_mainScreen_destType.Image = tab_dest_type;
 
             // The guard is required because a swapped-out page is no longer in tabControl_main, so
             // a second swap to the same tab would not find it.
-            if (Constants.CURRENT_TAB_TO_LOAD != CURRENT_TAB_TO_LOAD)
+            if (Constants.CURRENT_TAB_TO_LOAD != tabToLoad)
             {
 
-                Constants.CURRENT_TAB_TO_LOAD = CURRENT_TAB_TO_LOAD;
+                Constants.CURRENT_TAB_TO_LOAD = tabToLoad;
                 // Swaps pages between the two tab controls. The page shown at index 0 of
                 // tabControl_display is put back into tabControl_main at the requested page's
                 // position. The requested page is then moved into tabControl_display at index 0. A
@@ -176,14 +176,14 @@ namespace GalsaVo.Core.UI
             }
         }
 
-        private void setCurrentDestination(string CURRENT_TAB_TO_LOAD, Bitmap tab_dest_type, Bitmap dest_action_type, string tab_name)
+        private void setCurrentDestination(string tabToLoad, Bitmap tab_dest_type, Bitmap dest_action_type, string tab_name)
         {
             pictureBox_mainScreen_destType.Image = tab_dest_type;
 
-            if (Constants.CURRENT_TAB_TO_LOAD != CURRENT_TAB_TO_LOAD)
+            if (Constants.CURRENT_TAB_TO_LOAD != tabToLoad)
             {
 
-                Constants.CURRENT_TAB_TO_LOAD = CURRENT_TAB_TO_LOAD;
+                Constants.CURRENT_TAB_TO_LOAD = tabToLoad;
                 tabControl_main.TabPages.Insert(tabControl_main.TabPages.IndexOf(tabControl_main.TabPages[Constants.CURRENT_TAB_TO_LOAD]), tabControl_display.TabPages[0]);
                 tabControl_display.TabPages.Insert(0, tabControl_main.TabPages[Constants.CURRENT_TAB_TO_LOAD]);
             }
@@ -202,12 +202,12 @@ namespace GalsaVo.Core.UI
         /// <summary>
         /// Example: "Microsoft SQL Server" becomes "microsoft_sql_server". A null argument throws.
         /// </summary>
-        private string getValue(string selectedItem)
+        private string getDestinationKey(string selectedItem)
         {
             return selectedItem.Replace(" ", "_").ToLower();
         }
 
-        private void Program_Load(object sender, EventArgs e)
+        private void HomeScreen_Load(object sender, EventArgs e)
         {
 
             try
@@ -314,20 +314,20 @@ namespace GalsaVo.Core.UI
                     DirectoryInfo di = new DirectoryInfo(directory);
                     if(isValidDirectory(di.Name))
                     {
-                        TreeNode tds = new TreeNode(di.Name, 0, 1);
+                        TreeNode childNode = new TreeNode(di.Name, 0, 1);
 
                         try
                         {
 
-                            tds.Tag = directory;
+                            childNode.Tag = directory;
                             // Every folder gets a placeholder whether or not it has content, so an
                             // empty folder expands to nothing.
-                            tds.Nodes.Add(null, "...", 0, 0);
+                            childNode.Nodes.Add(null, "...", 0, 0);
                         }
                         catch (UnauthorizedAccessException e)
                         {
-                            tds.ImageIndex = 12;
-                            tds.SelectedImageIndex = 12;
+                            childNode.ImageIndex = 12;
+                            childNode.SelectedImageIndex = 12;
                         }
                         catch(Exception ex)
                         {
@@ -338,7 +338,7 @@ namespace GalsaVo.Core.UI
                         {
                             // This is in finally so the folder appears even when setting it up
                             // throws.
-                            node.Nodes.Add(tds);
+                            node.Nodes.Add(childNode);
                         }
 
                     }
@@ -356,11 +356,11 @@ namespace GalsaVo.Core.UI
         {
             name = LexicalFunctions.getPureName(name, false);
 
-            bool isValidDirectory = !name.Equals("documents and settings");
-            bool hasIllegalPrefix = !name.StartsWith("$");
-            bool hasPeriodInFileOrDirectoryName = !name.StartsWith(".");
+            bool isNotDocumentsAndSettings = !name.Equals("documents and settings");
+            bool hasNoIllegalPrefix = !name.StartsWith("$");
+            bool hasNoLeadingPeriod = !name.StartsWith(".");
 
-            return isValidDirectory && hasIllegalPrefix && hasPeriodInFileOrDirectoryName;
+            return isNotDocumentsAndSettings && hasNoIllegalPrefix && hasNoLeadingPeriod;
         }
 
         private void addFilesInCurrentDirectory(TreeNode node)
@@ -370,17 +370,17 @@ namespace GalsaVo.Core.UI
             foreach (string file in files)
             {
                 FileInfo fi = new FileInfo(file);
-                TreeNode tds = new TreeNode(fi.Name, 0, 1);
+                TreeNode childNode = new TreeNode(fi.Name, 0, 1);
 
                 try
                 {
 
-                    tds.Tag = file;
+                    childNode.Tag = file;
                 }
                 catch (UnauthorizedAccessException e)
                 {
-                    tds.ImageIndex = 12;
-                    tds.SelectedImageIndex = 12;
+                    childNode.ImageIndex = 12;
+                    childNode.SelectedImageIndex = 12;
                     Logger.LogError(e);
                 }
                 catch (Exception ex)
@@ -394,7 +394,7 @@ namespace GalsaVo.Core.UI
                     // out even when tagging fails.
                     if (checkValidFileExtension(file))
                     {
-                        node.Nodes.Add(tds);
+                        node.Nodes.Add(childNode);
                     }
                 }
             }
@@ -419,17 +419,17 @@ namespace GalsaVo.Core.UI
                     foreach (string file in files)
                     {
                         FileInfo fi = new FileInfo(file);
-                        TreeNode tds = new TreeNode(fi.Name, 0, 1);
+                        TreeNode childNode = new TreeNode(fi.Name, 0, 1);
 
                         try
                         {
                             
-                            tds.Tag = file;
+                            childNode.Tag = file;
                         }
                         catch (UnauthorizedAccessException e)
                         {
-                            tds.ImageIndex = 12;
-                            tds.SelectedImageIndex = 12;
+                            childNode.ImageIndex = 12;
+                            childNode.SelectedImageIndex = 12;
                             Logger.LogError(e);
 
                         }
@@ -442,7 +442,7 @@ namespace GalsaVo.Core.UI
                         {
                             if (checkValidFileExtension(file))
                             {
-                                treeViewCancelEventArgs.Node.Nodes.Add(tds);
+                                treeViewCancelEventArgs.Node.Nodes.Add(childNode);
                             }
                         }
                     }
@@ -452,23 +452,23 @@ namespace GalsaVo.Core.UI
                    
 
                         DirectoryInfo di = new DirectoryInfo(directory);
-                        TreeNode tds = new TreeNode(di.Name, 0, 1);
+                        TreeNode childNode = new TreeNode(di.Name, 0, 1);
 
                         try
                         {
-                            tds.Tag = directory;
+                            childNode.Tag = directory;
                             // Here a placeholder is added only when the folder has subfolders, so
                             // a folder holding only files shows no expand arrow. A folder that
                             // cannot be read gets image 12.
                             if (di.GetDirectories().Count() > 0)
                             {
-                                tds.Nodes.Add(null, "...", 0, 0);
+                                childNode.Nodes.Add(null, "...", 0, 0);
                             }    
                         }
                         catch (UnauthorizedAccessException e)
                         {
-                            tds.ImageIndex = 12;
-                            tds.SelectedImageIndex = 12;
+                            childNode.ImageIndex = 12;
+                            childNode.SelectedImageIndex = 12;
                         }
                         catch (Exception ex)
                         {
@@ -477,7 +477,7 @@ namespace GalsaVo.Core.UI
                         }
                         finally
                         {
-                            treeViewCancelEventArgs.Node.Nodes.Add(tds);
+                            treeViewCancelEventArgs.Node.Nodes.Add(childNode);
                         }
 
                     }
@@ -530,7 +530,7 @@ namespace GalsaVo.Core.UI
             Constants.QVD_SQL_DATA_MAPPING = null;
 
             List<TreeNode> checkedNodes = this.CheckedNodes(treeFileView_mainScreen_qvdDataSource);
-            foreach (TreeNode folder in checkedNodes)
+            foreach (TreeNode checkedNode in checkedNodes)
             {
                 // A dropped file that is also checked in the tree is taken off the drop list, so
                 // it is listed only once, from the tree.
@@ -538,7 +538,7 @@ namespace GalsaVo.Core.UI
                 {
                     int index = Constants.LIST_OF_DRAG_AND_DROPPED_FILES.FindIndex(delegate (string val)
                     {
-                        return val == folder.Tag.ToString();
+                        return val == checkedNode.Tag.ToString();
                     });
 
                     if (index >= 0)
@@ -548,23 +548,23 @@ namespace GalsaVo.Core.UI
                 }
 
                 // Duplicates are detected by the file path the node carries in its Tag.
-                if (!sourceQvds.Any(x => x.qvdPath == folder.Tag.ToString()))
+                if (!sourceQvds.Any(x => x.qvdPath == checkedNode.Tag.ToString()))
                 {
-                    if (checkValidFileExtension(folder.Tag.ToString()))
+                    if (checkValidFileExtension(checkedNode.Tag.ToString()))
                     {
 
                         TreeFileSelectedObject selectedFile = new TreeFileSelectedObject();
                         // Indices are 1-based and follow tree order, so the first file gets 1.
                         selectedFile.qvdIndex = sourceQvds.Count + 1;
-                        selectedFile.qvdFileName = folder.Text;
-                        selectedFile.qvdPath = folder.Tag.ToString();
+                        selectedFile.qvdFileName = checkedNode.Text;
+                        selectedFile.qvdPath = checkedNode.Tag.ToString();
 
 
                         if (File.Exists(selectedFile.qvdPath))
                         {
                             try
                             {
-                                selectedFile.fileSize = new FileInfo(folder.Tag.ToString()).Length;
+                                selectedFile.fileSize = new FileInfo(checkedNode.Tag.ToString()).Length;
 
                             }
                             catch (Exception fileInfoException)
@@ -580,9 +580,9 @@ namespace GalsaVo.Core.UI
 
                         String[] fileColumns = { selectedFile.qvdIndex.ToString() + ".", selectedFile.qvdFileName, getFileSize(selectedFile.fileSize)};
 
-                        var items = new ListViewItem(fileColumns);
-                        items.ToolTipText = selectedFile.qvdPath;
-                        listBox_mainScreen_sourceQvdList.Items.Add(items);
+                        var qvdListItem = new ListViewItem(fileColumns);
+                        qvdListItem.ToolTipText = selectedFile.qvdPath;
+                        listBox_mainScreen_sourceQvdList.Items.Add(qvdListItem);
                     }
                 }
             }
@@ -603,15 +603,15 @@ namespace GalsaVo.Core.UI
             if (checkValidFileExtension(file))
             {
 
-                var tempString = file.Split('\\', '/');
+                var pathParts = file.Split('\\', '/');
                 // Duplicates are judged by file name only, so a second file with the same name in
                 // another folder is not added.
-                if (!sourceQvds.Any(x => x.qvdFileName == tempString[tempString.Length - 1]))
+                if (!sourceQvds.Any(x => x.qvdFileName == pathParts[pathParts.Length - 1]))
                 {
 
                     TreeFileSelectedObject selectedFile = new TreeFileSelectedObject();
                     selectedFile.qvdIndex = sourceQvds.Count + 1;
-                    selectedFile.qvdFileName = tempString[tempString.Length - 1];
+                    selectedFile.qvdFileName = pathParts[pathParts.Length - 1];
                     selectedFile.qvdPath = file;
                     if (File.Exists(selectedFile.qvdPath))
                     {
@@ -634,9 +634,9 @@ namespace GalsaVo.Core.UI
 
                     String[] fileColumns = { selectedFile.qvdIndex.ToString() + ".", selectedFile.qvdFileName, getFileSize(selectedFile.fileSize) };
 
-                    var items = new ListViewItem(fileColumns);
-                    items.ToolTipText = selectedFile.qvdPath;
-                    listBox_mainScreen_sourceQvdList.Items.Add(items);
+                    var qvdListItem = new ListViewItem(fileColumns);
+                    qvdListItem.ToolTipText = selectedFile.qvdPath;
+                    listBox_mainScreen_sourceQvdList.Items.Add(qvdListItem);
                 }
            
             }
@@ -898,7 +898,7 @@ namespace GalsaVo.Core.UI
                 Directory.CreateDirectory(EXCEL_EXPORT_FOLDER_NAME);
             }
 
-            float currentCounter = 0; float maxCount = 0; float tempCount = 0;
+            float currentCounter = 0; float maxCount = 0; float progressPercent = 0;
 
             foreach (TreeFileSelectedObject file in selectedQvds)
             {
@@ -920,7 +920,7 @@ namespace GalsaVo.Core.UI
                 {
 
                     currentCounter++;
-                    tempCount = (float)Math.Round(currentCounter / maxCount * 100.0, 2);
+                    progressPercent = (float)Math.Round(currentCounter / maxCount * 100.0, 2);
 
 
 
@@ -928,8 +928,8 @@ namespace GalsaVo.Core.UI
                     {
                         // Progress is posted before CreateXLS, so "Completed." appears while the
                         // last file is still being written.
-                        progressBarForm.UpdateProgressBar(1, tempCount);
-                        progressBarForm.UpdateProgressBarLabel(1, (tempCount >= 100.0) ? "Completed." : tempCount.ToString() + " %");
+                        progressBarForm.UpdateProgressBar(1, progressPercent);
+                        progressBarForm.UpdateProgressBarLabel(1, (progressPercent >= 100.0) ? "Completed." : progressPercent.ToString() + " %");
                     }
 
                     DatabaseLoader.CreateXLS(file.qvdPath, EXCEL_EXPORT_FOLDER_NAME);
