@@ -75,7 +75,7 @@ namespace GalsaVo.Core.UI
         private void uploadQvdToGoogleBigQuery(List<TreeFileSelectedObject> selectedQvds)
         {
             float completionCount = 0;
-            float progressCount = 0;
+            float fileCount = 0;
             float progressPercentage = 0;
             foreach (var file in selectedQvds)
             {
@@ -84,14 +84,14 @@ namespace GalsaVo.Core.UI
                     progressBarForm.UpdateProgressCurrentFolder(file.qvdFileName + "..");
                 }
 
-                progressCount = selectedQvds.Count();
+                fileCount = selectedQvds.Count();
                 if (checkValidFileExtension(file.qvdPath))
                 {
                     completionCount++;
                     // The count is divided by the file count plus one, so the bar stays below 100
                     // inside the loop. For example, with 3 files it shows 25, 50 and 75 %, and the
                     // final 100 is set after the loop.
-                    progressPercentage = (float)Math.Round(((completionCount / (progressCount + 1)) * 100), 2);
+                    progressPercentage = (float)Math.Round(((completionCount / (fileCount + 1)) * 100), 2);
                     if (!Constants.CMD_LINE_EXECUTION)
                     {
                         progressBarForm.UpdateProgressBar(1, progressPercentage);
@@ -671,7 +671,7 @@ namespace GalsaVo.Core.UI
         private void uploadQvdToSalesforce(List<TreeFileSelectedObject> selectedQvds)
         {
             float completionCount = 0;
-            float progressCount = 0;
+            float fileCount = 0;
             float progressPercentage = 0;
             foreach (var file in selectedQvds)
             {
@@ -681,13 +681,13 @@ namespace GalsaVo.Core.UI
                 }
 
 
-                progressCount = selectedQvds.Count();
+                fileCount = selectedQvds.Count();
                 if (checkValidFileExtension(file.qvdPath))
                 {
                     completionCount++;
                     // Same scale as the BigQuery upload: the count plus one is the divisor, so 3
                     // files show 25, 50 and 75 %, and 100 is set after the loop.
-                    progressPercentage = (float)Math.Round(((completionCount / (progressCount + 1)) * 100), 2);
+                    progressPercentage = (float)Math.Round(((completionCount / (fileCount + 1)) * 100), 2);
                     if (!Constants.CMD_LINE_EXECUTION)
                     {
                         progressBarForm.UpdateProgressBar(1, progressPercentage);

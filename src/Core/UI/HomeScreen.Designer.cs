@@ -180,8 +180,8 @@ namespace GalsaVo.Core.UI
                 }
                 catch (Exception ex)
                 {
-                    Helpers.QVDReader QVDReader = new Helpers.QVDReader();
-                    QVDReader.resetQVDReader();
+                    Helpers.QVDReader qvdReader = new Helpers.QVDReader();
+                    qvdReader.resetQVDReader();
                     Helpers.Logger.LogError(ex);
                 }
             else
@@ -263,8 +263,8 @@ namespace GalsaVo.Core.UI
                 }
                 catch (Exception ex)
                 {
-                    Helpers.QVDReader QVDReader = new Helpers.QVDReader();
-                    QVDReader.resetQVDReader();
+                    Helpers.QVDReader qvdReader = new Helpers.QVDReader();
+                    qvdReader.resetQVDReader();
                     Helpers.Logger.LogError(ex);
                 }
             else

@@ -788,12 +788,12 @@ namespace GalsaVo.Core.UI
 
         private void button_googleBigQuery_browseConfigFilepath_Click(object sender, EventArgs e)
         {
-            Thread thread = new Thread(label_googleConfig_securityConfigDestination_folderBrowsingDialogue);
+            Thread thread = new Thread(textBox_googleBigQuery_filePath_fileBrowsingDialogue);
             thread.SetApartmentState(System.Threading.ApartmentState.STA);
             thread.Start();
         }
 
-        public void label_googleConfig_securityConfigDestination_folderBrowsingDialogue()
+        public void textBox_googleBigQuery_filePath_fileBrowsingDialogue()
         {
             try
             {
