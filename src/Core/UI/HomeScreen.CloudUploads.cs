@@ -75,7 +75,7 @@ namespace GalsaVo.Core.UI
         private void uploadQvdToGoogleBigQuery(List<TreeFileSelectedObject> selectedQvds)
         {
             float completionCount = 0;
-            float progressCount = 0;
+            float fileCount = 0;
             float progressPercentage = 0;
             foreach (var file in selectedQvds)
             {
@@ -84,20 +84,20 @@ namespace GalsaVo.Core.UI
                     progressBarForm.UpdateProgressCurrentFolder(file.qvdFileName + "..");
                 }
 
-                progressCount = selectedQvds.Count();
+                fileCount = selectedQvds.Count();
                 if (checkValidFileExtension(file.qvdPath))
                 {
                     completionCount++;
                     // The count is divided by the file count plus one, so the bar stays below 100
                     // inside the loop. For example, with 3 files it shows 25, 50 and 75 %, and the
                     // final 100 is set after the loop.
-                    progressPercentage = (float)Math.Round(((completionCount / (progressCount + 1)) * 100), 2);
+                    progressPercentage = (float)Math.Round(((completionCount / (fileCount + 1)) * 100), 2);
                     if (!Constants.CMD_LINE_EXECUTION)
                     {
                         progressBarForm.UpdateProgressBar(1, progressPercentage);
                         progressBarForm.UpdateProgressBarLabel(1, progressPercentage >= 100 ? "Completed." : progressPercentage + " %");
                         progressBarForm.UpdateProgressStatus("Converting File");
-                        progressBarForm.UpdateProgressBar(2, (float)0);
+                        progressBarForm.UpdateProgressBar(2, 0);
                     }
 
                     // The export folder is resolved against the working directory, not the exe's
@@ -158,11 +158,10 @@ namespace GalsaVo.Core.UI
                             if (!Constants.CMD_LINE_EXECUTION)
                             {
                                 progressBarForm.UpdateProgressStatus("File converted");
-                                progressBarForm.UpdateProgressBar(2, (float)0);
+                                progressBarForm.UpdateProgressBar(2, 0);
                             }
 
-                            var csvFilePath = filename;
-                            csvFilePath = Path.GetFullPath(csvFilePath);
+                            var csvFilePath = Path.GetFullPath(filename);
                             // The path is rebuilt in destinationFolder from the part of the
                             // returned file name before its first dot, and ".csv" is appended
                             // below. For example, "orders.csv" becomes
@@ -192,8 +191,8 @@ namespace GalsaVo.Core.UI
                                         csvPath,
                                         EXTERNAL_CONFIG.GOOGLE_CREDENTIALS_FILE_PATH, progressBarForm))
                                     {
-                                        progressBarForm.UpdateProgressBar(2, (float)100);
-                                        progressBarForm.UpdateProgressBar(1, (float)100);
+                                        progressBarForm.UpdateProgressBar(2, 100);
+                                        progressBarForm.UpdateProgressBar(1, 100);
                                         progressBarForm.UpdateProgressBarLabel(1, "Failure.");
                                         DisplayLogInfo("Conversion was not Successful. Check the logs");
                                         return;
@@ -228,8 +227,8 @@ namespace GalsaVo.Core.UI
             DisplayLogInfo("Conversion Successful.");
             if (!Constants.CMD_LINE_EXECUTION)
             {
-                progressBarForm.UpdateProgressBar(2, (float)100);
-                progressBarForm.UpdateProgressBar(1, (float)100);
+                progressBarForm.UpdateProgressBar(2, 100);
+                progressBarForm.UpdateProgressBar(1, 100);
                 progressBarForm.UpdateProgressBarLabel(1, "Done.");
                 progressBarForm.Invoke(new MethodInvoker(progressBarForm.Close));
             }
@@ -519,8 +518,6 @@ namespace GalsaVo.Core.UI
 
         private void button_msExcel_getParams_Click(object sender, EventArgs e)
         {
-            #region "L5 - MS Excel"
-
             try
             {
                 if (label_msExcel_destinationPath.Text == "" || label_msExcel_destinationPath.Text == "No destination folder selected")
@@ -547,7 +544,6 @@ namespace GalsaVo.Core.UI
             {
                 Logger.LogError(ex);
             }
-            #endregion
 
         }
 
@@ -675,7 +671,7 @@ namespace GalsaVo.Core.UI
         private void uploadQvdToSalesforce(List<TreeFileSelectedObject> selectedQvds)
         {
             float completionCount = 0;
-            float progressCount = 0;
+            float fileCount = 0;
             float progressPercentage = 0;
             foreach (var file in selectedQvds)
             {
@@ -685,19 +681,19 @@ namespace GalsaVo.Core.UI
                 }
 
 
-                progressCount = selectedQvds.Count();
+                fileCount = selectedQvds.Count();
                 if (checkValidFileExtension(file.qvdPath))
                 {
                     completionCount++;
                     // Same scale as the BigQuery upload: the count plus one is the divisor, so 3
                     // files show 25, 50 and 75 %, and 100 is set after the loop.
-                    progressPercentage = (float)Math.Round(((completionCount / (progressCount + 1)) * 100), 2);
+                    progressPercentage = (float)Math.Round(((completionCount / (fileCount + 1)) * 100), 2);
                     if (!Constants.CMD_LINE_EXECUTION)
                     {
                         progressBarForm.UpdateProgressBar(1, progressPercentage);
                         progressBarForm.UpdateProgressBarLabel(1, progressPercentage >= 100 ? "Completed." : progressPercentage + " %");
                         progressBarForm.UpdateProgressStatus("Converting File");
-                        progressBarForm.UpdateProgressBar(2, (float)0);
+                        progressBarForm.UpdateProgressBar(2, 0);
                     }
 
 
@@ -751,11 +747,10 @@ namespace GalsaVo.Core.UI
                             if (!Constants.CMD_LINE_EXECUTION)
                             {
                                 progressBarForm.UpdateProgressStatus("File converted");
-                                progressBarForm.UpdateProgressBar(2, (float)0);
+                                progressBarForm.UpdateProgressBar(2, 0);
                             }
 
-                            var csvFilePath = filename;
-                            csvFilePath = Path.GetFullPath(csvFilePath);
+                            var csvFilePath = Path.GetFullPath(filename);
                             // The path is cut at the first dot of the file name and rebuilt in
                             // destinationFolder with ".csv" appended below.
                             if (filename.Contains("."))
@@ -782,8 +777,8 @@ namespace GalsaVo.Core.UI
                                        Path.GetFileNameWithoutExtension(file.qvdPath),
                                        csvPath, progressBarForm))
                                     {
-                                        progressBarForm.UpdateProgressBar(2, (float)100);
-                                        progressBarForm.UpdateProgressBar(1, (float)100);
+                                        progressBarForm.UpdateProgressBar(2, 100);
+                                        progressBarForm.UpdateProgressBar(1, 100);
                                         progressBarForm.UpdateProgressBarLabel(1, "Faliure.");
                                         DisplayLogInfo("Conversion was not Successful. Check the logs");
                                         return;
@@ -816,8 +811,8 @@ namespace GalsaVo.Core.UI
 
             if (!Constants.CMD_LINE_EXECUTION)
             {
-                progressBarForm.UpdateProgressBar(2, (float)100);
-                progressBarForm.UpdateProgressBar(1, (float)100);
+                progressBarForm.UpdateProgressBar(2, 100);
+                progressBarForm.UpdateProgressBar(1, 100);
                 progressBarForm.UpdateProgressBarLabel(1, "Done.");
                 progressBarForm.Invoke(new MethodInvoker(progressBarForm.Close));
             }
