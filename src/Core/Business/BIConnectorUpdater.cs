@@ -15,7 +15,7 @@ namespace BIConnectorUpdater
         string ApplicationName { get; }
         string ApplicationID { get; }
         Assembly ApplicationAssembly { get; }
-        Uri UpdateXmlLocaiton { get; }
+        Uri UpdateXmlLocation { get; }
         Form Context { get; }
     }
 }
@@ -25,7 +25,7 @@ namespace GalsaVo.Core.Business
     using BIConnectorUpdater;
 
     /// <summary>
-    /// Reads the update document at UpdateXmlLocaiton (&lt;update&gt;&lt;version/&gt;&lt;url/&gt;&lt;/update&gt;) and
+    /// Reads the update document at UpdateXmlLocation (&lt;update&gt;&lt;version/&gt;&lt;url/&gt;&lt;/update&gt;) and
     /// offers to open the download page when it names a newer version. Created only behind a valid license.
     /// </summary>
     public class BIConnectorUpdaterClass
@@ -43,7 +43,7 @@ namespace GalsaVo.Core.Business
         {
             try
             {
-                XElement update = XDocument.Load(application.UpdateXmlLocaiton.AbsoluteUri).Root;
+                XElement update = XDocument.Load(application.UpdateXmlLocation.AbsoluteUri).Root;
                 Version latest = new Version(update.Element("version").Value);
                 if (latest > application.ApplicationAssembly.GetName().Version)
                 {

@@ -326,11 +326,7 @@ namespace GalsaVo.Core.UI
             get { return Assembly.GetExecutingAssembly(); }
         }
 
-        /// <summary>
-        /// The property name must keep this exact spelling to implement the
-        /// InterfaceBIConnectorUpdatable member.
-        /// </summary>
-        public Uri UpdateXmlLocaiton
+        public Uri UpdateXmlLocation
         {
             get { return new Uri("https://updates.vendor.example/api/check_update/"); }
         }
